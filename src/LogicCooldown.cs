@@ -1,0 +1,68 @@
+using Assets.src.jalvelix.sound;
+
+/// <summary>
+/// Counts down 600 timer units, advances cooldownMc frames to show progress, and calls the end
+/// callback on completion.
+/// </summary>
+internal class LogicCooldown : ActorComponent
+{
+    public LogicCooldown()
+    {
+    }
+
+    public LogicCooldown(MovieClip cooldownMc)
+    {
+        this.cooldownMc = cooldownMc;
+    }
+
+    public override void start()
+    {
+        base.start();
+        this.simpleTimer.waitMax = 600f;
+        this.simpleTimer.wait = 600f;
+    }
+
+    public override void update()
+    {
+        base.update();
+        this.refreshCooldown();
+        // The frame is drawn from the previous tick's progress, before the timer advances.
+        this.simpleTimer.update();
+        if (this.simpleTimer.isCompleted())
+        {
+            this.triggerEnd();
+        }
+    }
+
+    private void refreshCooldown()
+    {
+        int num = this.cooldownMc.totalFrames - 1;
+        // Maps progress 0..1 onto frames 1..totalFrames; e.g. 11 frames at 50% gives
+        // floor(10*0.5)+1 = frame 6.
+        int num2 = MathFlash.floorInt((float)num * this.simpleTimer.getPrctCompleted()) + 1;
+        num2 = Utils.minMax(num2, 1, this.cooldownMc.totalFrames);
+        this.cooldownMc.gotoAndStop(num2);
+    }
+
+    private void triggerEnd()
+    {
+        if (this.callbackOnEnd == null)
+        {
+            return;
+        }
+        // Called on every update once completed; the callback is not cleared.
+        this.callbackOnEnd.call();
+    }
+
+    public void startCooldown(Callback pCallback)
+    {
+        this.simpleTimer.reset();
+        this.callbackOnEnd = pCallback;
+    }
+
+    private Callback callbackOnEnd;
+
+    public SimpleTimer simpleTimer = new SimpleTimer();
+
+    private MovieClip cooldownMc;
+}

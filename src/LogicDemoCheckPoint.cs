@@ -1,0 +1,10 @@
+using Assets.Plugins.galdetra.jLib;
+public class LogicDemoCheckPoint : LogicCheckPointCheck{
+    public LogicDemoCheckPoint(ActorNormalLevelLogic pActorGameLogic) : base(pActorGameLogic) { }
+    /// <summary>
+    /// Left empty so demo checkpoints trigger nothing.
+    /// </summary>
+    protected override void onNewCheckPoint()
+    {}
+
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Adds nothing beyond ActorComponent, so attaching it runs only the base component logic.
+/// </summary>
+public class LogicHeroCrashWithArm : ActorComponent {
+
+    public LogicHeroCrashWithArm() {
+	}
+
+}

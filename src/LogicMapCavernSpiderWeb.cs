@@ -1,0 +1,9 @@
+/// <summary>
+/// Holds no fields and its constructor does nothing.
+/// </summary>
+internal class LogicMapCavernSpiderWeb
+{
+	public LogicMapCavernSpiderWeb()
+	{
+	}
+}

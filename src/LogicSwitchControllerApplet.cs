@@ -1,0 +1,23 @@
+using com.jsb.communication;
+using com.jsb.component;
+using com.jsb.effect;
+using jalvelix.ISCM.view;
+using UnityEngine;
+
+
+/// <summary>
+/// Adds no behaviour of its own beyond the base ActorComponent update.
+/// </summary>
+public class LogicSwitchControllerApplet : ActorComponent
+{
+
+    public LogicSwitchControllerApplet()
+    {
+
+    }
+
+    public override void update()
+    {
+        base.update();
+    }
+}

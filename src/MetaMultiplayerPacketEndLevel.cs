@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MetaMultiplayerPacketEndLevel : MetaMultiplayerPacket {
+    public MetaMultiplayerPacketEndLevel() : base(ModelPacketEnum.END_LEVEL) {
+
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+public class MetaMultiplayerPacketPing : MetaMultiplayerPacket {
+
+    public MetaMultiplayerPacketPing() : base(ModelPacketEnum.PING) {
+        
+    }
+}

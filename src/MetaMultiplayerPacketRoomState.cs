@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+public class MetaMultiplayerPacketRoomState : MetaMultiplayerPacket {
+    public MultiplayerRoomState multiplayerRoomState;
+
+    public MetaMultiplayerPacketRoomState() : base(ModelPacketEnum.ROOM_STATE) {
+
+    }
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class MetaMultiplayerPacketVoteStarted : MetaMultiplayerPacket {
+    public MetaMultiplayerPacketVoteStarted() : base(ModelPacketEnum.VOTE_STARTED) { }
+}

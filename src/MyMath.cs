@@ -1,0 +1,146 @@
+using System;
+using UnityEngine;
+
+public class MyMath
+{
+	public static bool isInit = false;
+
+	public static VectorFlash<float> tabCos = new VectorFlash<float>();
+
+	public static VectorFlash<float> tabSin = new VectorFlash<float>();
+
+	public static int roomSeed = MathFlash.floorInt(MathFlash.random() * 99999f);
+
+	public static bool DEBUG_useMathRandom = false;
+
+	public MyMath()
+	{
+	}
+
+	public static void init()
+	{
+		if (!isInit)
+		{
+			isInit = true;
+			// The tables have 720 entries at half-degree steps, so index i is i/2 degrees.
+			float num = MathFlash.PI / 360f;
+			for (int i = 0; i < 720; i++)
+			{
+				tabCos.push(MathFlash.cos((float)i * num));
+				tabSin.push(MathFlash.sin((float)i * num));
+			}
+			// Forces sin(180°) to exactly 0 instead of the small float remainder.
+			tabSin[360] = 0f;
+		}
+	}
+
+	public static float myCos(float n)
+	{
+		return tabCos[getIndex(n)];
+	}
+
+	public static float mySin(float n)
+	{
+		return tabSin[getIndex(n)];
+	}
+
+	/// <summary>
+	/// The angle is wrapped into [0,360) and then doubled, so 370.6 becomes 10.6, which gives index
+	/// 21.
+	/// </summary>
+	private static int getIndex(float n)
+	{
+		while (n < 0f)
+		{
+			n += 360f;
+		}
+		while (n >= 360f)
+		{
+			n -= 360f;
+		}
+		return MathFlash.floorInt(n * 2f);
+	}
+
+	public static float distSquared(float x1, float y1, float x2, float y2)
+	{
+		float num = x1 - x2;
+		float num2 = y1 - y2;
+		return num * num + num2 * num2;
+	}
+
+	public static float distSquaredPoint(Point p1, Point p2)
+	{
+		return distSquared(p1.x, p1.y, p2.x, p2.y);
+	}
+
+	public static float GetRotation(float x1, float x2, float y1, float y2)
+	{
+		float x3 = x1 - x2;
+		float y3 = y1 - y2;
+		return GetRotationFromVelocity(x3, y3);
+	}
+
+	public static float GetRotationFromVelocity(float vx, float vy)
+	{
+		float num = MathFlash.atan2(vy, vx);
+		// This converts atan2 radians to degrees in the range (−180, 180].
+		return num / MathFlash.PI * 180f;
+	}
+
+	/// <summary>
+	/// Every player with the same roomSeed and numPlayed gets the same value. This call also
+	/// reseeds Unity's global Random.
+	/// </summary>
+	public static float randomFromNumPlayed(int numPlayed)
+	{
+		int num = roomSeed + numPlayed;
+		UnityEngine.Random.InitState(num);
+		float value = UnityEngine.Random.value;
+		FlashUtils.SetParserRandom(value);
+		return value;
+	}
+
+	public static float randomFromMetaSpawn(MetaSpawn metaSpawn, int offset)
+	{
+		if (DEBUG_useMathRandom)
+		{
+			return MathFlash.random();
+		}
+		if (metaSpawn.isNull())
+		{
+			// Without a spawn the value is not shared and will differ between players.
+			return MathFlash.random();
+		}
+		// This mixes the room seed, the spawn's id in the song, the offset and randomOffset, so
+		// each spawn gets a repeatable value shared by all players in the room.
+		int num = Mathf.RoundToInt(roomSeed + metaSpawn.idInSong * 161803398);
+		if (offset > 0)
+		{
+			num += 100000 + offset;
+		}
+		else
+		{
+			// Negative offsets are scaled by −10 so they do not collide with positive ones.
+			num += 100000 + offset * -10;
+		}
+		if (metaSpawn.randomOffset > 0)
+		{
+			num += 500000 + metaSpawn.randomOffset;
+		}
+		num %= int.MaxValue;
+		UnityEngine.Random.InitState(num);
+		float value = UnityEngine.Random.value;
+		FlashUtils.SetParserRandom(value);
+		return value;
+	}
+
+	public static void setRoomSeed(int pRoomSeed)
+	{
+		roomSeed = pRoomSeed;
+	}
+
+	public static void generateNewSeed()
+	{
+		roomSeed = Mathf.RoundToInt(UnityEngine.Random.value * 999999f);
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Empty class with no fields or behavior.
+/// </summary>
+public class HeroAmmo
+{
+    public HeroAmmo()
+    {
+    }
+}
