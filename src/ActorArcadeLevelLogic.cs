@@ -1,12 +1,5 @@
 using System.Collections.Generic;
-using com.jalvelix.jalvelixEngine;
-using com.galdetra.modelComponents;
-using lpp;
-using com.ootii.Geometry;
 using Assets.src.com.galdetra.effect;
-using Assets.src.com.atm.main;
-using Assets.Plugins.jalvelix.jalvelixEngine.io;
-using Assets.src.com.practice.ui;
 using Rewired;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 

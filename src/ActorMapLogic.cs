@@ -1,13 +1,4 @@
 using System;
-using com.jsb.communication;
-using com.jsb.component;
-using com.jsb.effect;
-using com.jsb.fx;
-using com.jsb.ui;
-using com.mireriaanimation;
-using jalvelix;
-using jalvelix.FlashGame;
-using jalvelix.FlashGame.flashes.effect;
 using UnityEngine;
 
 /// <summary>
@@ -47,7 +38,7 @@ public class ActorMapLogic : Actor
         // inactivity component is destroyed on its call.
         if (VersionInfo.isVersionType(VersionInfo.VersionType.STORE_WEB))
         {
-            LogicInactivity inactivity=(LogicInactivity) addComponent(new LogicInactivity(OnInactivity));
+            LogicInactivity inactivity=(LogicInactivity) addComponent(new LogicInactivity(new Callback(OnInactivity)));
             inactivity.destroyOnCall = true;
         }
         // The game view stays hidden until a transition starts, in startedTransitionToMap.
@@ -86,7 +77,7 @@ public class ActorMapLogic : Actor
 
     void OnInactivity()
     {
-        EffectFlashColorFadeIn.create(0x0, NUM_FRAME_TO_BLACK, goToDemo);
+        EffectFlashColorFadeIn.create(0x0, NUM_FRAME_TO_BLACK, new Callback(goToDemo));
     }
 
     private void goToDemo()
@@ -131,7 +122,7 @@ public class ActorMapLogic : Actor
         }
         // The transition starts only once the loading screen has closed; the field is cleared so
         // destroy does not close it a second time.
-        uiLoading.close(startTransition);
+        uiLoading.close(new Callback(startTransition));
         uiLoading = null;
     }
 
@@ -177,7 +168,7 @@ public class ActorMapLogic : Actor
         }
         EffectFlashColor effect = EffectFlashColor.create(transitionColor, transitionWait);
         effect.start();
-        effect.callback = onEndTransition;
+        effect.callback = new Callback(onEndTransition);
         transitionWithFX = false;
         startedTransitionToMap();
     }
@@ -206,7 +197,7 @@ public class ActorMapLogic : Actor
         LogicConstructionExplodeBackwards logic =
             fxWallExplodeBack.getComponent(typeof (LogicConstructionExplodeBackwards)) as
                 LogicConstructionExplodeBackwards;
-        logic.onEnd.addCallback(onEndTransition);
+        logic.onEnd.addCallback(new Callback(onEndTransition));
         transitionWithFX = true;
         // The sound and the animation setup differ only when the last completed song is the
         // tutorial.
@@ -260,7 +251,7 @@ public class ActorMapLogic : Actor
                 fxWallExplodeBack.getComponent(typeof (LogicConstructionExplodeBackwards)) as
                     LogicConstructionExplodeBackwards;
             logic.setBasedOnGameResult(metaResult);
-            logic.onEnd.addCallback(onEndTransition);
+            logic.onEnd.addCallback(new Callback(onEndTransition));
             transitionWithFX = true;
             if(metaResult.isTutorial()){
 			    JukeBox.playSound(ModelSoundEnum.SFX_HEX_MAP_TRANSITION_IN_POST_TUTO);
@@ -276,7 +267,7 @@ public class ActorMapLogic : Actor
     {
         EffectFlashColor effect = EffectFlashColor.create(0x0, 30);
         effect.start();
-        effect.callback = afterFadeOfGameOver;
+        effect.callback = new Callback(afterFadeOfGameOver);
         // The cursor and its shadow stay hidden until the game over node animation finishes.
         heroCursor.renderComponent.animView.anim.alpha = 0;
         heroCursor.heroRenderer.animShadowView.anim.alpha = 0;
@@ -286,7 +277,7 @@ public class ActorMapLogic : Actor
     {
         GameEffectPlayOnce o = GameEffectPlayOnce.createStaticFx(CameraFlashContainers.instance.foreFxVisual,
             fxMap.logicMap.GetGameOverNodeAnim(modelSongFromInGame), (int) heroCursor.px, (int) heroCursor.py);
-        o.renderComponent.animView.addEndCallback(endTransitionGameOver);
+        o.renderComponent.animView.addEndCallback(new Callback(endTransitionGameOver));
     }
 
     void endTransitionGameOver()

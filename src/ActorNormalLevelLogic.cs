@@ -1,12 +1,4 @@
-using Assets.Plugins.jalvelix.jalvelixEngine.jukebox;
-using Assets.Plugins.jalvelix.jalvelixEngine.loading;
-using Assets.Plugins.jalvelix.jalvelixEngine.switchActor;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.input;
-using Assets.Plugins.jalvelix.jalvelixEngine.util.helper;
-using Assets.Plugins.jalvelix.jalvelixEngine.version;
-using Assets.Plugins.jalvelix.jalvelixEngine.mvc.window.ui;
-using Assets.Plugins.jalvelix.jalvelixEngine.flash.core;
 
 /// <summary>
 /// Drives one story level: loads the song's assets, then adds the gameplay components and starts

@@ -1,4 +1,3 @@
-using Assets.Plugins.galdetra.jLib;
 using Assets.src.com.galdetra.effect;
 
 public class ActorPromoEventLevelLogic : ActorNormalLevelLogic{

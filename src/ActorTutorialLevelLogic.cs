@@ -1,7 +1,4 @@
-using Assets.Plugins.jalvelix.jalvelixEngine.jukebox;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.input;
-using Assets.Plugins.jalvelix.jalvelixEngine.version;
 
 /// <summary>
 /// Tutorial level: plays an intro animation, then unlocks scenes one by one as triangles are

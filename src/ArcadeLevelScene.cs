@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using com.jalvelix.jalvelixEngine;
-using lpp;
 
 /// <summary>
 /// Holds the arguments until start, where the arcade logic actor is created.

@@ -1,4 +1,3 @@
-using Assets.Plugins.nape.dynamics;
 
 /// <summary>
 /// A spike flies from 1280 units out along a random direction back onto this actor, then bumps the

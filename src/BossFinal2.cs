@@ -1,10 +1,5 @@
 using System;
-using Assets.Plugins.jalvelix.Utils;
-using jalvelix.Utils;
-using jalvelix;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.AAA.logic;
-using Assets.Plugins.QuickEvent.Utils;
 
 /// <summary>
 /// Second final boss. Mostly driven by string cues from the music timeline through receiveMessage.

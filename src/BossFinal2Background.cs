@@ -1,6 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using jalvelix.Utils;
-using jalvelix;
 
 /// <summary>
 /// Scrolling line background, with a separate full-screen pink layer held at a target frame by

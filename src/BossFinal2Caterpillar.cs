@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using jalvelix.Utils;
 
 /// <summary>
 /// Caterpillar made of a head followed by body parts spaced 60 px apart, with 50 px between the

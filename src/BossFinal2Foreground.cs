@@ -1,6 +1,3 @@
-using Assets.jalvelix.jalvelixEngine.animation;
-using MathLib;
-using STD;
 using UnityEngine;
 
 /// <summary>

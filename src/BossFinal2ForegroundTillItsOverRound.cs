@@ -1,8 +1,4 @@
-using Assets.jalvelix.jalvelixEngine.animation;
-using MathLib;
-using STD;
 using UnityEngine;
-using Assets.jalvelix.jalvelixEngine.animation;
 using Assets.src.com.jsb.effect;
 
 /// <summary>

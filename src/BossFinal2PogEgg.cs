@@ -1,7 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Scripts.Common.flash.geom;
-using Assets.Scripts.Common.joysccript.extra_effect;
-using Assets.Scripts.Common.joysccript.sr_logic;
 using System;
 
 /// <summary>

@@ -1,13 +1,5 @@
-using Assets.Plugins.jalvelix.utils;
 using Assets.src.com.jsb.effect;
-using Assets.src.enemy;
-using Assets.src.engine;
-using Assets.src.enemy.factory;
-using Assets.src.enemy.model;
-using Assets.src.view.impl;
-using BossNewGameSpace;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 /// <summary>
 /// Holds the stacked floors of the boss tower; the last pushed part is the top floor and sets where

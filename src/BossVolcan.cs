@@ -1,6 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Scripts.Common.flash.display;
-using Assets.Scripts.Common.joysccript.sr_logic;
 using System;
 using UnityEngine;
 

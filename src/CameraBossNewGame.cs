@@ -1,12 +1,5 @@
 using UnityEngine;
-using Assets.Plugins.jalvelix.animation;
-using Assets.src.engine;
-using Assets.src.enemy;
 using Assets.Plugins.jalvelix.jalvelixEngine;
-using Assets.src.enemy.factory;
-using BossNewGameSpace;
-using Assets.src.enemy.model;
-using Assets.src.mainScene;
 
 /// <summary>
 /// Drives the main camera through an ease-in-out goto component that this object adds to the camera

@@ -1,4 +1,3 @@
-using com.jsb.component;
 using UnityEngine;
 
 /// <summary>

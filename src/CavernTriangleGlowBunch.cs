@@ -1,8 +1,6 @@
 using System;
 using Assets.Plugins.jalvelix.jalvelixEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.tween;
-using Assets.Plugins.jalvelix.jalvelixEngine.unity;
 using UnityEngine;
 
 /// <summary>

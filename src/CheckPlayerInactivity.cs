@@ -1,4 +1,3 @@
-using Assets.Scripts.Eldemex;
 
 /// <summary>
 /// Calls back once a living player has pressed nothing for the given number of update calls, then

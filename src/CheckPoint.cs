@@ -1,4 +1,3 @@
-using TinyJson;
 
 /// <summary>
 /// A checkpoint that scrolls from the right edge of the view to the left. It completes when the

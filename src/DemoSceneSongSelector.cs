@@ -1,4 +1,3 @@
-using Assets.Scripts.Eldemex.Songs;
 
 public class DemoSceneSongSelector {
 

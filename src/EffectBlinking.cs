@@ -59,7 +59,7 @@ public  class EffectBlinking : ActorComponent
         Utils.resetColor(visualToBlink);
     }
 
-    public static EffectBlinking addToActor(Actor actor, int blinkingTime, uint color)
+    public static EffectBlinking addToActor(Actor actor, int blinkingTime, uint color = 0xFFFFFF)
 	{
 		var e = new EffectBlinking();
         e.blinkingTime = blinkingTime;
@@ -69,7 +69,7 @@ public  class EffectBlinking : ActorComponent
 		return e;
 	}
 
-    public static EffectBlinking addToActorWithSpecificMc(Actor actor, DisplayObject displayObject, int blinkingTime, uint color)
+    public static EffectBlinking addToActorWithSpecificMc(Actor actor, DisplayObject displayObject, int blinkingTime, uint color = 0xFFFFFF)
     {
         var e = addToActor(actor, blinkingTime, color);
         e.visualToBlink = displayObject;

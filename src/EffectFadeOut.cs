@@ -51,7 +51,7 @@ public  class EffectFadeOut : ActorComponent
         Utils.resetColor(visualToModify);
     }
 
-    public static EffectFadeOut addToActor(Actor actor, int fadeOutTime, uint color)
+    public static EffectFadeOut addToActor(Actor actor, int fadeOutTime, uint color = 0xFFFFFF)
     {
         return addToActorWithSpecificMc(actor, actor.renderComponent.animView.anim, fadeOutTime, color);
     }
@@ -65,7 +65,7 @@ public  class EffectFadeOut : ActorComponent
         return e;
     }
 
-    public static EffectFadeOut addToActorWithSpecificMc(Actor actor, DisplayObject displayObject, int fadeOutTime, uint color)
+    public static EffectFadeOut addToActorWithSpecificMc(Actor actor, DisplayObject displayObject, int fadeOutTime, uint color = 0xFFFFFF)
     {
         // Zero or negative time only logs; a zero time gives an infinite step.
         if (fadeOutTime <= 0)

@@ -23,7 +23,7 @@ public  class EffectFlashColorFadeIn : ActorComponent
         }
 	}
 
-	public static EffectFlashColorFadeIn create(uint pColor, int fadeOutTime, Callback c)
+	public static EffectFlashColorFadeIn create(uint pColor, int fadeOutTime, Callback c = null)
 	{
         // Reverse of the flash: the screen fades from clear to opaque in the given color.
         UnityEngine.Color col = new UnityEngine.Color(0f, 0f, 0f, 0f);

@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelix.Util.Math;
 
 /// <summary>
 /// Rocks a visual back and forth on a sine wave of amplitude rotMax degrees. It undoes its own

@@ -107,7 +107,7 @@ public class ExplodingSpikes : Enemy
         // The ring is fired from this actor's position, so it must go off before destroy.
         explode();
         destroy();
-        Assets.src.com.galdetra.effect.EffectFlashColor a = Assets.src.com.galdetra.effect.EffectFlashColor.create(0xffffff, 10);
+        EffectFlashColor a = EffectFlashColor.create(0xffffff, 10);
         a.prct = 0.5f;
 
     }

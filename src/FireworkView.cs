@@ -1,13 +1,4 @@
 using UnityEngine;
-using com.ixritix.jalvelixEngine.utest;
-using com.ixritix.jalvelixEngine.input;
-using com.ixritix.jalvelixEngine.input.action;
-using com.ixritix.jalvelixEngine.soundManager;
-using Assets.src.mirilix.effect;
-using com.ixritix.jalvelixEngine.text;
-using com.ixritix.jalvelixEngine.animation;
-using Assets.src.com.jsb.script;
-using com.ixritix.tool.packAsset;
 
 /// <summary>
 /// One firework slot in player customization. Browsing edits only metaPlayerInfoCopy, never

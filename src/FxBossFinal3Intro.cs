@@ -1,6 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.model;
-using com.flashfla.utils;
 using flash.display;
 using UnityEngine;
 

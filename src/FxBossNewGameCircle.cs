@@ -1,9 +1,4 @@
-using Assets.Plugins.jalvelix.animation;
 using UnityEngine;
-using BossNewGameSpace;
-using Assets.src.engine.effect;
-using Assets.src.enemy;
-using Assets.src.effect.bt;
 
 /// <summary>
 /// Big cannon circle shown at the camera's start position; on end its drawn line pieces become

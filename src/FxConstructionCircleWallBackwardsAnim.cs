@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelix.jalvelixEngine.flash.core;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>

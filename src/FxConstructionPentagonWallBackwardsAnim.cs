@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.flash.core;
 
 /// <summary>
 /// UI-layer pentagon variant run with LogicConstructionExplodeBackwards.

@@ -1,6 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.flash.core;
-using Assets.Plugins.jalvelix.jalvelixEngine.util.helper;
 
 /// <summary>
 /// Spike wall sized from the camera's field of view, not the game resolution, using 140-unit cells

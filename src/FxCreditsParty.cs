@@ -1,8 +1,6 @@
 using Assets.Plugins.Eldemex;
-using Assets.Plugins.EldemexGUI;
 using Assets.Plugins.jalvelix.jalvelixEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.src.com.EldemexGUI;
 using System;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using Assets.src.com.galdetra.effect;
 /// <summary>
 /// Lays a wavy line of squares in one pass at start, scheduling each square after its share of the
 /// delay and destroying itself once the last one is due.

@@ -1,3 +1,4 @@
+using Assets.src.com.galdetra.effect;
 /// <summary>
 /// A pooled square that is harmless during its warning, hits from frame 120, freezes at frame 130
 /// and plays its outro from frame 150.

@@ -17,9 +17,9 @@ public class FxDemoPressToPlay : GameEffect {
 	/// <summary>
 	/// Null if the animation has no MovieClip child named pressXMc.
 	/// </summary>
-	public com.ixritix.jalvelixEngine.text.MovieClip pressXMc {
+	public flash.display.MovieClip pressXMc {
 		get {
-			return renderComponent.animView.anim.getChildByName("pressXMc") as com.ixritix.jalvelixEngine.text.MovieClip;
+			return renderComponent.animView.anim.getChildByName("pressXMc") as flash.display.MovieClip;
 		}
 	}
 }

@@ -1,5 +1,3 @@
-using Assets.Scripts.com.jsb.effect;
-using com.fenmefen.src.Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 
 /// <summary>

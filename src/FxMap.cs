@@ -1,6 +1,3 @@
-using com.jsb.logic.actorMap;
-using jalvelix.ISCM.data;
-using jalvelix.ISCM.model;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 using flash.display;
-using jalvelix.FlashGame;
-using jalvelix.FlashGame.flashes.effect;
 
 /// <summary>
 /// Level detail panel on the front effects layer; its animation is held on its first frame.

@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelix.hardware.video;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 using UnityEngine;
 

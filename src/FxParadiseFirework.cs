@@ -1,7 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using com.galdetra.effect;
-using Assets.Plugins.jalvelix.jalvelixEngine.sound;
-using Assets.Plugins.jalvelix.jalvelixEngine.utils;
 using UnityEngine;
 /// <summary>
 /// A shell that rises from the top edge of the view, blinks, swells and bursts into three rings of
@@ -67,7 +64,7 @@ public class FxParadiseFirework : Actor
         fx2.renderComponent.animView.setScale(1f);
         fx2.renderComponent.animView.anim.alpha = 0.5f;
         EffectFlashColor.create2(16777215, 5, 0.2f);
-        EffectShake.addToActor(MainGame.instance.gameSceneManager.gameScene.cameraGame, 15f, 15f);
+        EffectShake.addToActor(MainGame.instance.gameSceneManager.gameScene.camera, 15f, 15f);
         JukeBox.playSound(ModelSoundEnum.SFX_HEX_PARADISE_FIREWORKS);
     }
     void explodePart1()

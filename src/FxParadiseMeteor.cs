@@ -1,10 +1,5 @@
-using com.galdetra.effect;
 using UnityEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.core;
-using Assets.Plugins.jalvelixEngine.aswing;
-using Assets.Plugins.jalvelix.jalvelixEngine.utils;
-using Assets.Plugins.jalvelix.jalvelixEngine.sound;
 using Assets.src.com.galdetra.effect;
 
 /// <summary>

@@ -1,12 +1,5 @@
 using UnityEngine;
-using Com.LuisPedroFonseca;
-using Com.LuisPedroFonseca.ProcessingMobile;
-using com.luisPedroFonseca.madPixel.input;
-using Game.scenes;
-using Com.LuisPedroFonseca.ProcessingMobile.animation;
-using shaderNamespace;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.pool;
 
 /// <summary>
 /// Lays a trail of squares, one per beat, stepping across the grid until it leaves the screen.

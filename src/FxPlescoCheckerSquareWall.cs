@@ -1,7 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.pool;
-using Com.LuisPedroFonseca.ProcessingMobile;
-using Game.scenes;
 /// <summary>
 /// Grows a wall of squares: each step adds one square on both ends of the row, perpendicular to
 /// travel.

@@ -1,12 +1,5 @@
 using UnityEngine;
-using Com.LuisPedroFonseca;
-using Com.LuisPedroFonseca.ProcessingMobile;
-using com.luisPedroFonseca.madPixel.input;
-using Game.scenes;
-using Com.LuisPedroFonseca.ProcessingMobile.animation;
-using shaderNamespace;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.pool;
 
 /// <summary>
 /// Mid-boss that pulses on each "beat" message and sends square walls out in all four directions

@@ -1,5 +1,3 @@
-using Com.LuisPedroFonseca.ProcessingMobile;
-using Game.scenes;
 using UnityEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 

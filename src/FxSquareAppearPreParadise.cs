@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using com.jalvelix.effect;
 using UnityEngine;
 /// <summary>
 /// Square hazard at a random spot that spins and hurts only after its warning time.

@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using com.jalvelix.effect;
 using UnityEngine;
 /// <summary>
 /// Falling drop that hurts on contact and bursts on hitting the water or falling below the camera.

@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using com.jalvelix.effect;
 /// <summary>
 /// Water surface that rises from under the screen to its target during the warning time; it keeps
 /// the doNotDestroyFlag set.

@@ -108,7 +108,7 @@ public class Helico : Actor
     internal void PushBackOuch(float x, float y, float v)
     {
         squashHard();
-        physicComponent.PushBack(x, y, v);
+        physicComponent.PushBack(x, y, (int)v);
         helicoRender.animHit();
         helicoControl.isListeningToInput = false;
         // Input is restored after 30 frames, then invincibility starts, so hits cannot chain.

@@ -1,8 +1,6 @@
 using Assets.Plugins.jalvelixEngine.utils;
 using UnityEngine;
 using System;
-using Assets.Plugins.Rewired;
-using UnityEngine.UI;
 using Rewired;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 

@@ -1,9 +1,7 @@
-using Assets.Plugins.Rewired;
 using Rewired;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Per-frame collision driver for the helico: tests every registered zone and keeps the helico

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Assets.Plugins.jalvelixEngine.utils;
-using Assets.Plugins.Rewired;
-using UnityEngine.UI;
 using Rewired;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Flash2;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>

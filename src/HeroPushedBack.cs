@@ -1,5 +1,4 @@
 using UnityEngine;
-using Flash2;
 
 /// <summary>
 /// Knocks the hero back at a fixed speed and turns on a spin; isBeingPushedBack reports that spin

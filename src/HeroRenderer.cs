@@ -18,10 +18,10 @@ public class HeroRenderer : ShadowRenderComponent {
 		shadowOffset.x = 0;
 		shadowOffset.y = 4;
 	}
-	public void Show(bool i_Show)
+	public void Show(bool visible)
 	{
-		if (animView != null && animView.anim != null) animView.anim.visible = i_Show;
-		if (animShadowView != null && animShadowView.anim != null) animShadowView.anim.visible = i_Show;
+		if (animView != null && animView.anim != null) animView.anim.visible = visible;
+		if (animShadowView != null && animShadowView.anim != null) animShadowView.anim.visible = visible;
 	}
 	
 	bool isFullPower = false;

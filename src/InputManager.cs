@@ -35,7 +35,7 @@ public class InputManager
         // field so it stays registered.
         if (SteamManager.Initialized)
         {
-            InputManager.m_GameOverlayActivated = Callback<GameOverlayActivated_t>.Create(new Callback<GameOverlayActivated_t>.DispatchDelegate(InputManager.OnGameOverlayActivated));
+            InputManager.m_GameOverlayActivated = Steamworks.Callback<GameOverlayActivated_t>.Create(new Steamworks.Callback<GameOverlayActivated_t>.DispatchDelegate(InputManager.OnGameOverlayActivated));
         }
         // Under Rewired this overrides the check above: the game always starts showing keyboard
         // prompts.
@@ -580,5 +580,5 @@ public class InputManager
 
     public static bool hasUsedKeyboardLast = true;
 
-    protected static Callback<GameOverlayActivated_t> m_GameOverlayActivated;
+    protected static Steamworks.Callback<GameOverlayActivated_t> m_GameOverlayActivated;
 }

@@ -1,4 +1,3 @@
-using com.flashfla.utils;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelix.core;
 using Assets.Plugins.jalvelix.jalvelixEngine;
 using Assets.src.com.jsb.effect;
 

@@ -1,13 +1,7 @@
 using UnityEngine;
-using com.jalvelix.jalvelixEngine;
-using com.galdetra.modelComponents;
-using Assets.src.com.atm.main;
-using com.ootii.Timing;
 using Assets.src.com.galdetra.effect;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using lpp;
 using Rewired;
-using com.jalvelix.io;
 
 /// <summary>
 /// Ends each arcade song: party goes straight to the next song with crowns, playlist shows the

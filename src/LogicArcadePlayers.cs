@@ -1,5 +1,3 @@
-using com.jalvelix.jalvelixEngine;
-using lpp;
 
 public class LogicArcadePlayers : LogicPlayersNormalLevel
 {

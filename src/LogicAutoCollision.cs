@@ -22,10 +22,10 @@ public class LogicAutoCollision : ActorComponent
     {
         // Shape coordinates are screen-relative, so the camera position is added to get world
         // space.
-        CollisionCircleComponent.attackTargets(actor, Hero.allCollisionEnemy, CameraFlash.mainCamera.px + x, CameraFlash.mainCamera.py + y, radius);
+        CollisionCircleComponent.attackTargets(actor, Hero.allCollisionEnemy, CameraFlash.mainCamera.px + x, CameraFlash.mainCamera.py + y, radius, 0, 0);
     }
     private void CollisionRectangle(float x, float y, float scaleX, float scaleY)
     {
-        CollisionRectangleComponent.attackTargets(actor, Hero.allCollisionEnemy, CameraFlash.mainCamera.px + x, CameraFlash.mainCamera.py + y, scaleX, scaleY);
+        CollisionRectangleComponent.attackTargets(actor, Hero.allCollisionEnemy, CameraFlash.mainCamera.px + x, CameraFlash.mainCamera.py + y, scaleX, scaleY, 0);
     }
 }

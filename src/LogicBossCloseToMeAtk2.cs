@@ -95,32 +95,32 @@ public class LogicBossCloseToMeAtk2 : LogicBossCloseToMeAtk {
     /// </summary>
     public MovieClip saw1 {
         get {
-            return boss.renderComponent.animView.anim.getChildByName("saw1");
+            return boss.renderComponent.animView.anim.getChildByName("saw1") as MovieClip;
         }
     }
     public MovieClip saw2 {
         get {
-            return boss.renderComponent.animView.anim.getChildByName("saw2");
+            return boss.renderComponent.animView.anim.getChildByName("saw2") as MovieClip;
         }
     }
     public MovieClip saw3 {
         get {
-            return boss.renderComponent.animView.anim.getChildByName("saw3");
+            return boss.renderComponent.animView.anim.getChildByName("saw3") as MovieClip;
         }
     }
     public MovieClip saw4 {
         get {
-            return boss.renderComponent.animView.anim.getChildByName("saw4");
+            return boss.renderComponent.animView.anim.getChildByName("saw4") as MovieClip;
         }
     }
     public MovieClip bar1 {
         get {
-            return boss.renderComponent.animView.anim.getChildByName("bar1");
+            return boss.renderComponent.animView.anim.getChildByName("bar1") as MovieClip;
         }
     }
     public MovieClip bar2 {
         get {
-            return boss.renderComponent.animView.anim.getChildByName("bar2");
+            return boss.renderComponent.animView.anim.getChildByName("bar2") as MovieClip;
         }
     }
 

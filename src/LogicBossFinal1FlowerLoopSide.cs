@@ -1,4 +1,3 @@
-using jalvelix;
 
 /// <summary>
 /// Keeps one column of flowers for one side, spawning them upward from the top edge of the camera

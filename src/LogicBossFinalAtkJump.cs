@@ -1,5 +1,4 @@
 using UnityEngine;
-using jalvelix;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>

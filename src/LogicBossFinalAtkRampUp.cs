@@ -1,9 +1,4 @@
-using Assets.Plugins.jalvelix.Utils;
-using jalvelix.Utils;
-using jalvelix.TimeLine;
-using jalvelix;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.QuickEvent.Utils;
 
 /// <summary>
 /// Ramp-up attack phase of the first final boss: spins the shot direction in 45-degree steps and

@@ -1,6 +1,3 @@
-using Assets.Plugins.Api.HaxeProxy.Json;
-using Assets.Plugins.jalvelix.Utils;
-using jalvelix.Utils;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>

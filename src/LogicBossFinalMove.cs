@@ -1,6 +1,3 @@
-using jalvelix;
-using Assets.Plugins.jalvelix.Utils;
-using jalvelix.Utils;
 
 /// <summary>
 /// Owns the boss's movement modes. Only left-right stays on from the start; each mode is switched

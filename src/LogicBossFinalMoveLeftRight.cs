@@ -1,6 +1,3 @@
-using Assets.Plugins.jalvelix.Utils;
-using jalvelix.Utils;
-using Assets.Plugins.QuickEvent.Utils;
 
 /// <summary>
 /// Bounces the boss off walls inside a camera-relative box inset from the field of view.

@@ -1,7 +1,4 @@
-using Assets.Plugins.jalvelix.Utils;
-using jalvelix.Utils;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.QuickEvent.Utils;
 
 /// <summary>
 /// Follows the camera 200 px below it and runs a dive, where the offset speeds up and then eases

@@ -1,6 +1,3 @@
-using Assets.Plugins.jalvelix.Utils;
-using jalvelix.Utils;
-using Assets.Plugins.QuickEvent.Utils;
 
 /// <summary>
 /// Pins the boss 200 px above the camera center each frame while it is active.

@@ -1,8 +1,4 @@
 using UnityEngine;
-using Assets.Plugins.jalvelix.animation;
-using Assets.src.mainScene;
-using BossNewGameSpace;
-using Assets.src.enemy;
 using Assets.Plugins.jalvelix.jalvelixEngine;
 
 /// <summary>

@@ -1,8 +1,4 @@
-using Assets.Plugins.jalvelix.animation;
 using UnityEngine;
-using BossNewGameSpace;
-using Assets.src.engine.effect;
-using Assets.src.enemy;
 
 
 /// <summary>

@@ -1,10 +1,4 @@
-using Assets.src.mainScene;
-using BossNewGameSpace;
 using Assets.Plugins.jalvelix.jalvelixEngine;
-using Assets.Plugins.jalvelix.animation;
-using Assets.src.enemy;
-using Assets.src.effect.bt;
-using Assets.src.enemy.factory;
 
 /// <summary>
 /// Part 4 beat controller; adds the bounce and pipe components disabled and forwards part 4 events

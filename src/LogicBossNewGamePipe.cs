@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using DG.Tweening;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using DG.Tweening;
 using UnityEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 

@@ -1,5 +1,4 @@
 using System;
-using com.ixritix.jalvelixEngine.text;
 using Assets.src.com.jsb.effect;
 
 /// <summary>

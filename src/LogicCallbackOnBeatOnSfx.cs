@@ -1,4 +1,3 @@
-using com.jsb.sound;
 
 public class LogicCallbackOnBeatOnSfx : ActorComponent {
 	/// <summary>

@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelix.UI_new.manager;
 
 
 /// <summary>

@@ -1,4 +1,3 @@
-using jalvelix;
 using UnityEngine;
 
 /// <summary>

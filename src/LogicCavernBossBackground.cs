@@ -1,4 +1,3 @@
-using jalvelix;
 using UnityEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 /// <summary>

@@ -44,7 +44,7 @@ public class LogicChallengeStartLevel : LogicStartLevel
 		uiCredits = new UI_InGameCredits(actorNormalLogic.metaSong.modelSong, null);
 	}
 
-	protected override bool hasToBeCalvetecIntro()
+	protected virtual bool hasToBeCalvetecIntro()
 	{
 		return false;
 	}

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 using Assets.src.com.jsb.effect;
-using com.ixritix.jalvelixEngine.animation;
-using com.ixritix.jalvelixEngine.text;
 
 /// <summary>
 /// Tints visual from lastColor toward a target built from the crntColor fields. The tint strength

@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelix.jalvelixEngine.sound;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 /// <summary>
 /// Tracks which checkpoint was last reached and the camera position saved there, so a reset can put

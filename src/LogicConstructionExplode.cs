@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.physic;
 /// <summary>
 /// Expanding ring: each square starts its own animation and flies outward once the growing radius
 /// reaches it.

@@ -1,8 +1,5 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.sound;
 using Assets.Plugins.jalvelix.jalvelixEngine;
-using Assets.Plugins.jalvelix.jalvelixEngine.physic;
-using Assets.Plugins.jalvelix.jalvelixEngine.loader;
 
 /// <summary>
 /// Shrinking ring: squares outside the radius animate, so the screen clears from the edges toward

@@ -1,9 +1,5 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.sound;
 using Assets.Plugins.jalvelix.jalvelixEngine;
-using Assets.Plugins.jalvelix.jalvelixEngine.physic;
-using Assets.Plugins.jalvelix.jalvelixEngine.loader;
-using Assets.Plugins.jalvelix.jalvelixEngine.ui;
 /// <summary>
 /// Squares fade to white as a ring grows from the origin. It works on a copy so the caller's list
 /// is left untouched.

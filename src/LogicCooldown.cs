@@ -1,4 +1,3 @@
-using Assets.src.jalvelix.sound;
 
 /// <summary>
 /// Counts down 600 timer units, advances cooldownMc frames to show progress, and calls the end
@@ -40,7 +39,7 @@ internal class LogicCooldown : ActorComponent
         // Maps progress 0..1 onto frames 1..totalFrames; e.g. 11 frames at 50% gives
         // floor(10*0.5)+1 = frame 6.
         int num2 = MathFlash.floorInt((float)num * this.simpleTimer.getPrctCompleted()) + 1;
-        num2 = Utils.minMax(num2, 1, this.cooldownMc.totalFrames);
+        num2 = (int)Utils.minMax(num2, 1, this.cooldownMc.totalFrames);
         this.cooldownMc.gotoAndStop(num2);
     }
 

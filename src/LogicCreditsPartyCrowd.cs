@@ -1,8 +1,4 @@
-using com.jsb.effect;
-using com.jsb.hook;
 using flash.display;
-using jalvelix.FlashGame;
-using jalvelix.FlashGame.flashes.effect;
 
 /// <summary>
 /// Drives the credits crowd: each beat staggers a jump per layer, front to back, and restarts every

@@ -1,8 +1,4 @@
-using com.jsb.effect;
-using com.jsb.hook;
 using flash.display;
-using jalvelix.FlashGame;
-using jalvelix.FlashGame.flashes.effect;
 
 /// <summary>
 /// Steps the three light clips by 28 frames on every beat and fades each one out in white.

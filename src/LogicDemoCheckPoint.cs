@@ -1,4 +1,3 @@
-using Assets.Plugins.galdetra.jLib;
 public class LogicDemoCheckPoint : LogicCheckPointCheck{
     public LogicDemoCheckPoint(ActorNormalLevelLogic pActorGameLogic) : base(pActorGameLogic) { }
     /// <summary>

@@ -1,9 +1,5 @@
-using Assets.Plugins.galdetra.jLib;
 using UnityEngine;
-using ModelAnimationEnum = Assets.Plugins.jalvelix.jalvelixEngine.animation.ModelAnimationEnum;
-using Assets.src.com.galdetra.datamanager;
 using Assets.src.com.galdetra.effect;
-using BottomPanel = Assets.src.com.galdetra.datamanager.BottomPanel;
 
 public class LogicDemoEndLevel : LogicEndLevel
 {

@@ -1,5 +1,3 @@
-using Assets.Plugins.jalvelix.jalvelixEngine.sound;
-using Assets.Plugins.jalvelix.jalvelixEngine.ui;
 
 /// <summary>
 /// While this component exists the static flag is true, so checkpoint code leaves out its "reached"

@@ -1,8 +1,5 @@
-using Assets.Plugins.jalvelix.jalvelixEngine.ui;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.sound;
 using Assets.Plugins.jalvelix.jalvelixEngine;
-using Assets.Plugins.jalvelix.jalvelixEngine.loader;
 
 /// <summary>
 /// Ends a level: collecting the triangle, playing the wall burst and sound, then leaving for the

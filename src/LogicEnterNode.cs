@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelix.jalvelixEngine.core.callback;
 
 /// <summary>
 /// Per-node trigger. Each callback group starts with the matching virtual hook, so subclasses

@@ -1,5 +1,4 @@
 using System;
-using Assets.Plugins.jalvelix.jalvelixEngine.core.callback;
 
 
 /// <summary>

@@ -1,9 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Scripts.Eldemex.FsmStory;
-using Assets.Scripts.Eldemex.FsmStory.UI.LE_Boss;
-using Assets.Scripts.Eldemex.FsmStory.UI.LE_Tower;
-using Assets.Scripts.Eldemex.LevelPathGenerator;
-using Assets.Scripts.Libraries.Eldemex;
 using UnityEngine;
 
 /// <summary>

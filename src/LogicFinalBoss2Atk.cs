@@ -136,7 +136,7 @@ public class LogicFinalBoss2Atk : ActorComponent {
         weaponCircle.ammoClass = typeof(BossFinal2Ammo);
         weaponCircle.startOffset.x = boss.renderComponent.animView.anim.x;
         weaponCircle.startOffset.y = boss.renderComponent.animView.anim.y;
-        weaponCircle.shoot();
+        weaponCircle.shoot(0, 0);
     }
 
     LogicFinalBoss2Arm createArmWiggle(MovieClip armMc) {

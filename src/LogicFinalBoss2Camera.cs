@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelix.jalvelixEngine.particles;
 
 public class LogicFinalBoss2Camera : ActorComponent
 {

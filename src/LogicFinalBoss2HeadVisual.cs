@@ -1,6 +1,5 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 using Assets.src.com.jsb.effect;
-using com.jalvelix.io;
 using System;
 
 public class LogicFinalBoss2HeadVisual : ActorComponent

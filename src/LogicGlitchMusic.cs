@@ -1,8 +1,5 @@
 using UnityEngine;
-using com.ixritix.jalvelixEngine.animation;
 using Assets.src.com.jsb.effect;
-using com.jsb.sound;
-using Assets.Plugins.jalvelix.jalvelixEngine.ui;
 
 /// <summary>
 /// Plays the music at speedStart and eases its playback speed toward 1. The component removes

@@ -1,9 +1,3 @@
-using com.jsb.component;
-using com.jsb.effect;
-using com.jsb.input;
-using jalvelix.FlashGame;
-using jalvelix.FlashGame.flashes.effect;
-using jalvelix.QUERTY;
 using UnityEngine;
 
 /// <summary>
@@ -20,7 +14,7 @@ public class LogicGoToDemoWhenInactive : ActorComponent
         m_levelLogic = pLevelLogic;
         // The per-player watcher is added to the level logic, not to this component, so it keeps
         // running for as long as the level does.
-        pLevelLogic.addComponent(new LogicPlayersInactivity(OnPlayerInactive));
+        pLevelLogic.addComponent(new LogicPlayersInactivity(new Callback<ModelPlayer>(OnPlayerInactive)));
     }
 
     private void OnPlayerInactive(ModelPlayer player)
@@ -40,7 +34,7 @@ public class LogicGoToDemoWhenInactive : ActorComponent
         if (PlayerManager.instance.getNumLocalPlayers() <= 0)
         {
             JukeBox.fadeAllMusicToDestroy(NUM_FRAME_TO_BLACK);
-            EffectFlashColorFadeIn.create(0x0, NUM_FRAME_TO_BLACK, goToDemo);
+            EffectFlashColorFadeIn.create(0x0, NUM_FRAME_TO_BLACK, new Callback(goToDemo));
         }
 
     }

@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelixEngine.jalvelixUtils.dynamicMusics;
 /// <summary>
 /// Steps a movie clip frame by frame from elapsed music time, so the animation stays aligned with
 /// the track even if frame rate drops.
@@ -28,7 +27,7 @@ public class LogicGotoFrameSyncWithMusic : ActorComponent {
 		// Music position is in milliseconds; converts it to 60 fps frames, 1-based. E.g. 1500 ms
 		// elapsed gives floor(90) + 1 = frame 91.
 		newFrame = (MathFlash.floorInt(delta / 1000 * 60) + 1);
-		newFrame = Utils.minMax(newFrame,1,visual.totalFrames);
+		newFrame = (int)Utils.minMax(newFrame,1,visual.totalFrames);
 		// Once the target frame is reached the clip is pinned there and the callback fires; it is
 		// cleared before the call so it runs only once.
 		if (newFrame >= frame) {

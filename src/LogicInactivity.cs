@@ -1,5 +1,3 @@
-using com.jsb.component;
-using jalvelix.FlashGame;
 using UnityEngine;
 
 /// <summary>

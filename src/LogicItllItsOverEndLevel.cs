@@ -1,7 +1,5 @@
 using Assets.src.com.jsb.effect;
-using com.jsb.effect;
 using flash.display;
-using jalvelix.FlashGame.flashes.effect;
 
 /// <summary>
 /// Ending of the story: unlocks the achievement, fades to white, marks the story as complete, then
@@ -21,7 +19,7 @@ internal class LogicItllItsOverEndLevel : LogicEndLevel
     {
         AchievementManager.UnlockAchievement(ModelAchievementEnum.ACH_STORY_6);
         // The fade is four times the usual length to black.
-        EffectFlashColorFadeIn.create(0xFFFFFF, NUM_FRAME_TO_BLACK*4, onFadeOut);
+        EffectFlashColorFadeIn.create(0xFFFFFF, NUM_FRAME_TO_BLACK*4, new Callback(onFadeOut));
     }
 
     void onFadeOut()

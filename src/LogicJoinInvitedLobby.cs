@@ -1,4 +1,3 @@
-using com.ixritix.jalvelixEngine.utest;
 
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Assets.Scripts.Eldemex;
 
 public class LogicLastBossStartLevel : LogicStartLevel {
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Assets.Plugins.jalvelix.jalvelixEngine.ui;
-using com.ixritix.jalvelixEngine.utest;
 
 /// <summary>
 /// Calls the direction callback once per press, then repeats it while the direction stays held.

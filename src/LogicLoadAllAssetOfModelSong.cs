@@ -1,5 +1,3 @@
-using com.flash3388.flashlib.util;
-using com.jsb.leveleditor;
 using Newtonsoft.Json;
 
 

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using com.jsb.leveleditor;
-using com.flash3388.flashlib.util;
 using Newtonsoft.Json;
 using Object = UnityEngine.Object;
 

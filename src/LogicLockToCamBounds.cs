@@ -1,7 +1,5 @@
-using common;
 
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Flash2;
 
 
 

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Assets.Plugins.jalvelix.ActorSystem;
-using Assets.src.com.melvolix.game.UI;
 
 /// <summary>
 /// Cavern map logic. start builds the node graph first, then the animations that look up links in

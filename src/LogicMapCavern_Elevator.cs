@@ -1,5 +1,4 @@
 using System;
-using Controllers;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 public class LogicMapCavern_Elevator : LogicMap

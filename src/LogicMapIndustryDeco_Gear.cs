@@ -1,5 +1,3 @@
-using Assets.ScriptsLib.GameLogic.Actor;
-using Assets.Plugins.jalvelixEngine.flash;
 
 /// <summary>
 /// A gear decoration that replays its whole animation from frame 1 on each beat.

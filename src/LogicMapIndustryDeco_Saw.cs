@@ -1,5 +1,3 @@
-using Assets.ScriptsLib.GameLogic.Actor;
-using Assets.Plugins.jalvelixEngine.flash;
 
 /// <summary>
 /// A saw decoration whose beats alternate between two halves of one clip.

@@ -1,8 +1,5 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.sound;
 using Assets.Plugins.jalvelixEngine.utils;
-using ModelNameSpace;
-using TweenEngine;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelixEngine.flash;
 using System.Collections.Generic;
 
 /// <summary>

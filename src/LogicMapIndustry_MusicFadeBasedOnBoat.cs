@@ -1,6 +1,3 @@
-using Assets.Plugins.jalvelix.jalvelixEngine.flash;
-using Assets.Plugins.jalvelix.jalvelixEngine.flash.Starling.display;
-using Assets.Plugins.jalvelixEngine.flash;
 
 /// <summary>
 /// Ties music volume, camera zoom and cavern light scale to how far the boat has moved between its

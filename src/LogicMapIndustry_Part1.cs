@@ -1,30 +1,6 @@
 using UnityEngine;
-using Assets.ScriptsLib.jalvelixEngine.pool;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.ScriptsLib.GameLogic.Generics;
-using Assets.Plugins.jalvelix.jalvelixEngine.flash;
-using Assets.Plugins.jalvelix.jalvelixEngine.flash.Starling.events;
-using Assets.ScriptsLib.GameLogic.Actor;
-using Assets.Plugins.jalvelixEngine.flash;
-using Assets.Plugins.jalvelix.jalvelixEngine.generic;
-using Assets.Plugins.jalvelix.jalvelixEngine.flash.Starling.display;
 using Assets.Plugins.jalvelix.jalvelixEngine;
-using Assets.Plugins.jalvelix.jalvelixEngine.animation.AnimSpawns;
-using Assets.Plugins.jalvelix.jalvelixEngine.sfx.jukebox;
-using Assets.Plugins.jalvelix.jalvelixEngine.sfx;
-using Assets.Plugins.jalvelix.ui.components;
-using Assets.Plugins.jalvelix.jalvelixEngine.sfx.jukebox.music;
-using Assets.ScriptsLib.GameLogic.Effects;
-using Assets.ScriptsLib.GameLogic.ActorComponents.Renderers;
-using Assets.ScriptsLib.Game.Managers;
-using Assets.ScriptsLib.GameLogic.MetaLogic;
-using Assets.ScriptsLib.GameLogic.ActorComponents.Others;
-using Assets.ScriptsLib.GUI.BaseClasses;
-using Assets.ScriptsLib.GUI;
-using Assets.Plugins.jalvelix.jalvelixEngine.sfx.jukeBox;
-using Assets.ScriptsLib.GameLogic.ActorComponents.Others.Camera;
-using Assets.ScriptsLib.GameLogic.Map;
-using Assets.Plugins.jalvelix.jalvelixEngine.utils;
 using Assets.Plugins.jalvelixEngine.utils;
 
 

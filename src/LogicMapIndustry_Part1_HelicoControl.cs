@@ -1,12 +1,4 @@
-using Assets.ScriptsLib.jalvelixEngine.pool;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.ScriptsLib.GameLogic.Generics;
-using Assets.Plugins.jalvelix.jalvelixEngine.flash;
-using Assets.ScriptsLib.GameLogic.Actor;
-using Assets.Plugins.jalvelixEngine.flash;
-using Assets.Plugins.jalvelix.jalvelixEngine.generic;
-using Assets.ScriptsLib.GUI.BaseClasses;
-using Assets.ScriptsLib.GUI;
 
 /// <summary>
 /// Handles the helicopter button on part-4 node 6 and the camera handoff once the player is

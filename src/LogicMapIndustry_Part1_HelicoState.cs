@@ -1,12 +1,4 @@
-using Assets.ScriptsLib.jalvelixEngine.pool;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.ScriptsLib.GameLogic.Generics;
-using Assets.Plugins.jalvelix.jalvelixEngine.flash;
-using Assets.ScriptsLib.GameLogic.Actor;
-using Assets.Plugins.jalvelixEngine.flash;
-using Assets.ScriptsLib.GameLogic.MetaLogic;
-using Assets.Plugins.jalvelix.jalvelixEngine.sfx.jukebox;
-using Assets.Plugins.jalvelix.jalvelixEngine.sfx;
 
 /// <summary>
 /// Shows the helicopter's idle, landing and grab animations, and drives a camera that follows a

@@ -48,7 +48,7 @@ public class LogicMapIndustry_Part3 : LogicMap {
         actorMapLogic.cameraLogic.follow.CamBoundaries.xMax = 5000;
         actorMapLogic.cameraLogic.follow.CamBoundaries.yMin = 0;
         actorMapLogic.cameraLogic.follow.CamBoundaries.yMax = 1450;
-        helico.helicoCollisionsPhysic.AddCollisions(actor.renderComponent.animView.anim);
+        helico.helicoCollisionsPhysic.AddCollisions(actor.renderComponent.animView.anim, null, null);
         // The helicopter collisions are loaded but left inactive, and both door shapes are taken
         // out; the open door is instead checked by hand in update.
         helico.helicoCollisionsPhysic.enabled = false;
@@ -115,9 +115,9 @@ public class LogicMapIndustry_Part3 : LogicMap {
     }
 
     private void buildAnimations() {
-        fxBack = GameEffect.createFx(CameraFlashContainers.instance.mapBackVisual, ModelFlashAnimationEnum.FX_MAP_INDUSTRY_PART3_BACK);
+        fxBack = GameEffect.createFx(CameraFlashContainers.instance.mapBackVisual, ModelFlashAnimationEnum.FX_MAP_INDUSTRY_PART3_BACK, 0, 0);
         fxBack.renderComponent.animView.sendToBack();
-        logicDeco = new LogicMapIndustry_DecoSyncWithMusicIndustry(this);
+        logicDeco = new LogicMapIndustry_DecoSyncWithMusicIndustry(this, null);
         logicDeco.createAllGears(fxBack.renderComponent.animView.anim);
 
         triangleSqueeze = new LogicMapIndustry_Part3_TriangleSqueeze(this);

@@ -221,6 +221,11 @@ public partial class LogicMapIndustry_Part3_FriendSaved : LogicCompleteNode
 		this.stopStrobe();
 	}
 
+	// Frame-1684 callback; the code gives it no body, so it does nothing (like fadeBadMusicIn).
+	private void onTriangleHitFriend()
+	{
+	}
+
 	private void hidePlayer()
 	{
 		this.logicMap.triangleSqueeze.hide();

@@ -1,9 +1,6 @@
 using Assets.Plugins.jalvelix.jalvelixEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 using Assets.src.com.galdetra.effect;
-using Assets.src.jalvelix.jalvelixEngine.animation;
-using Assets.src.jalvelix.util;
-using com.dabsquared.gameanalyticssdk;
 
 /// <summary>
 /// Intro cutscene for the Part4 map: plant-up tunnel, gates closing under an alarm, a pan up to the

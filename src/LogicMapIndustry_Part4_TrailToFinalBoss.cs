@@ -1,4 +1,3 @@
-using Assets.src.jalvelix.util;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>

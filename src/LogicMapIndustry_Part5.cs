@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.domain.Huds.Parallax;
 
 /// <summary>
 /// Final map: ambient loops, boss nodes and the choice of starting node depending on boss song

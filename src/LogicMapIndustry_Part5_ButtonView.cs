@@ -1,4 +1,3 @@
-using com.tfург.generic;
 
 /// <summary>
 /// Drives the crown button shown at the last node of the map: it appears on reach, plays out on

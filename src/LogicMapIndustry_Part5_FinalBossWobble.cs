@@ -1,4 +1,3 @@
-using Com.TheFallenGames.OH.Logic.Map;
 using System;
 
 /// <summary>

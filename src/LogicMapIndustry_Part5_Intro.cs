@@ -1,4 +1,3 @@
-using com.tfург.generic;
 
 /// <summary>
 /// Opening camera pan and trail, or skipped straight to the end state when not entered from the

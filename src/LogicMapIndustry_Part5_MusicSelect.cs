@@ -1,4 +1,3 @@
-using jalvelix;
 
 /// <summary>
 /// Owns the three map tracks for this scene and reacts to beat markers from the happy track.

@@ -1,4 +1,3 @@
-using jalvelix;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>

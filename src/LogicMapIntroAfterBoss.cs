@@ -1,4 +1,3 @@
-using Assets.Plugins.Engine.Fx;
 using Assets.Plugins.jalvelix.jalvelixEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 using Assets.src.com.galdetra.effect;

@@ -368,7 +368,7 @@ public class LogicMapParadise : LogicMap {
 	}
 		
 	private void CreateNodeReturnLink(MetaMapNode node1, MetaMapNode node2) {
-		MetaMapLink link = new MetaMapLink(node1, node2);
+		MetaMapLink link = new MetaMapLink(node1, node2, false, false);
 		((MetaMapNode)link.getNode1()).down = (MetaMapNode)link.getNode2();
 		((MetaMapNode)link.getNode2()).up =   (MetaMapNode)link.getNode1();
 		((MetaMapNode)link.getNode2()).left = (MetaMapNode)link.getNode1();

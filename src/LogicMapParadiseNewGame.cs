@@ -1,5 +1,4 @@
 using UnityEngine;
-using jalvelix;
 using Rewired;
 
 public class LogicMapParadiseNewGame : LogicMap {

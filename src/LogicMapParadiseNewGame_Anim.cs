@@ -1,5 +1,4 @@
 using UnityEngine;
-using jalvelix;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>
@@ -49,7 +48,7 @@ public class LogicMapParadiseNewGame_Anim : ActorComponent {
 		// Component is added only here, so the intro frame does not advance until startAnim runs.
 		logicMapParadiseNewGame.actor.addComponent(logicGotoFrame);
 		logicGotoFrame.frame = logicGotoFrame.visualMc.totalFrames;
-		logicGotoFrame.callbackOnReach = onEndAnim;
+		logicGotoFrame.callbackOnReach = new Callback(onEndAnim);
 	}
 
 	override public void update() {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using jalvelix;
 
 /// <summary>
 /// Flashes the screen white on an irregular rhythm while the map is shown.

@@ -1,3 +1,4 @@
+using Assets.src.com.selvidor;
 using System.Collections.Generic;
 using UnityEngine;
 

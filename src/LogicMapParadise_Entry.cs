@@ -4,12 +4,9 @@ using System.Linq;
 
 using UnityEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine;
-using Assets.Plugins.jalvelixEngine.camera;
 using Assets.Plugins.jalvelixEngine.utils;
 using Assets.Plugins.jalvelixEngine;
 using Rewired;
-using Assets.Plugins.jalvelix.jalvelixEngine.unity;
-using Assets.Plugins.jalvelix.jalvelixEngine.assets;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>

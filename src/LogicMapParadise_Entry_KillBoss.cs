@@ -1,11 +1,8 @@
 using Assets.Plugins.jalvelix.jalvelixEngine;
 using Assets.Plugins.jalvelixEngine;
-using Assets.Plugins.jalvelixEngine.camera;
 using Assets.Plugins.jalvelixEngine.utils;
 
 using Rewired;
-using Assets.Plugins.jalvelix.jalvelixEngine.unity;
-using Assets.Plugins.jalvelix.jalvelixEngine.assets;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using jalvelix;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>
@@ -24,7 +23,7 @@ public class LogicMapParadise_Entry_TriangleWall : LogicCompleteNode{
 		// it.
 		this.linkToActivate.isEnabled = false;
 
-		this.triangleContainer = GameEffect.createFx(this.parent, ModelFlashAnimationEnum.FX_TRIANGLE_IDLE);
+		this.triangleContainer = GameEffect.createFx(this.parent, ModelFlashAnimationEnum.FX_TRIANGLE_IDLE, 0, 0);
 
 		// Camera follower is registered now but left disabled; CheckAllWall turns it on only for
 		// the escape animation.

@@ -1,4 +1,3 @@
-using ModelStuff;
 
 /// <summary>
 /// Friend waits at node 1; when the player enters it, the friend walks to the end of its animation

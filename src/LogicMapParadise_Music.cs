@@ -1,4 +1,3 @@
-using ModelStuff;
 using System;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using Assets.Scripts.Project.Script.logicComponent.logicSpawn;
-using ModelStuff;
 
 /// <summary>
 /// Drives the boss track: beat effects from 40000 ms, beats stop at 92563 ms, and playback ends at

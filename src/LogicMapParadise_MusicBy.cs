@@ -1,5 +1,4 @@
 using System;
-using ModelStuff;
 
 /// <summary>
 /// Cycles the artist credit shown on each boss beat.

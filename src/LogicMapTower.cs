@@ -1,5 +1,4 @@
 using UnityEngine;
-using jalvelix;
 
 public class LogicMapTower : LogicMap {
     public MetaMapNodeTrail nodeTower;
@@ -68,7 +67,7 @@ public class LogicMapTower : LogicMap {
 		// and opens navigation.
 		if (boss2.isNewlyCompleted()){
 			actor.renderComponent.animView.gotoAndPlay(1);
-			actor.renderComponent.animView.addEndCallback(AfterAnimation);
+			actor.renderComponent.animView.addEndCallback(new Callback(AfterAnimation));
 		}
 		base.onEndTransition();
 		actorMapLogic.cameraLogic.follow.actorToFollow = null;

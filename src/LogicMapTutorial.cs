@@ -160,7 +160,7 @@ public class LogicMapTutorial : LogicMap
 	internal void hide()
 	{
 		actor.renderComponent.animView.anim.visible = false;
-		actorMapLogic.heroCursor.heroRenderer.Show(b: false);
+		actorMapLogic.heroCursor.heroRenderer.Show(false);
 		FxBackground.setBackGroundColor(0u);
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Plugins.jalvelix.jalvelixEngine.storyProgress.model;
 using UnityEngine;
 
 /// <summary>

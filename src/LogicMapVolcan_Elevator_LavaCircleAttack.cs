@@ -1,6 +1,4 @@
 using UnityEngine;
-using Assets.Plugins.jalvelix.display;
-using Assets.Plugins.jalvelix.utils;
 using Assets.Plugins.jalvelix.jalvelixEngine;
 
 /// <summary>

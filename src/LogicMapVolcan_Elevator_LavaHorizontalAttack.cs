@@ -1,7 +1,5 @@
 using UnityEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine;
-using Assets.Plugins.jalvelix.music;
-using Assets.Plugins.jalvelix.jalvelixEngine.audio;
 
 /// <summary>
 /// Raises the water over the lower nodes: marks first, then rise, hold and fall, rewinding the hero

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Jalvelix;
 
 /// <summary>
 /// One bounce: the clip drops 40 units at 1000 units per second, rises back, snaps to its start and

@@ -1,10 +1,5 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 using Assets.Plugins.jalvelixEngine.utils;
-using Assets.Scripts.Assets.scripts.LevelsComponent.LogicMap.LogicMapCavern;
-using Assets.Scripts.Assets.scripts.LevelsComponent.LogicMap.LogicMapCaveVillage;
-using Assets.Scripts.Assets.scripts.LevelsComponent.LogicMap.LogicMapVolcan_Part1;
-using LandeBex.Scripts.Assets.scripts.MetaContent.DataStructures;
-using LandeBex.Scripts.Assets.scripts.MetaContent.Sys;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

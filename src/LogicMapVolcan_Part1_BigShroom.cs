@@ -1,11 +1,6 @@
-using Assets.Scripts.Assets.scripts.LevelsComponent.LogicMap.LogicMapVolcan_Part1;
-using LandeBex.Scripts.Assets.scripts.MetaContent.Sys;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Scripts.Assets.Scripts.Assets.Scripts.Assets.scripts.input;
-using Assets.Scripts.Assets.scripts.ActorsComponent.LogicMapComponent;
 using Assets.src.com.galdetra.effect;
 using UnityEngine;
-using Assets.Scripts.Assets.scripts.camera;
 
 /// <summary>
 /// Gates the jump out of the first area behind the VOLCAN_PART1_1 song. Until it is cleared, a

@@ -96,7 +96,7 @@ public class LogicMapVolcan_Part1_LavaPlatform : ActorComponent
     /// activePos is the position (0 or 1) at which a jump from previousNode reaches the platform;
     /// in the other position the jump goes to previousFailNode when one is given.
     /// </summary>
-    public void SetPreviousNode(MetaMapNode i_PreviousNode, int activePos, MovieClip i_PreviousFailNodeMC  )
+    public void SetPreviousNode(MetaMapNode i_PreviousNode, int activePos, MovieClip i_PreviousFailNodeMC = null )
     {
         previousNode = i_PreviousNode;
         previousActivePos = activePos;
@@ -128,7 +128,7 @@ public class LogicMapVolcan_Part1_LavaPlatform : ActorComponent
     /// nextNodeDirection 0 maps the platform's left input to the next node, and any other value
     /// maps the right input.
     /// </summary>
-    public void SetNextNode(MetaMapNode i_NextNode, int activePos, int i_NextNodeDirection, MovieClip i_NextFailNodeMC)
+    public void SetNextNode(MetaMapNode i_NextNode, int activePos, int i_NextNodeDirection, MovieClip i_NextFailNodeMC = null)
     {
         nextNode = i_NextNode;
         nextActivePos = activePos;

@@ -286,7 +286,7 @@ public class LogicMapVolcan_Part2 : LogicMap
 		nodeOut.visual.visible = false;
 		metaMapGraph.graph.addNode(nodeElevator);
 		metaMapGraph.graph.addNode(nodeOut);
-		metaMapGraph.CreateUniDirectionalLink(nodePart1.getLast(), nodeElevator, removeNodeIfLocked: false);
+		metaMapGraph.CreateUniDirectionalLink(nodePart1.getLast(), nodeElevator, false);
 		nodePart1.getLast().right = nodeElevator;
 		addJumps(nodePart1.getLast(), nodeElevator);
 		logicEnterNodes.addLogicEnternode(new LogicEnterNodeGeneric(nodeElevator, ReachElevatorNode));

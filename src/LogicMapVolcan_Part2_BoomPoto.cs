@@ -1,9 +1,4 @@
-using Assets.Plugins.grooveEngine;
-using Assets.Plugins.jalvelixEngine.sound;
-using Assets.Plugins.jalvelixEngine.animation;
-using Assets.Plugins.jalvelixEngine.actor;
 using Assets.Plugins.jalvelix;
-using Assets.Plugins.jalvelixEngine.input;
 
 /// <summary>
 /// Node-complete logic for the pot explosion; once the first level is completed it opens the first

@@ -1,11 +1,6 @@
 using UnityEngine;
-using Assets.Plugins.grooveEngine;
-using Assets.Plugins.jalvelixEngine.sound;
-using Assets.Plugins.jalvelixEngine.animation;
-using Assets.Plugins.jalvelixEngine.actor;
 using Assets.Plugins.jalvelix;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelixEngine.input;
 
 /// <summary>
 /// Older variant of the rock ride: the rock climbs toward the lava wave height while drifting left,

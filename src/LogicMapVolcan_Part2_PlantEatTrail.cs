@@ -1,4 +1,3 @@
-using Com.Ubisoft.GameTools.Scripting;
 using System.Collections.Generic;
 
 public class LogicMapVolcan_Part2_PlantEatTrail : ActorComponent
@@ -210,7 +209,7 @@ public class LogicMapVolcan_Part2_PlantEatTrail : ActorComponent
         // Nodes are moved to their marker clips before navigation updates, so the hero follows the
         // path as the animation carries it.
         NodeFollowMC();
-        logicMapVolcan_Part2.logicNavigateInMap.UpdateGotoPoint();
+        logicMapVolcan_Part2.logicNavigateInMap.UpdateGotoPoint(false);
 
         if (active)
         {

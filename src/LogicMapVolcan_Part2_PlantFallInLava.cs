@@ -1,4 +1,3 @@
-using Com.Ubisoft.GameTools.Scripting;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 public class LogicMapVolcan_Part2_PlantFallInLava : ActorComponent

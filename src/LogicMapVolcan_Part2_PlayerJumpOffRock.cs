@@ -1,4 +1,3 @@
-using Com.Ubisoft.GameTools.Scripting;
 
 public class LogicMapVolcan_Part2_PlayerJumpOffRock : ActorComponent{
 

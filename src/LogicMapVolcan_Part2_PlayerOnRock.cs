@@ -1,14 +1,5 @@
 using UnityEngine;
-using Assets.Plugins.grooveEngine;
-using Assets.Plugins.jalvelixEngine.sound;
-using Assets.Plugins.jalvelixEngine.animation;
-using Assets.Plugins.jalvelixEngine.actor;
 using Assets.Plugins.jalvelix;
-using Assets.Plugins.jalvelixEngine.input;
-using Assets.Plugins.jalvelix.jukebox;
-using Assets.Plugins.jalvelix.utils;
-using Assets.Plugins.grooveEditorEngine.control;
-using Assets.Scripts.Assembly_CSharp.CameraFx;
 
 /// <summary>
 /// Component for the scripted ride on the rock: while the intro cutscene plays it owns the camera

@@ -1,13 +1,4 @@
-using Assets.Plugins.jalvelix.utils;
-using Assets.Plugins.grooveEditorEngine.control;
-using Assets.Plugins.grooveEngine;
-using Assets.Plugins.jalvelix.jukebox;
-using Assets.Plugins.jalvelixEngine.sound;
-using Assets.Plugins.jalvelixEngine.input;
-using Assets.Plugins.jalvelixEngine.animation;
-using Assets.Plugins.jalvelixEngine.actor;
 using Assets.Plugins.jalvelix;
-using Assets.Scripts.Assembly_CSharp.CameraFx;
 
 /// <summary>
 /// Shows the plant on the volcano top and plays the boss-entry cutscene before the final volcano

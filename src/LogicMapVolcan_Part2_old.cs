@@ -1,16 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Plugins.grooveEngine;
-using Assets.Plugins.jalvelixEngine.sound;
-using Assets.Plugins.jalvelixEngine.animation;
-using Assets.Plugins.jalvelixEngine.actor;
 using Assets.Plugins.jalvelixEngine.utils;
 using Assets.Plugins.jalvelix;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelixEngine.input;
-using Assets.Plugins.grooveEditorEngine.control;
-using Assets.Scripts.Assembly_CSharp.CameraFx;
 
 /// <summary>
 /// Older volcano map: builds the node trails, the animated set pieces and the lava waves, in a set

@@ -1,12 +1,7 @@
-using Assets.Code.Game.Logics.LogicMaps;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 using System.Collections.Generic;
 using UnityEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine;
-using Assets.Code.Game.Data.GoogleSheet;
-using Assets.Code.Game.Data.Model;
-using Assets.Code.Game.Models.GameEffects;
-using Assets.Code.Game.Logics;
 
 public class LogicMapVolcan_Part2_PlantFall : ActorComponent
 {

@@ -1,4 +1,3 @@
-using Boomlagoon.JSON;
 using UnityEngine;
 
 public class LogicMap_Cavern_MusicSelect

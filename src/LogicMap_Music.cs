@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelix.jalvelixEngine._core;
 using System;
 using System.Runtime.CompilerServices;
 

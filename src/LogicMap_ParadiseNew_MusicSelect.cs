@@ -1,4 +1,3 @@
-using jalvelix;
 
 public class LogicMap_ParadiseNew_MusicSelect{
 	public LogicMap_Music logicMusic;
@@ -6,7 +5,7 @@ public class LogicMap_ParadiseNew_MusicSelect{
 
 	public LogicMap_ParadiseNew_MusicSelect(LogicMapParadiseNewGame pLogicMap){
 		this.logicMap = pLogicMap;
-		this.logicMusic = LogicMap_Music.create(ModelStoryCheckpointEnum.MUSIC_STORY_AMBIANCE_PARADISE_BROKEN);
+		this.logicMusic = LogicMap_Music.create(ModelStoryCheckpointEnum.MUSIC_STORY_AMBIANCE_PARADISE_BROKEN, null);
 		// Music starts 10000 units into the track instead of at zero.
 		this.logicMusic.positionAtStart = 10000;
 		this.logicMusic.playIfStopped();

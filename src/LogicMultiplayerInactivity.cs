@@ -1,5 +1,3 @@
-using com.jsb.component;
-using jalvelix.FlashGame;
 
 /// <summary>
 /// Counts idle frames whenever a local player whose hero is in the level has an inactive

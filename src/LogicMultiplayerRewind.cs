@@ -32,7 +32,7 @@ public class LogicMultiplayerRewind : LogicRewindMusic {
         // Marks the pending result as game over before the slowdown, so the outcome is recorded
         // whatever the callback does.
         multiplayerLevelLogic.metaBeatChallengeResult.getPendingLvl().hasGameOvered = true;
-        Assets.src.com.galdetra.effect.SlowDownMusicToGameOver.addToActor(actorNormalGame, actorNormalGame.music);
+        SlowDownMusicToGameOver.addToActor(actorNormalGame, actorNormalGame.music);
         Assets.src.com.galdetra.effect.CallbackWaitEffect.addWaitCallFctToActorRelatedToGameSpeed(this.actor, FadeToLobby, 120f, false);
         actorNormalGame.ui.viewProgress.animOutro();
     }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Plugins.jalvelix.jalvelixEngine.ioc;
 
 /// <summary>
 /// Room browsing and joining for community rooms; at most one matchmaking request is in flight at a

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using Assets.Plugins.jalvelix.jalvelixEngine.ioc;
 using Assets.src.com.galdetra.effect;
 
 /// <summary>

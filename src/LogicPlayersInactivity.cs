@@ -1,5 +1,3 @@
-using com.jsb.effect;
-using com.jsb.hook;
 
 /// <summary>
 /// Runs one timer for each of the four player slots, each reporting its own player to the shared

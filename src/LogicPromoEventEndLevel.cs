@@ -1,11 +1,7 @@
 using UnityEngine;
-using Assets.Plugins.galdetra.jLib;
-using Assets.src.com.galdetra.constructionWall;
 using Assets.src.com.galdetra.effect;
 using Assets.Plugins.jalvelix.jalvelixEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.src.com.galdetra.datamanager;
-using Assets.src.com.galdetra.ui;
 using CallbackTimerEffect = Assets.src.com.galdetra.effect.CallbackTimerEffect;
 
 public class LogicPromoEventEndLevel : LogicEndLevel

@@ -1,7 +1,3 @@
-using com.jsb.communication;
-using com.jsb.component;
-using com.jsb.effect;
-using jalvelix.ISCM.view;
 using UnityEngine;
 
 

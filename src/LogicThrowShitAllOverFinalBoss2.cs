@@ -1,7 +1,4 @@
-using Assets.Plugins.fenriVex.sounds.AS1;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Plugins.jalvelix.jalvelixEngine.model;
-using com.flashfla.utils;
 using Rewired;
 using UnityEngine;
 /// <summary>

@@ -1,10 +1,3 @@
-using com.jsb.communication;
-using com.jsb.component;
-using com.jsb.effect;
-using com.jsb.input;
-using com.jsb.ui;
-using jalvelix.FlashGame;
-using jalvelix.FlashGame.flashes.effect;
 using UnityEngine;
 
 /*************************
@@ -40,7 +33,7 @@ public class LogicUIMultiplayerPause : ActorComponent
     {        
         m_QuitPopup = null;
         // The fade ignores game speed, so it still finishes while gameplay is slowed or paused.
-        EffectFlashColorFadeIn eff = EffectFlashColorFadeIn.create(0x0, 30, toTitleScreen);
+        EffectFlashColorFadeIn eff = EffectFlashColorFadeIn.create(0x0, 30, new Callback(toTitleScreen));
         eff.relativeToGameSpeed = false;        
         HeroControl.PAUSE_CONTROL = false;
     }

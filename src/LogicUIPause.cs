@@ -1,10 +1,3 @@
-using com.jsb.communication;
-using com.jsb.component;
-using com.jsb.effect;
-using com.jsb.input;
-using com.jsb.ui;
-using jalvelix.FlashGame;
-using jalvelix.FlashGame.flashes.effect;
 using UnityEngine;
 
 /// <summary>
@@ -106,7 +99,7 @@ public class LogicUIPause : ActorComponent
         {
             UI_AssistMode popup = new UI_AssistMode(actorNormalLevel);
             // When assist was just switched on, unpause waits until the assist popup closes.
-            popup.callbackOnEnd = unpause;
+            popup.callbackOnEnd = new Callback(unpause);
         } else
         {
             unpause();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using jalvelix;
 
 /// <summary>
 /// Calls callbackOnMetaSpawn for each spawn of the song whose warning time the music position has

@@ -1,4 +1,3 @@
-using FPS;
 
 /// <summary>
 /// Tracks one run: the finished levels in list, plus pendingLvl for the level in progress, which is

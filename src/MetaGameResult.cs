@@ -1,5 +1,4 @@
 using Assets.Plugins.Eldemex;
-using HoneyFramework;
 
 public class MetaGameResult
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Assets.Plugins.jalvelix.vaultKeys.input;
 
 public class MetaSongLayerInput
 {

@@ -1,5 +1,4 @@
 using System.Collections;
-using UnityEngine.Serialization;
 
 [System.Serializable]
 public class MetaSpawnTimeline:MetaParam

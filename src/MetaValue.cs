@@ -1,4 +1,3 @@
-using UnityEngine.Serialization;
 
 [System.Serializable]
 public class MetaValue

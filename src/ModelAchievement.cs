@@ -1,4 +1,3 @@
-using com.game.data.model;
 
 public class ModelAchievement : ModelBase
 {

@@ -1,4 +1,3 @@
-using Controllers;
 
 /// <summary>
 /// Who receives beat points: a local guest, a local player, or an online player.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Plugins.Eldemex;
-using Assets.Scripts.Model;
 
 /// <summary>
 /// A level stop in story mode; most song metadata is forwarded from modelSoundTrack, so that field

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Plugins.galdetra.jLib;
 
 public class MultiplayerLevelScene : GameplayScene
 {

@@ -10,6 +10,7 @@ using UnityEngine.Networking;
 /// </summary>
 public class MultiplayerRoomData
 {
+    public const int MAX_NUM_PLAYERS = 4;
     public ulong id;
     public int seed;
     public ushort numPlayers;

@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelix.jalvelixEngine.ioc;
 
 /// <summary>
 /// Experience bar view; child parts are found by name on the visual every time they are read.

@@ -1,4 +1,3 @@
-using lpp;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using com.fenmefen.src.Assets.Plugins.jalvelix.jalvelixEngine.animation;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using Assets.Plugins.Eldemex;
-using jalvelix.jalvelixEngine.SFX;
 
 public class SlowDownMusicToGameOver : ActorComponent {
 	public Callback callbackOnBack;

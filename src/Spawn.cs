@@ -1,4 +1,3 @@
-using com.fenmefen.src.Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>
 /// Base of every timed hazard: it owns the warning/outro timeline, listens for named messages and

@@ -1,4 +1,3 @@
-using com.fenmefen.src.Assets.Plugins.jalvelix.jalvelixEngine.animation;
 using System;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using com.fenmefen.src.Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>
 /// Pooled spinning square that enters from the right edge heading toward the camera start,

@@ -1,6 +1,3 @@
-using Assets.Scripts.com.jsb.effect;
-using Assets.Scripts.jalvelix.jalvelixEngine.effect;
-using com.fenmefen.src.Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 
 

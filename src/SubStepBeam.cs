@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.fenmefen.src.Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>
 /// Beam that is harmless during its warning, then on a vertical side makes a water wave and, at

@@ -1,6 +1,4 @@
-using Assets.Scripts.com.jsb.core.persistence;
 using UnityEngine;
-using com.fenmefen.src.Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>
 /// Wall that, on a vertical side at the strike, makes a big water wave and 15 particle pairs, which

@@ -1,4 +1,3 @@
-using Flash2;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>

@@ -8,7 +8,7 @@ public class UIOpenClose: UIBase{
 	public int closeStartFrame;
 	public Callback callbackOnClose;
 
-	public UIOpenClose(ModelFlashAnimation visualId,int pIdleFrame, int pCloseStartFrame):base(visualId){
+	public UIOpenClose(ModelFlashAnimation visualId,int pIdleFrame = 30, int pCloseStartFrame = 35):base(visualId){
 		// Repeat callback: the hold is reapplied each time the idle frame is reached.
 		renderComponent.animView.addCallbackOnFrameRepeat (new Callback(onIdle),pIdleFrame);
 		idleFrame = pIdleFrame;

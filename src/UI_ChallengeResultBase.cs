@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using FlaMovieClip;
 
 /// <summary>
 /// Base for the challenge and playlist result screens: shows ribbons, then closes after a timer

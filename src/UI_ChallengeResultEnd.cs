@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using FlaMovieClip;
 
 /// <summary>
 /// Result screen shown when all levels are complete; adds the bank and end progress animations.

@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Scripts.Actor2D.Text;
 using Assets.src.com.jsb.effect;
 /// <summary>
 /// Intro screen for a challenge level: shows one of three progression badges, pauses on it for a

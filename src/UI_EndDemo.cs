@@ -81,7 +81,7 @@ public class UI_EndDemo : UIOpenClose
         if (isListeningToInput)
         {
             EffectFlashColorFadeIn.create(0u, 60, new Callback(onAfterFade));
-            enableInput(arg: false);
+            enableInput(b: false);
             DisconnectAllPlayers();
         }
     }

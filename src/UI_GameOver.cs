@@ -56,7 +56,7 @@ public class UI_GameOver : UIBase
         LogicCallbackOnFrame.addCallbackOnFrame(this, new Callback(shouldPlayLongAnim), idleFrame - 1, visual);
         // Set after the check above so that the first viewing still gets the slow path.
         MetaGameProgress.instance.metaStoryProgress.hasEverSeenGameOver = true;
-        enableInput(arg: false);
+        enableInput(b: false);
         px = ResolutionManager.getGameWidth() * 0.5f;
         py = ResolutionManager.getGameHeight() * 0.5f;
         refresh();
@@ -105,7 +105,7 @@ public class UI_GameOver : UIBase
                 else
                 {
                     createNO();
-                    enableInput(arg: false);
+                    enableInput(b: false);
                     if (!playLongAnim)
                     {
                         startNotOverAnimQuick();

@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Scripts.Actor2D.Text;
 using UnityEngine;
 /// <summary>
 /// Story game-over variant: same "NO" presses, then a comeback with a happy track, a boss munch
@@ -50,7 +49,7 @@ public class UI_GameOver_FakeTillItsOver : UIBase
         logicGotoFrame = new LogicGotoFrame(idleFrame, base.renderComponent.animView.anim);
         addComponent(logicGotoFrame);
         LogicCallbackOnFrame.addCallbackOnFrame(this, new Callback<bool>(enableInput, arg0: true), 150, visual);
-        enableInput(arg: false);
+        enableInput(b: false);
         px = ResolutionManager.getGameWidth() * 0.5f;
         py = ResolutionManager.getGameHeight() * 0.5f;
         refresh();

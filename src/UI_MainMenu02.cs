@@ -1,8 +1,6 @@
 using UnityEngine;
-using jalvelix.ActorSystem;
 using Rewired;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using BlastCommon.UI;
 
 /// <summary>
 /// Main menu screen. Frame numbers written to logicGoto are timeline positions in the menu
@@ -256,7 +254,7 @@ public class UI_MainMenu02 : UI_MainMenuBase
         // Game type is set before the transition because toStory and later scenes read it.
         MetaGameProgress.instance.modelTypeOfGame = ModelTypeOfGameEnum.STORY;
         gotoStoryMode();
-        UI_MainMenu02.shakeUI(this);
+        shakeUI(this);
     }
 
     private void gotoStoryMode(){
@@ -352,7 +350,7 @@ public class UI_MainMenu02 : UI_MainMenuBase
     {
         if (canInput() == false)
             return;
-        UI_MainMenu02.animBtnShakeLeft(startPartyBtn);
+        animBtnShakeLeft(startPartyBtn);
         this.enableInput(false);
         new UI_MainMenu_Transition(this, new Callback( gotoParty ), TextFactory.AUTO_PARTY_0.getText());
     }

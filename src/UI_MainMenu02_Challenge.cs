@@ -1,7 +1,5 @@
 using UnityEngine;
-using jalvelix.ActorSystem;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using BlastCommon.UI;
 
 /// <summary>
 /// Challenge menu. From here the player starts local, online, friends or community play, and sees
@@ -311,7 +309,7 @@ public class UI_MainMenu02_Challenge : UI_MainMenuBase
             return;
         if (viewBtnSelector.isOpen()==false)
             return;
-        UI_MainMenu02.animBtnShakeRight(viewBtnSelector.localCouchBtn);
+        animBtnShakeRight(viewBtnSelector.localCouchBtn);
 
         enableInput(false);
         new UI_MainMenu_Transition(this, new Callback( onLocal ), TextFactory.AUTO_CHALLENGE_RUN.getText());
@@ -335,7 +333,7 @@ public class UI_MainMenu02_Challenge : UI_MainMenuBase
             return;
         if (checkPiratedVersion())
             return;
-        UI_MainMenu02.animBtnShakeRight(viewBtnSelector.globalMatchMakingBtn);
+        animBtnShakeRight(viewBtnSelector.globalMatchMakingBtn);
         ForceSinglePlayer();
         enableInput(false);
         new UI_MainMenu_Transition(this, new Callback(gotoOnline), TextFactory.AUTO_CHALLENGE_RUN.getText());

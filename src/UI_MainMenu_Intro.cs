@@ -1,6 +1,5 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 using Assets.src.com.jsb.effect;
-using FlaMovieClip;
 
 /// <summary>
 /// Animated title intro. Playback waits at frame 1 until the music is loaded, then runs; input only

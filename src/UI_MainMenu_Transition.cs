@@ -1,7 +1,6 @@
 using Assets.Plugins.Eldemex;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 using Assets.src.com.jsb.effect;
-using FlaMovieClip;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,4 @@
-using com.dt.core;
 using flash.display;
-using flash.external;
-using com.dt.lr;
 /// <summary>
 /// World map screen: owns the current MapScene, pauses it behind the options panel and leaves for a
 /// level, another map or the title.

@@ -1,4 +1,3 @@
-using com.dt.core;
 using flash.display;
 using flash.text;
 using Assets.src.com.jsb.effect;

@@ -1,7 +1,4 @@
-using com.dt.core;
 using flash.display;
-using flash.external;
-using com.dt.lr;
 /// <summary>
 /// Animation shown when a player joins mid-game. Music and game speed are stopped, then ramped back
 /// up to normal.

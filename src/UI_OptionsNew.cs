@@ -1,11 +1,6 @@
 using System;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.src.com.ab.main;
-using Assets.src.com.ab.main.activationCode;
 using Assets.src.com.galdetra.effect;
-using jalvelix;
-using off;
-using src.com.galdetra.effect;
 using UnityEngine;
 
 public class UI_OptionsNew : UIOpenClose
@@ -20,7 +15,7 @@ public class UI_OptionsNew : UIOpenClose
     private Point pos = new Point();
 
     public UI_OptionsNew()
-        : base(ModelFlashAnimationEnum.UI_OPTIONSNEW_ANIM, 30f, 35f)
+        : base(ModelFlashAnimationEnum.UI_OPTIONSNEW_ANIM, 30, 35)
     {
         viewUICursor = new ViewUICursorDynamicGroup(this, visual);
         viewUICursor.gotoY(settingsBtn.y);
@@ -191,7 +186,7 @@ public class UI_OptionsNew : UIOpenClose
     {
         pos.x = 0f;
         pos.y = 0f;
-        var movieClip = viewOptionsContent.getSelectedBtn();
+        MovieClip movieClip = viewOptionsContent.getSelectedBtn();
         // With no selected content button, the cursor keeps the menu position, x 44 beside the
         // selected menu entry.
         if (movieClip == null)

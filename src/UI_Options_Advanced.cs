@@ -1,10 +1,6 @@
-using com.dt.core;
 using flash.text;
 using flash.display;
-using flash.external;
-using com.dt.lr;
 
-using com.jsb;
 
 
 using Rewired;

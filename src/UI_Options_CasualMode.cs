@@ -1,13 +1,9 @@
 using System;
 
 
-using com.dt.core;
 using flash.text;
 using flash.display;
-using flash.external;
-using com.dt.lr;
 
-using com.jsb;
 
 
 using Rewired;

@@ -1,22 +1,8 @@
 using System;
-using com.spacepuppy;
 using Assets.Plugins.jalvelix;
-using Assets.Plugins.jalvelix.Extension;
-using Assets.Scripts;
-using Assets.Scripts.Game.Input;
-using Com.LuisPedroFonseca.ProCamera2D;
-using jalvelixEngine;
 using Rewired;
-using skRend2d.displayObject;
-using skRend2d.displayObject.flash;
-using strange.extensions.signal.impl;
 using UnityEngine;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Scripts.Game.GameMode.Platformer;
-using Assets.Scripts.Game.Modes.Platformer;
-using Assets.Scripts.Game.Modes.Platformer.View;
-using Assets.Scripts.Logic;
-using Assets.Scripts.Logic.LogicEffect;
 
 /// <summary>
 /// Options panel for per-player control schemes: a grid of four rows (players 1 to 4) by four

@@ -1,10 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Scripts.Game.GameMode.Platformer;
-using Assets.Scripts.Game.Modes.Platformer;
-using Assets.Scripts.Game.Modes.Platformer.View;
-using jalvelixEngine;
-using skRend2d.displayObject;
-using skRend2d.displayObject.flash;
 
 /// <summary>
 /// Options panel that shows a single control-layout picture for the first local player.

@@ -1,16 +1,4 @@
-using com.spacepuppy;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using jalvelixEngine;
-using skRend2d.displayObject;
-using skRend2d.displayObject.flash;
-using Assets.Plugins.jalvelix.Text;
-using Assets.Scripts.Game.Modes.Platformer.View;
-using Assets.Scripts.Game.Controller;
-using Assets.Scripts.Game.Modes.Platformer;
-using Assets.Scripts.Game.MetaGame;
-using Assets.Scripts.Game.GameMode.Platformer;
-using Assets.Scripts.Game.PartyMode;
-using Assets.Scripts.Game;
 
 /// <summary>
 /// Credits panel whose content scrolls upward without end.

@@ -1,10 +1,5 @@
 using System;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Assets.Scripts;
-using Assets.Scripts.Game.GameMode.Platformer;
-using jalvelixEngine;
-using skRend2d.displayObject;
-using skRend2d.displayObject.flash;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Assets.src.galdetra.logic;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using BeatSaberSongGenerator;
 
 
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System.Collections.Generic;
-using com.lachhhgames;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>

@@ -1,4 +1,4 @@
-using System.Collections;using System.Collections.Generic;using Assets.FTUE;
+using System.Collections;using System.Collections.Generic;
 using Assets.src.com.galdetra.effect;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 

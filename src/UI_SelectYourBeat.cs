@@ -1,6 +1,4 @@
 using UnityEngine;
-using com.lachhhgames;
-using BeatSaberSongGenerator;
 
 /// <summary>
 /// Large animated text banner that shakes and flashes at frame 19, then runs its callback and
@@ -89,7 +87,7 @@ class UI_SelectYourBeat : UIBase
       EffectShake.addToActor(CameraFlash.mainCamera.actorForTransform, 50, 50);
     }
 
-    EffectFlashColor.createWithAlpha(0xFFFFFF, 0.5f);
+    EffectFlashColor.createWithAlpha(0xFFFFFF, 0.5f, 60);
     if (callbackOnPunch != null) callbackOnPunch.call();
   }
 

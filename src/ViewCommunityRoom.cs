@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Jalvelix;
 
 /// <summary>
 /// Community room browser: a scroll list plus search, create-room and password sub-views, driven by

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Jalvelix;
 
 /// <summary>
 /// Friends or local-wireless room browser; modelGameType picks which of the two logics serves the

@@ -1,4 +1,3 @@
-using Jalvelix;
 
 /// <summary>
 /// Countdown label showing timeInSec rounded up to whole seconds.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Jalvelix;
 
 public class ViewLogoDance : ViewBase {
 

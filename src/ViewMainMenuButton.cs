@@ -1,4 +1,3 @@
-using Jalvelix;
 using UnityEngine;
 
 /// <summary>

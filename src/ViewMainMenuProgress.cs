@@ -1,5 +1,4 @@
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
-using Jalvelix;
 using UnityEngine;
 
 /// <summary>

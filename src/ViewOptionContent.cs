@@ -11,6 +11,11 @@ public class ViewOptionContent : ViewBase {
     public const int PANEL_CASUALMODE = 3;
 	public const int PANEL_CREDITS = 4;
 	public const int PANEL_DEBUG = 5;
+	public const int EMPTY_CONTENT = PANEL_NONE;
+	public const int SETTINGS_CONTENT = PANEL_SETTINGS;
+	public const int CONTROLS_CONTENT = PANEL_CONTROLS;
+	public const int ASSIST_MODE_CONTENT = PANEL_CASUALMODE;
+	public const int CREDITS_CONTENT = PANEL_CREDITS;
 
     LogicAlphaOnOff logicAlpha;
 
@@ -31,7 +36,7 @@ public class ViewOptionContent : ViewBase {
     /// Showing the panel already open only refreshes it, so re-selecting a tab does not rebuild or
     /// replay its fade-in.
     /// </summary>
-    public void show(int i)
+    public void show(int i = PANEL_NONE)
 	{
         Debug.Log("crntPanelId/" + crntPanelId + "/" + i);
         if (this.crntPanelId == i) {
@@ -80,6 +85,10 @@ public class ViewOptionContent : ViewBase {
 
         crntPanel.addComponent(logicAlpha);
     }
+
+    public void close() {
+		show(PANEL_NONE);
+	}
 
     public bool isPanelActived()
     {

@@ -59,7 +59,7 @@ public class ViewRibbonAnimNew : ViewBase {
     internal void playConsume() {
         logicGoto.setFrameToLast(); 
         EffectShakeRotateUI.addToActor(actor, visualMc, 5f);
-        EffectFadeOut.addToActorWithSpecificMc(actor, visualMc,fadeTime:10);
+        EffectFadeOut.addToActorWithSpecificMc(actor, visualMc,fadeOutTime:10);
     }
 
     public void hideRibbon() {

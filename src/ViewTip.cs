@@ -1,8 +1,3 @@
-using ASpectrum;
-using Assets.Plugins.jalvelix.metagame;
-using Assets.Scripts.jalvelix.metagame;
-using Assets.src.com.jsb.view.logic;
-using Assets.src.com.jsb.view.screen;
 using UnityEngine;
 
 class ViewTip : ViewBase

@@ -1,6 +1,4 @@
-using ASpectrum;
 using Assets.src.com.jsb.effect;
-using Pathfinding;
 using UnityEngine;
 
 /// <summary>

@@ -1,10 +1,7 @@
 using Assets.src.com.jsb.effect;
-using Pathfinding;
-using Spine.Unity.Modules;
 using System;
 using UnityEngine;
 
-using Flash = ASpectrum;
 
 /// <summary>
 /// Panel that shows the next unlock requirement and plays the party level-up sequence, chaining one
@@ -93,7 +90,7 @@ public class ViewUnlockProgress : ViewBase
     {
         if (!MetaGameProgress.instance.metaRewardAnimation.shouldShowPartyLvlIntro())
             return false;
-        Assets.src.com.jsb.view.screen.UI_PopupCompleteGame ui = new Assets.src.com.jsb.view.screen.UI_PopupCompleteGame(uiMainMenu);
+        UI_PopupCompleteGame ui = new UI_PopupCompleteGame(uiMainMenu);
         ui.callback = new Callback(backFromUI);
         return true;
     }
@@ -122,7 +119,7 @@ public class ViewUnlockProgress : ViewBase
         logicGoto.quickGoto();
         logicGotoPanel.setFrameToLast();
         logicGotoPanel.quickGoto();
-        ASpectrum.EffectFadeOut.addToActorWithSpecificMc(actor, panel, 60, 0xFFFFFF);
+        EffectFadeOut.addToActorWithSpecificMc(actor, panel, 60, 0xFFFFFF);
         EffectShakeRotateUI.addToActor(actor, visual, 15);
         // Set last so it overrides the 5000 that playNextUnlock just set.
         wait = 2000;
@@ -279,7 +276,7 @@ public class ViewUnlockProgress : ViewBase
     {
         if (!VersionInfo.isDebug)
             return;
-        if (!KeyManager.IsKeyPressed(Flash.Keyboard.F2))
+        if (!KeyManager.IsKeyPressed(Keyboard.F2))
             return;
         if (timerWait == null)
             return;

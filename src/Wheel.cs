@@ -1,7 +1,5 @@
-using com.flashfla.utils;
 using Assets.src.com.galdetra.effect;
 using UnityEngine;
-using Assets.Plugins.jalvelix.Util.Math;
 using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 
 /// <summary>

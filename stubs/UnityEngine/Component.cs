@@ -11,6 +11,11 @@ namespace UnityEngine {
 		public T GetComponent<T>() where T : class {
 			return gameObject.GetComponent<T>();
 		}
+
+		/// <summary>A component destroyed on its own leaves its GameObject.</summary>
+		internal override void OnDestroyObject() {
+			if (gameObject != null) gameObject.RemoveComponent(this);
+		}
 	}
 
 	public class Behaviour : Component {

@@ -14,5 +14,14 @@ namespace UnityEngine {
 		public static void LogError(object message) {
 			Console.WriteLine("Error: " + message);
 		}
+
+		/// <summary>Logs an error about context (named in the line).</summary>
+		public static void LogError(object message, Object context) {
+			Console.WriteLine("Error: " + message + " (" + (context == null ? "null" : context.name) + ")");
+		}
+
+		/// <summary>Draws a line in the editor's scene view: there is none here, so nothing is drawn.</summary>
+		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) {
+		}
 	}
 }

@@ -10,6 +10,8 @@ namespace UnityEngine {
 
 	public sealed class GameObject : Object {
 		private readonly List<Component> components = new List<Component>();
+		/// <summary>Every GameObject made and not destroyed, active or not.</summary>
+		internal static readonly List<GameObject> all = new List<GameObject>();
 		public bool isStatic;
 		public bool activeSelf = true;
 		public Transform transform { get; }
@@ -21,6 +23,7 @@ namespace UnityEngine {
 			this.name = name;
 			transform = new Transform { gameObject = this };
 			components.Add(transform);
+			all.Add(this);
 		}
 
 		public T AddComponent<T>() where T : Component {
@@ -48,6 +51,16 @@ namespace UnityEngine {
 			activeSelf = value;
 		}
 
+		public bool active {
+			get { return activeSelf; }
+			set { activeSelf = value; }
+		}
+
+		internal void RemoveComponent(Component c) {
+			components.Remove(c);
+			if (c is MonoBehaviour mb) PlayerLoop.Unregister(mb);
+		}
+
 		protected override Object CloneObject() {
 			GameObject copy = new GameObject(name + "(Clone)") { isStatic = isStatic };
 			foreach (Component c in components) if (!(c is Transform)) copy.AddComponent(c.GetType());
@@ -55,6 +68,7 @@ namespace UnityEngine {
 		}
 
 		internal override void OnDestroyObject() {
+			all.Remove(this);
 			foreach (Component c in components) if (c is MonoBehaviour mb) PlayerLoop.Unregister(mb);
 		}
 	}

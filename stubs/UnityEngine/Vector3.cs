@@ -27,6 +27,9 @@ namespace UnityEngine {
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
+		/// <summary>A 2D vector is a 3D vector with z 0.</summary>
+		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
+
 		public override string ToString() {
 			return "(" + x + ", " + y + ", " + z + ")";
 		}

@@ -1,5 +1,4 @@
 using Assets.Plugins.Eldemex;
-using Assets.Plugins.jalvelix.jalvelixEngine.rendering;
 using Rewired;
 using System.Collections.Generic;
 using UnityEngine;
@@ -93,7 +92,7 @@ namespace Assets.Plugins.FlashLoader {
 
             // The save loads first, then the common fla files, and only then does InitFinished
             // run.
-            SaveGameManager.instance.Load(new Callback<Callback>(loadCommonFla, InitFinished), true);
+            SaveGameManager.instance.Load(new Callback<Callback>(loadCommonFla, new Callback(InitFinished)), true);
         }
 
         protected void loadCommonFla(Callback onEnd) {

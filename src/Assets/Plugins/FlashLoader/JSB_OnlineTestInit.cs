@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelix.jalvelixEngine.rendering;
 using UnityEngine;
 
 namespace Assets.Plugins.FlashLoader {

@@ -1,4 +1,3 @@
-using Assets.Plugins.jalvelix.jalvelixEngine.rendering;
 
 namespace Assets.Plugins.FlashLoader {
 	

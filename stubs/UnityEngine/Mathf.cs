@@ -1,0 +1,46 @@
+// Stand-in for UnityEngine.Mathf (Unity is not here): float maths over System.Math.
+using System;
+
+namespace UnityEngine {
+	public static class Mathf {
+		public const float Rad2Deg = (float)(180.0 / Math.PI);
+
+		public static float Abs(float f) { return Math.Abs(f); }
+		public static int Abs(int value) { return Math.Abs(value); }
+		public static float Sin(float f) { return (float)Math.Sin(f); }
+		public static float Cos(float f) { return (float)Math.Cos(f); }
+		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
+		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+		public static float Min(float a, float b) { return a < b ? a : b; }
+		public static int Min(int a, int b) { return a < b ? a : b; }
+		public static float Max(float a, float b) { return a > b ? a : b; }
+		public static int Max(int a, int b) { return a > b ? a : b; }
+
+		/// <summary>Rounds to the nearest whole number, halves to the even one.</summary>
+		public static float Round(float f) { return (float)Math.Round(f); }
+		public static int RoundToInt(float f) { return (int)Math.Round(f); }
+		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+
+		public static float Clamp(float value, float min, float max) {
+			if (value < min) return min;
+			if (value > max) return max;
+			return value;
+		}
+
+		public static int Clamp(int value, int min, int max) {
+			if (value < min) return min;
+			if (value > max) return max;
+			return value;
+		}
+
+		public static float Clamp01(float value) {
+			return Clamp(value, 0f, 1f);
+		}
+
+		/// <summary>The value t of the way from a to b, t clamped to 0..1.</summary>
+		public static float Lerp(float a, float b, float t) {
+			return a + (b - a) * Clamp01(t);
+		}
+	}
+}

@@ -1,0 +1,61 @@
+// Stands in for the engine's Keyboard: Flash key codes (letters and digits are their character codes).
+
+public static class Keyboard {
+	public const int BACKSPACE = 8;
+	public const int TAB = 9;
+	public const int ENTER = 13;
+	public const int SHIFT = 16;
+	public const int CONTROL = 17;
+	public const int CAPS_LOCK = 20;
+	public const int ESCAPE = 27;
+	public const int SPACE = 32;
+	public const int PAGE_UP = 33;
+	public const int PAGE_DOWN = 34;
+	public const int END = 35;
+	public const int HOME = 36;
+	public const int LEFT = 37;
+	public const int UP = 38;
+	public const int RIGHT = 39;
+	public const int DOWN = 40;
+	public const int INSERT = 45;
+	public const int DELETE = 46;
+	public const int A = 65;
+	public const int C = 67;
+	public const int D = 68;
+	public const int E = 69;
+	public const int F = 70;
+	public const int I = 73;
+	public const int L = 76;
+	public const int O = 79;
+	public const int P = 80;
+	public const int Q = 81;
+	public const int R = 82;
+	public const int S = 83;
+	public const int T = 84;
+	public const int U = 85;
+	public const int V = 86;
+	public const int W = 87;
+	public const int Y = 89;
+	public const int NUMPAD_0 = 96;
+	public const int NUMPAD_1 = 97;
+	public const int NUMPAD_2 = 98;
+	public const int NUMPAD_3 = 99;
+	public const int NUMPAD_4 = 100;
+	public const int NUMPAD_5 = 101;
+	public const int NUMPAD_6 = 102;
+	public const int NUMPAD_7 = 103;
+	public const int NUMPAD_8 = 104;
+	public const int NUMPAD_9 = 105;
+	public const int NUMPAD_MULTIPLY = 106;
+	public const int NUMPAD_ADD = 107;
+	public const int NUMPAD_SUBTRACT = 109;
+	public const int F1 = 112;
+	public const int F2 = 113;
+	public const int F3 = 114;
+	public const int F4 = 115;
+	public const int F5 = 116;
+	public const int F8 = 119;
+	public const int F9 = 120;
+	// The num lock key.
+	public const int NUMPAD = 144;
+}

@@ -1,0 +1,25 @@
+// Lets the files that use the display types without importing their namespaces reach them (see PLAN.md: global using alias).
+global using DisplayObject = flash.display.DisplayObject;
+global using DisplayObjectContainer = flash.display.DisplayObjectContainer;
+global using MovieClip = flash.display.MovieClip;
+global using TextField = flash.text.TextField;
+global using ModelFla = Assets.Plugins.Eldemex.ModelFla;
+global using AssetManager = Assets.Plugins.Eldemex.AssetManager;
+global using EldemexFlashManager = Assets.Plugins.Eldemex.EldemexFlashManager;
+global using SpriteCache = Assets.Plugins.Eldemex.SpriteCache;
+global using ModelFlashAnimation = Assets.Plugins.jalvelix.jalvelixEngine.animation.ModelFlashAnimation;
+global using MetaFla = Assets.Plugins.jalvelix.jalvelixEngine.animation.MetaFla;
+global using MetaDisplayObject = Assets.Plugins.jalvelix.jalvelixEngine.animation.MetaDisplayObject;
+global using MetaMovieClip = Assets.Plugins.jalvelix.jalvelixEngine.animation.MetaMovieClip;
+global using FlashAnimation = Assets.Plugins.jalvelix.jalvelixEngine.animation.FlashAnimation;
+global using FlashAnimationView = Assets.Plugins.jalvelix.jalvelixEngine.animation.FlashAnimationView;
+global using FlashAnimationViewCallback = Assets.Plugins.jalvelix.jalvelixEngine.animation.FlashAnimationViewCallback;
+global using AnimationManager = Assets.Plugins.jalvelix.jalvelixEngine.animation.AnimationManager;
+global using CameraFlash = Assets.Plugins.jalvelix.jalvelixEngine.animation.CameraFlash;
+global using CameraFlashContainers = Assets.Plugins.jalvelix.jalvelixEngine.animation.CameraFlashContainers;
+global using ResolutionManager = Assets.Plugins.jalvelix.jalvelixEngine.animation.ResolutionManager;
+global using RenderComponent = Assets.Plugins.jalvelix.jalvelixEngine.animation.RenderComponent;
+global using PhysicComponent = Assets.Plugins.jalvelix.jalvelixEngine.animation.PhysicComponent;
+global using VisualColActor = Assets.Plugins.jalvelix.jalvelixEngine.animation.VisualColActor;
+global using ModelPivotEnum = Assets.Plugins.jalvelix.jalvelixEngine.animation.ModelPivotEnum;
+global using ModelColor = System.UInt32;
