@@ -12,11 +12,13 @@ public class SaveGameManager
 	public static string savePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game-save", "save.json");
 
 	/// <summary>
-	/// Reads the save into MetaGameProgress (its options apply as they load), then calls onLoaded.
-	/// With createIfMissing, a first start writes the save file at once.
+	/// Starts MetaGameProgress from a cleared progress, reads the save into it (its options apply
+	/// as they load), then calls onLoaded. With createIfMissing, a first start writes the save file
+	/// at once.
 	/// </summary>
 	public void Load(Callback onLoaded, bool createIfMissing)
 	{
+		Clear();
 		if (VersionInfo.useSave) {
 			if (File.Exists(savePath)) {
 				MetaGameProgress.instance.Load(File.ReadAllText(savePath));

@@ -10,7 +10,7 @@ public class VectorFlash<T> : List<T> {
 	public VectorFlash(IEnumerable<T> items) : base(items) {
 	}
 
-	public VectorFlash(params T[] items) : base(items) {
+	public VectorFlash(params T[] items) : base(items ?? new T[0]) {
 	}
 
 	public List<T> theProxy {

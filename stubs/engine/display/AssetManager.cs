@@ -1,5 +1,10 @@
-// Stands in for the engine's AssetManager: loads asset bundles and their assets. No bundle is here: each loads empty, and an asset falls back to Resources.
+// Stands in for the engine's AssetManager: loads asset bundles and their assets. No bundle is here: each loads empty,
+// and an asset comes from Resources, else from a data file that ships with the game (data/BUNDLE/ASSET.json, a
+// chart: {"type": class name, "data": what its decode(Hashtable) reads}), else it is a silent sound of SILENT_LENGTH s.
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 
 namespace Assets.Plugins.Eldemex {
 	public static class AssetManager {
@@ -32,9 +37,20 @@ namespace Assets.Plugins.Eldemex {
 			pending.Add(r);
 		}
 
+		public const int SILENT_LENGTH = 120;
+		public static string dataFolder = Path.Combine(AppContext.BaseDirectory, "data");
+
 		public static UnityEngine.Object LoadAssetFromBundleOrResourceSync(string bundleName, string assetName) {
-			// The bundles are empty, so the asset can only come from Resources.
-			return UnityEngine.Resources.Load(assetName);
+			UnityEngine.Object o = UnityEngine.Resources.Load(assetName);
+			if (o != null) return o;
+			string file = Path.Combine(dataFolder, bundleName, assetName + ".json");
+			if (!File.Exists(file)) return UnityEngine.AudioClip.Create(assetName, SILENT_LENGTH * 44100, 2, 44100, false);
+			Hashtable json = (Hashtable)MiniJSON.Json.Deserialize(File.ReadAllText(file));
+			Type type = typeof(AssetManager).Assembly.GetType((string)json["type"]);
+			o = (UnityEngine.Object)Activator.CreateInstance(type, new object[type.GetConstructors()[0].GetParameters().Length]);
+			type.GetMethod("decode").Invoke(o, new object[] { json["data"] });
+			o.name = assetName;
+			return o;
 		}
 
 		// Drops the bundle's requests that have not finished yet (an empty bundle holds nothing else).

@@ -129,16 +129,19 @@ namespace flash.display {
 			{ "sortBySelected", "button" },
 			{ "songName", "text" },
 			{ "txtExit", "clip" },
+			{ "WAITING_CONNECTING_TO_SERVER", "text" },
 		};
 
 		// What a missing child is made as, from its name: a button where it says btn, a text field where it says txt
-		// (but not mc) or where it is the id of one of the game's texts (which it then shows), else a blank clip.
+		// (but not mc), where it is an automatic text (AUTO_) or the id of one of the game's texts (which it then
+		// shows), else a blank clip.
 		public static DisplayObject makeBlank(string childName) {
 			string kind;
 			string lower = childName.ToLowerInvariant();
 			if (!blankKinds.TryGetValue(childName, out kind)) {
 				if (lower.Contains("btn")) kind = "button";
 				else if (lower.Contains("txt") && !lower.Contains("mc")) kind = "text";
+				else if (childName.StartsWith("AUTO_")) kind = "text";
 				else if (TextFactory.ALL.ContainsKey(childName)) kind = "text";
 				else kind = "clip";
 			}
