@@ -5,7 +5,7 @@ using flash.text;
 using Assets.Plugins.Eldemex;
 
 public static class ScreenPrint {
-	// name, class (and symbol), current frame / total frames (clips), position, alpha, scale and rotation when not plain, text (text fields); hidden objects and empty layers are left out.
+	// name, class (and symbol), current frame / total frames (clips), position, alpha, scale and rotation when not plain, text (text fields), SELECTED (the selected button); hidden objects and empty layers are left out.
 	public static void PrintScreen(TextWriter w) {
 		EldemexFlashManager m = EldemexFlashManager.instance;
 		if (m == null) {
@@ -31,6 +31,8 @@ public static class ScreenPrint {
 		if (o.rotation != 0f) line += " rot " + f(o.rotation);
 		TextField t = o as TextField;
 		if (t != null) line += " text \"" + (t.text ?? "").Replace("\n", "\\n") + "\"";
+		ButtonSelect b = o as ButtonSelect;
+		if (b != null && b.isSelected) line += " SELECTED";
 		w.WriteLine(line);
 		DisplayObjectContainer c = o as DisplayObjectContainer;
 		if (c == null) return;
