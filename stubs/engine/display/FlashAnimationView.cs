@@ -204,20 +204,33 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 			return anim != null && anim.currentFrame >= anim.totalFrames;
 		}
 
+		// The blank clip of a missing animation has art past any frame the view is sent to (up to BLANK_FRAMES, longer
+		// than the game drives a clip by frame number): a spawn synced to its timeline goes on through its frames and ends
+		// on the blank's last frame once its outro has run there.
+		public const int BLANK_FRAMES = 240;
+
+		void ensureBlankFrames(int frame) {
+			if (anim.isPlaceholder && frame >= anim.totalFrames && frame < BLANK_FRAMES) anim.ensureFrame(frame + 1);
+		}
+
 		public void gotoAndPlay(int frame) {
 			if (anim == null) return;
+			ensureBlankFrames(frame);
 			anim.gotoAndPlay(frame);
 			lastCheckedFrame = 0;
 		}
 
 		public void gotoAndStop(int frame) {
 			if (anim == null) return;
+			ensureBlankFrames(frame);
 			anim.gotoAndStop(frame);
 			lastCheckedFrame = 0;
 		}
 
 		public void gotoAndStopLastFrame() {
-			if (anim != null) gotoAndStop(anim.totalFrames);
+			if (anim == null) return;
+			anim.gotoAndStop(anim.totalFrames);
+			lastCheckedFrame = 0;
 		}
 
 		public void gotoAndPlayRandomFrame() {

@@ -17,6 +17,8 @@ public class LogicCallbackOnFrame : ActorComponent {
 		this.mute = mute;
 		anim = pAnim;
 		hasToTriggerWhenGreater = pHasToTriggerWhenGreater;
+		// A blank clip (missing art) gets the frame asked for, so that it is reached.
+		if (pAnim != null && pAnim.isPlaceholder) pAnim.ensureFrame(pFrame);
 	}
 
 	public override void update() {
