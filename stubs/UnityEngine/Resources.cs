@@ -1,14 +1,25 @@
 // Stand-in for UnityEngine.Resources and AssetBundle (Unity is not here). The game's Resources folder is
 // not here: a GameObject asked for is a blank placeholder named after its path, a sound asked for is a
-// silent clip, and an asset of no known type is missing (null).
+// silent clip, a data asset (a chart) is read from data/Resources/PATH.json when the game ships one, and any
+// other asset is missing (null).
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 
 namespace UnityEngine {
 	public static class Resources {
-		/// <summary>Loads the asset at path; it is missing (null) since no file came with the game.</summary>
+		/// <summary>Loads the asset at path: a data file shipped as data/Resources/PATH.json ({"type": class name,
+		/// "data": what its decode(Hashtable) reads}), else missing (null).</summary>
 		public static Object Load(string path) {
-			return null;
+			string file = Path.Combine(Assets.Plugins.Eldemex.AssetManager.dataFolder, "Resources", path + ".json");
+			if (!File.Exists(file)) return null;
+			Hashtable json = (Hashtable)MiniJSON.Json.Deserialize(File.ReadAllText(file));
+			Type type = typeof(Resources).Assembly.GetType((string)json["type"]);
+			Object o = (Object)Activator.CreateInstance(type, new object[type.GetConstructors()[0].GetParameters().Length]);
+			type.GetMethod("decode").Invoke(o, new object[] { json["data"] });
+			o.name = path.Substring(path.LastIndexOf('/') + 1);
+			return o;
 		}
 
 		public static T Load<T>(string path) where T : Object {

@@ -7,7 +7,8 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 	public class FlashAnimationView {
 		public DisplayObjectContainer parentVisual;
 		public FlashAnimation anim;
-		public ModelFlashAnimation modelAnim;
+		// The null animation until one is set (callers compare it before any setAnim).
+		public ModelFlashAnimation modelAnim = ModelFlashAnimationEnum.NULL;
 
 		public float x;
 		public float y;
