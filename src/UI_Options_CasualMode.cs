@@ -23,7 +23,7 @@ internal class UI_Options_CasualMode : UIOption_Panel
     
     private MetaOptionsSettings metaGameSettings;
     
-    private ButtonSelectGroup buttonSelect;
+    private ButtonSelectGroup buttonSelect = new ButtonSelectGroup();
     
     private uint inputDelay;
     

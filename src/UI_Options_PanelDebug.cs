@@ -22,7 +22,7 @@ internal class UI_Options_PanelDebug : UIOption_Panel
   private ViewOptionCheckBox viewOptionCompleteGame;
   private ViewOptionCheckBox viewOptionCompleteAll;
   private MetaOptionsSettings metaGameSettings;
-  private ButtonSelectGroup buttonSelect;
+  private ButtonSelectGroup buttonSelect = new ButtonSelectGroup();
   private uint inputDelay;
   private ViewOptionContent optionContent;
   private LogicListScroll listScroll;
