@@ -7,9 +7,9 @@ public class SaveGameManager
 	public static SaveGameManager instance = new SaveGameManager();
 
 	/// <summary>
-	/// Where the save lives: the user's local application data folder.
+	/// Where the save lives: the user's local application data folder, even before that folder exists (Save makes it).
 	/// </summary>
-	public static string savePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game-save", "save.json");
+	public static string savePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "game-save", "save.json");
 
 	/// <summary>
 	/// Starts MetaGameProgress from a cleared progress, reads the save into it (its options apply

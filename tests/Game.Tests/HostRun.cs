@@ -15,9 +15,13 @@ namespace Game.Tests {
 		public string output;
 
 		public static HostRun Start(string entry, int frames, string screens, params string[] keys) {
+			return StartInHome(Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")), entry, frames, screens, keys);
+		}
+
+		/// <summary>A run in the given home: a later run in the same home finds the save and player preferences.</summary>
+		public static HostRun StartInHome(string home, string entry, int frames, string screens, params string[] keys) {
 			string keyFile = Path.GetTempFileName();
 			File.WriteAllLines(keyFile, keys);
-			string home = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			ProcessStartInfo info = new ProcessStartInfo("dotnet") {
 				RedirectStandardOutput = true,
 				RedirectStandardError = true,
@@ -25,7 +29,6 @@ namespace Game.Tests {
 			};
 			info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "host.dll"));
 			foreach (string a in new[] { entry, "--frames", frames.ToString(), "--keys", keyFile, "--screen", screens }) info.ArgumentList.Add(a);
-			// A fresh home: no save or player preferences from another run.
 			info.Environment["HOME"] = home;
 			info.Environment["XDG_DATA_HOME"] = Path.Combine(home, ".local", "share");
 			using Process p = Process.Start(info);
