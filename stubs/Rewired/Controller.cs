@@ -1,6 +1,7 @@
 // Stand-in for Rewired's Controller, Keyboard and Joystick.
-// The keyboard reads the keys the host feeds to UnityEngine.Input; no joystick is plugged in here.
+// The keyboard reads the keys the host feeds to UnityEngine.Input; the one joystick plugged in here is played on the keypad.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Rewired {
@@ -30,6 +31,14 @@ namespace Rewired {
 
 		/// <summary>Whether the element for this key code is held now, and whether it was held the frame before.</summary>
 		internal abstract bool IsHeld(KeyCode key, bool previousFrame);
+
+		/// <summary>Whether the key is held now, or the frame before (worked out from this frame's presses and releases).</summary>
+		protected static bool KeyHeld(KeyCode key, bool previousFrame) {
+			bool held = UnityEngine.Input.GetKey(key);
+			if (!previousFrame) return held;
+			bool down = UnityEngine.Input.GetKeyDown(key);
+			return held ? !down : (UnityEngine.Input.GetKeyUp(key) && !down);
+		}
 	}
 
 	public sealed class Keyboard : Controller {
@@ -52,23 +61,22 @@ namespace Rewired {
 			return false;
 		}
 
-		/// <summary>The frame before is worked out from this frame's presses and releases.</summary>
 		internal override bool IsHeld(KeyCode key, bool previousFrame) {
-			bool held = UnityEngine.Input.GetKey(key);
-			if (!previousFrame) return held;
-			bool down = UnityEngine.Input.GetKeyDown(key);
-			return held ? !down : (UnityEngine.Input.GetKeyUp(key) && !down);
+			return KeyHeld(key, previousFrame);
 		}
 	}
 
-	/// <summary>A game pad. None is connected on this machine, so none is ever made; the type is what callers test against.</summary>
+	/// <summary>A game pad, played on keys of its own: for each key of KeyboardMap, the key of this pad that stands for it.</summary>
 	public sealed class Joystick : Controller {
 		public bool supportsVibration;
 		public int vibrationMotorCount;
 		private float[] motorLevels = new float[0];
 		private float[] motorEnds = new float[0];
 
-		internal Joystick(int id, string name, int motorCount) : base(id, ControllerType.Joystick, name) {
+		private readonly Dictionary<KeyCode, KeyCode> keys;
+
+		internal Joystick(int id, string name, int motorCount, Dictionary<KeyCode, KeyCode> keys) : base(id, ControllerType.Joystick, name) {
+			this.keys = keys;
 			vibrationMotorCount = motorCount;
 			supportsVibration = motorCount > 0;
 			motorLevels = new float[motorCount];
@@ -76,15 +84,22 @@ namespace Rewired {
 		}
 
 		public override bool GetAnyButtonDown() {
+			foreach (KeyCode key in keys.Values) {
+				if (UnityEngine.Input.GetKeyDown(key)) return true;
+			}
 			return false;
 		}
 
 		public override bool GetAnyButton() {
+			foreach (KeyCode key in keys.Values) {
+				if (UnityEngine.Input.GetKey(key)) return true;
+			}
 			return false;
 		}
 
 		internal override bool IsHeld(KeyCode key, bool previousFrame) {
-			return false;
+			KeyCode own;
+			return keys.TryGetValue(key, out own) && KeyHeld(own, previousFrame);
 		}
 
 		/// <summary>Sets one motor to a level (0 to 1) for a time in seconds.</summary>

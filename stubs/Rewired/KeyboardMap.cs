@@ -27,12 +27,22 @@ namespace Rewired {
 			{ "ViewRibbons", new[] { KeyCode.R } },
 			{ "PromoSecretInput", new[] { KeyCode.E } },
 			{ "JoinGame", new[] { KeyCode.Return } },
-			{ "DebugOptions", new[] { KeyCode.F1 } }
+			{ "DebugOptions", new[] { KeyCode.F1 } },
+			{ "Disconnect", new[] { KeyCode.Delete } }
 		};
 
 		internal static readonly Dictionary<string, KeyCode[][]> axes = new Dictionary<string, KeyCode[][]> {
 			{ "MoveX", new[] { new[] { KeyCode.LeftArrow, KeyCode.A }, new[] { KeyCode.RightArrow, KeyCode.D } } },
 			{ "MoveY", new[] { new[] { KeyCode.UpArrow, KeyCode.W }, new[] { KeyCode.DownArrow, KeyCode.S } } }
+		};
+
+		/// <summary>The game pad plugged in here, a second player's keys: the keypad key that stands for each key above.</summary>
+		internal static readonly Dictionary<KeyCode, KeyCode> keypadPad = new Dictionary<KeyCode, KeyCode> {
+			{ KeyCode.UpArrow, KeyCode.Keypad8 }, { KeyCode.DownArrow, KeyCode.Keypad2 },
+			{ KeyCode.LeftArrow, KeyCode.Keypad4 }, { KeyCode.RightArrow, KeyCode.Keypad6 },
+			{ KeyCode.Return, KeyCode.KeypadEnter }, { KeyCode.Space, KeyCode.Keypad0 },
+			{ KeyCode.Escape, KeyCode.KeypadMinus }, { KeyCode.P, KeyCode.KeypadPlus },
+			{ KeyCode.Delete, KeyCode.KeypadMultiply }
 		};
 	}
 }

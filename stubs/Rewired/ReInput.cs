@@ -1,5 +1,5 @@
 // Stand-in for Rewired's ReInput.
-// The players, the controllers (the keyboard; no joystick is plugged in here), Rewired's clock and the connect and
+// The players, the controllers (the keyboard, and one game pad played on the keypad), Rewired's clock and the connect and
 // disconnect events. It updates once a frame, through its own behaviour in Unity's player loop or at the first query
 // of a frame.
 using System;
@@ -83,7 +83,7 @@ namespace Rewired {
 
 		public sealed class ControllerHelper {
 			private readonly Keyboard keyboard = new Keyboard();
-			private readonly List<Joystick> joysticks = new List<Joystick>();
+			private readonly List<Joystick> joysticks = new List<Joystick> { new Joystick(0, "Keypad", 2, KeyboardMap.keypadPad) };
 
 			public Keyboard Keyboard {
 				get { return keyboard; }

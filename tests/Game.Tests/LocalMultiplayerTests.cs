@@ -1,0 +1,25 @@
+using Xunit;
+
+namespace Game.Tests {
+	/// <summary>Job 9: a second player joins on the main menu with the pad played on the keypad, moves the menu with it, and leaves by holding disconnect.</summary>
+	public class LocalMultiplayerTests {
+		[Fact]
+		public void SecondPlayerJoinsNavigatesAndLeavesOnTheMainMenu() {
+			var keys = new System.Collections.Generic.List<string>(OptionsTests.Keys((2000, "KeypadEnter"), (2150, "Keypad2")));
+			keys.Add("2300 down KeypadMultiply");
+			keys.Add("2500 up KeypadMultiply");
+			HostRun run = HostRun.Start("JSB_ReleaseInit", 2700, "1999,2100,2200,2700", keys.ToArray());
+			Assert.Equal(0, run.exitCode);
+			Assert.Contains("P2View [MovieClip] frame 1/", run.Screen(1999));
+			// Joined: the second slot shows and the join prompt moves on to the third player.
+			Assert.Contains("P2View [MovieClip] frame 30/30", run.Screen(2100));
+			Assert.Contains("joinMc [MovieClip] frame 31/", run.Screen(2100));
+			Assert.Contains("storyModeBtn [ButtonSelect] frame 1/2 at 0,0 SELECTED", run.Screen(2100));
+			// The second player's down moves the menu too.
+			Assert.Contains("challengeModeBtn [ButtonSelect] frame 1/2 at 0,0 SELECTED", run.Screen(2200));
+			// Held disconnect fills the leave gauge and the player leaves: the slot hides again.
+			Assert.Contains("P2View [MovieClip] frame 1/", run.Screen(2700));
+			Assert.Contains("joinMc [MovieClip] frame 1/", run.Screen(2700));
+		}
+	}
+}
