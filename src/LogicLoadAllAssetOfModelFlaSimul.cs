@@ -59,8 +59,8 @@ public class LogicLoadAllAssetOfModelFlaSimul
         {
             Assets.Plugins.Eldemex.ModelFla pModelFla = loadingQueue[i];
             LogicLoadAllAssetForModelMapSimulRequest logicLoadAllAssetForModelMapSimulRequest = new LogicLoadAllAssetForModelMapSimulRequest(pModelFla);
-            logicLoadAllAssetForModelMapSimulRequest.startLoading(new Callback(onBundleLoaded));
             requestList.Add(logicLoadAllAssetForModelMapSimulRequest);
+            logicLoadAllAssetForModelMapSimulRequest.startLoading(new Callback(onBundleLoaded));
         }
     }
 
