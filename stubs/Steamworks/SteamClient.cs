@@ -1,6 +1,4 @@
 // Stand-in for Steamworks.NET's SteamClient, SteamUtils and SteamUserStats (no Steam connection here).
-using System.Collections.Generic;
-
 namespace Steamworks {
 	public static class SteamClient {
 		internal static SteamAPIWarningMessageHook_t warningMessageHook;
@@ -19,17 +17,18 @@ namespace Steamworks {
 	}
 
 	public static class SteamUserStats {
-		/// <summary>Achievements set on this machine; they reach no server, as there is no Steam connection.</summary>
-		private static readonly HashSet<string> achieved = new HashSet<string>();
-
+		/// <summary>
+		/// Achievements live in the Steam session, which never starts here (SteamAPI.Init refuses): the call is
+		/// logged and refused, and nothing is stored.
+		/// </summary>
 		public static bool SetAchievement(string pchName) {
-			achieved.Add(pchName);
-			return true;
+			UnityEngine.Debug.Log("SteamUserStats.SetAchievement " + pchName + ": no Steam session, not stored");
+			return false;
 		}
 
 		public static bool ClearAchievement(string pchName) {
-			achieved.Remove(pchName);
-			return true;
+			UnityEngine.Debug.Log("SteamUserStats.ClearAchievement " + pchName + ": no Steam session, not stored");
+			return false;
 		}
 
 		/// <summary>Uploading needs a running Steam session, which never starts here.</summary>
