@@ -9,9 +9,12 @@ namespace Steamworks {
 		private static readonly List<Callback<T>> registered = new List<Callback<T>>();
 
 		private DispatchDelegate m_Func;
+		/// <summary>The user whose game registered the handler: it hears its callbacks as that user.</summary>
+		private CSteamID owner;
 
 		private Callback(DispatchDelegate func) {
 			m_Func = func;
+			owner = SteamUser.GetSteamID();
 		}
 
 		public static Callback<T> Create(DispatchDelegate func) {
@@ -25,10 +28,20 @@ namespace Steamworks {
 			m_Func = null;
 		}
 
-		/// <summary>Hands a posted callback struct to every handler registered for its type, at once.</summary>
+		/// <summary>
+		/// Hands a posted callback struct to every handler registered for its type, at once, each acting as the user
+		/// that registered it (as each user's own game would run it); the poster acts as itself again afterwards.
+		/// </summary>
 		internal static void Post(T param) {
-			foreach (Callback<T> callback in registered.ToArray()) {
-				if (callback.m_Func != null) callback.m_Func(param);
+			CSteamID poster = SteamUser.GetSteamID();
+			try {
+				foreach (Callback<T> callback in registered.ToArray()) {
+					if (callback.m_Func == null) continue;
+					SteamUser.current = callback.owner;
+					callback.m_Func(param);
+				}
+			} finally {
+				SteamUser.current = poster;
 			}
 		}
 	}

@@ -7,7 +7,8 @@ namespace Steamworks {
 		/// <summary>Every user seen on this machine's service, by id, with its persona name.</summary>
 		internal static readonly Dictionary<ulong, string> users = new Dictionary<ulong, string>();
 
-		private static CSteamID current;
+		/// <summary>Set by Callback&lt;T&gt;.Post while a handler runs as the user that registered it.</summary>
+		internal static CSteamID current;
 
 		static SteamUser() {
 			ActAs(new CSteamID(1), Environment.UserName);

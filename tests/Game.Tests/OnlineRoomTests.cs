@@ -208,6 +208,45 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void TheHostSendsTheTopologyWhenAGuestIsReady_TheGuestTakesItsSlotFromIt() {
+			PlayerManager players = PlayerManager.instance;
+			players.metaPlayers[0].setKeyboard();
+			User host = new User("host");
+			User guest = new User("guest");
+			MultiplayerRoomData created = createCommunityRoom(host, "Topology 7U", "");
+			host.act();
+			MultiplayerRoom hostRoom = new MultiplayerRoom(created, host.matchmaker);
+			SteamNetwork hostNet = new SteamNetwork();
+			hostNet.InitializeConnection(hostRoom);
+			hostRoom.m_Network = hostNet;
+			Assert.True(hostRoom.roomState.hasTopology);
+
+			MultiplayerRoomData joined = join(guest, created.id);
+			// The host's game counted the guest's player and published the room's player count.
+			Assert.Equal(2, joined.numPlayers);
+			MultiplayerRoom guestRoom = new MultiplayerRoom(joined, guest.matchmaker);
+			guestRoom.InitializeConnection();
+			Assert.False(guestRoom.roomState.hasTopology);
+
+			SteamNetwork.Instance.PollReceivePackets();
+			Assert.True(guestRoom.roomState.hasTopology);
+			// The host's player keeps the first slot, this machine's player takes the second.
+			Assert.True(players.metaPlayers[0].modelPlayerType.isOnline());
+			Assert.Equal(host.id.m_SteamID, players.metaPlayers[0].clientId);
+			Assert.Equal("host", players.metaPlayers[0].playerName);
+			Assert.True(players.metaPlayers[1].modelPlayerType.isLocal());
+			Assert.Equal(guest.id.m_SteamID, players.metaPlayers[1].clientId);
+
+			guestRoom.disconnect();
+			host.act();
+			hostRoom.disconnect();
+			leave(guest, host);
+			for (int i = 0; i < players.metaPlayers.length; i++) {
+				players.metaPlayers[i].unassignKeyboard();
+			}
+		}
+
+		[Fact]
 		public void WhenTheHostLeavesTheGuestBecomesHost() {
 			User host = new User("host");
 			User guest = new User("guest");
