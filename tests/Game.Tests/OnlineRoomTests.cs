@@ -247,6 +247,40 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void TheGamesJoinRequestRefusesAFullRoomAndJoinsOneWithSpace() {
+			if (MainGame.dummyActor == null)
+				MainGame.dummyActor = new Actor();
+			User host = new User("host");
+			User guest = new User("guest");
+			MultiplayerRoomData created = createCommunityRoom(host, "Full 7V", "");
+			host.matchmaker.SetNumPlayersRoomData(4);
+
+			guest.act();
+			MetaExternalRequestMatchMaking request = new MetaExternalRequestMatchMaking();
+			request.joinRoom(created.id);
+			Assert.True(request.isCompleted);
+			Assert.Null(request.joinedRoom);
+			Assert.Equal(TextFactory.ERROR_MSG_ONLINE_ROOM_FULL.getText(), request.errorMsg);
+
+			host.act();
+			host.matchmaker.SetNumPlayersRoomData(2);
+			guest.act();
+			request.clear();
+			request = new MetaExternalRequestMatchMaking();
+			bool joined = false;
+			request.successCallback = new Callback(() => joined = true);
+			request.joinRoom(created.id);
+			Assert.True(joined);
+			Assert.Equal(created.id, request.joinedRoom.roomData.id);
+			Assert.Equal(2, SteamMatchmaking.GetNumLobbyMembers(new CSteamID(created.id)));
+
+			request.joinedRoom.disconnect();
+			request.clear();
+			SteamMatchmaker.Instance.Dispose();
+			leave(host);
+		}
+
+		[Fact]
 		public void WhenTheHostLeavesTheGuestBecomesHost() {
 			User host = new User("host");
 			User guest = new User("guest");
