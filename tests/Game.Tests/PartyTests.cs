@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests {
+	/// <summary>Job 5: the playlist (songs chosen on the practice screen, played, results with beat points) and party mode from the main menu.</summary>
+	public class PartyTests {
+		// The release start to the main menu, then down to playlistBtn and confirm: the practice screen.
+		internal static readonly string[] toPracticeScreen = {
+			"1100 down Return", "1104 up Return", "1700 down Return", "1704 up Return",
+			"2010 down DownArrow", "2014 up DownArrow", "2030 down DownArrow", "2034 up DownArrow",
+			"2080 down Return", "2084 up Return",
+		};
+
+		[Fact]
+		public void PlaylistSongIsPlayedThenResultsThenBackToTheSongList() {
+			List<string> keys = new List<string>(toPracticeScreen);
+			// Confirm adds the first song to the playlist, Q plays the playlist, confirm takes the normal way.
+			keys.AddRange(new[] { "2700 down Return", "2704 up Return", "2800 down Q", "2804 up Q", "2900 down Return", "2904 up Return" });
+			keys.AddRange(ChallengeTests.collectTriangle(3350, 4450));
+			HostRun run = HostRun.Start("JSB_ReleaseInit", 6000, "2790,2890," + ChallengeTests.screens(3400, 6000, 40), keys.ToArray());
+			Assert.Equal(0, run.exitCode);
+			string list = run.Screen(2790);
+			Assert.Contains("UI_MAINMENU_PRACTICEMODE", list);
+			Assert.Contains("text \"CHRONOS\"", list);
+			Assert.Contains("orderTxt [TextField] at 0,0 text \"1\"", list);
+			Assert.Matches(new Regex("normalBtn \\[ButtonSelect\\][^\\n]* SELECTED"), run.Screen(2890));
+			// The song ends, the triangle is collected and the playlist's last results show the beat points.
+			string result = ChallengeTests.firstScreenWith(run, 3400, 6000, 40, "UI_PLAYLISTENDRESULT");
+			Assert.NotNull(result);
+			Assert.Contains("Player1ResultView", result);
+			Assert.Matches(new Regex("numTxt \\[TextField\\] at 0,0 text \"[1-9][0-9]*\""), result);
+			// With the playlist done the song list comes back.
+			Assert.Contains("UI_MAINMENU_PRACTICEMODE", run.Screen(6000));
+			Assert.DoesNotContain("UI_PLAYLISTENDRESULT", run.Screen(6000));
+		}
+
+		[Fact]
+		public void PartyFromMainMenuPlaysSongAfterSong() {
+			List<string> keys = new List<string> {
+				"1100 down Return", "1104 up Return", "1700 down Return", "1704 up Return",
+				"2010 down DownArrow", "2014 up DownArrow", "2030 down DownArrow", "2034 up DownArrow",
+				"2050 down DownArrow", "2054 up DownArrow", "2080 down Return", "2084 up Return",
+				"2300 down Return", "2304 up Return",
+			};
+			HostRun run = HostRun.Start("JSB_ReleaseInit", 4800, "2290," + ChallengeTests.screens(2400, 4800, 60), keys.ToArray());
+			Assert.Equal(0, run.exitCode);
+			Assert.Matches(new Regex("startPartyBtn \\[ButtonSelect\\][^\\n]* SELECTED"), run.Screen(2290));
+			Assert.Contains("text \"party\"", run.Screen(2400));
+			// Each song brings its end checkpoint to the hero; the next song follows with no results between.
+			int songs = 0;
+			bool inSong = false;
+			for (int f = 2400; f <= 4800; f += 60) {
+				bool checkpoint = run.Screen(f).Contains("FX_CHECKPOINT_ANIM");
+				if (checkpoint && !inSong) songs++;
+				inSong = checkpoint;
+				Assert.DoesNotContain("RESULT", run.Screen(f));
+			}
+			Assert.True(songs >= 3, "songs played: " + songs);
+		}
+	}
+}
