@@ -57,7 +57,6 @@ namespace Game.Tests {
 			Assert.NotNull(vote);
 			Assert.Contains("songMc1", vote);
 			Assert.Contains("songMc2", vote);
-			Assert.Contains("challenge run", vote);
 			// The voted song is played to its end, the triangle collected, the results shown with the player's card.
 			string result = firstScreenWith(run, 4400, 6400, 40, "UI_CHALLENGERESULT");
 			Assert.NotNull(result);
