@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests {
@@ -6,22 +7,33 @@ namespace Game.Tests {
 	/// pirated-game screen, whose back button leads to the challenge menu again.
 	/// </summary>
 	public class OnlineTests {
-		[Fact]
-		public void ChoosingGlobalMatchmakingShowsThePiratedGameScreen_BackReturnsToChallengeMenu() {
-			HostRun run = HostRun.Start("JSB_ReleaseInit", 3600, "2550,2700,3600",
+		[Theory]
+		[InlineData(1, "globalMatchMakingBtn")]
+		[InlineData(2, "friendsBtn")]
+		[InlineData(3, "localWirelessBtn")]
+		public void ChoosingAnOnlineModeShowsThePiratedGameScreen_BackReturnsToChallengeMenu(int downs, string button) {
+			List<string> keys = new List<string> {
 				"1100 down Return", "1104 up Return", "1700 down Return", "1704 up Return",
 				"2100 down DownArrow", "2104 up DownArrow", "2200 down Return", "2204 up Return",
-				"2500 down DownArrow", "2504 up DownArrow", "2600 down Return", "2604 up Return",
-				"3200 down Escape", "3204 up Escape");
+			};
+			for (int i = 0; i < downs; i++) {
+				keys.Add((2500 + 30 * i) + " down DownArrow");
+				keys.Add((2504 + 30 * i) + " up DownArrow");
+			}
+			keys.Add("2640 down Return");
+			keys.Add("2644 up Return");
+			keys.Add("3300 down Escape");
+			keys.Add("3304 up Escape");
+			HostRun run = HostRun.Start("JSB_ReleaseInit", 3700, "2620,2740,3700", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			Assert.Contains("SteamAPI_Init() failed", run.output);
-			string challenge = run.Screen(2550);
+			string challenge = run.Screen(2620);
 			Assert.Contains("UI_MAINMENU_CHALLENGE", challenge);
-			Assert.Contains("globalMatchMakingBtn [ButtonSelect] frame 1/2 at 0,0 SELECTED", challenge);
-			string pirated = run.Screen(2700);
+			Assert.Contains(button + " [ButtonSelect] frame 1/2 at 0,0 SELECTED", challenge);
+			string pirated = run.Screen(2740);
 			Assert.Contains("FX_PIRATED_GAME", pirated);
 			Assert.DoesNotContain("UI_MAINMENU_CHALLENGE", pirated);
-			string back = run.Screen(3600);
+			string back = run.Screen(3700);
 			Assert.Contains("UI_MAINMENU_CHALLENGE", back);
 			Assert.DoesNotContain("FX_PIRATED_GAME", back);
 		}
