@@ -141,6 +141,22 @@ namespace Game.Tests {
 			checkpoint.clientId = host.id.m_SteamID;
 			checkpoint.checkPointPos = 42;
 			hostRoom.sendPacketUnreliable(checkpoint);
+			// A level's frame: the music position and each player's state in one group.
+			MetaMultiplayerPacketUpdateGroup group = new MetaMultiplayerPacketUpdateGroup();
+			group.clientId = host.id.m_SteamID;
+			group.musicPos = 12345;
+			MetaMultiplayerPacketUpdate p1 = new MetaMultiplayerPacketUpdate();
+			p1.px = 100.5f;
+			p1.py = -20f;
+			p1.hasDashed = true;
+			p1.life = 2;
+			MetaMultiplayerPacketUpdate p2 = new MetaMultiplayerPacketUpdate();
+			p2.px = 640f;
+			p2.isHitted = true;
+			p2.life = 0;
+			group.addUpdatePacket(p1);
+			group.addUpdatePacket(p2);
+			hostRoom.sendPacketUnreliable(group);
 
 			// Nothing reaches the sender itself.
 			hostNet.RegisterReceivePacketCallback(new Callback<byte[], uint>((d, n) => Assert.Fail("echo")));
@@ -148,7 +164,7 @@ namespace Game.Tests {
 
 			guest.act();
 			guestNet.PollReceivePackets();
-			Assert.Equal(2, received.Count);
+			Assert.Equal(3, received.Count);
 
 			NetworkReader reader = new NetworkReader(received[0]);
 			Assert.Equal(MultiplayerPacketType.SendVotes, reader.ReadUInt16());
@@ -162,6 +178,26 @@ namespace Game.Tests {
 			MetaMultiplayerPacketCheckpoint checkpointRead = new MetaMultiplayerPacketCheckpoint();
 			checkpointRead.fromByteArray(reader);
 			Assert.Equal(42, checkpointRead.checkPointPos);
+
+			reader = new NetworkReader(received[2]);
+			Assert.Equal(MultiplayerPacketType.UpdateGroup, reader.ReadUInt16());
+			MetaMultiplayerPacketUpdateGroup groupRead = new MetaMultiplayerPacketUpdateGroup();
+			groupRead.fromByteArray(reader);
+			Assert.Equal(12345, groupRead.musicPos);
+			Assert.False(groupRead.inLobby);
+			Assert.Equal(2, groupRead.updatePackets.length);
+			MetaMultiplayerPacketUpdate r1 = groupRead.updatePackets[0];
+			Assert.Equal(host.id.m_SteamID, r1.clientId);
+			Assert.Equal(100.5f, r1.px);
+			Assert.Equal(-20f, r1.py);
+			Assert.True(r1.hasDashed);
+			Assert.False(r1.isHitted);
+			Assert.Equal(2f, r1.life);
+			MetaMultiplayerPacketUpdate r2 = groupRead.updatePackets[1];
+			Assert.Equal(640f, r2.px);
+			Assert.Equal(-1f, r2.py);
+			Assert.True(r2.isHitted);
+			Assert.Equal(0f, r2.life);
 
 			hostNet.Dispose();
 			guestNet.Dispose();
