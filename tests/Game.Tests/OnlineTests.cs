@@ -40,9 +40,14 @@ namespace Game.Tests {
 
 		[Fact]
 		public void OnlineStartsStopAtTheLicenceCheck() {
-			HostRun test = HostRun.Start("JSB_OnlineTestInit", 1200, "1200");
+			// The online test start (no save): title, main menu, challenge menu, global matchmaking.
+			HostRun test = HostRun.Start("JSB_OnlineTestInit", 2100, "1850,2100",
+				"1100 down Return", "1104 up Return", "1400 down DownArrow", "1404 up DownArrow",
+				"1500 down Return", "1504 up Return", "1800 down DownArrow", "1804 up DownArrow",
+				"1900 down Return", "1904 up Return");
 			Assert.Equal(0, test.exitCode);
-			Assert.Contains("UI_INTRO_02_PRINOMEX", test.Screen(1200));
+			Assert.Contains("globalMatchMakingBtn [ButtonSelect] frame 1/2 at 0,0 SELECTED", test.Screen(1850));
+			Assert.Contains("FX_PIRATED_GAME", test.Screen(2100));
 			// The online unit test heads for an online challenge and meets the pirated-game screen.
 			HostRun unit = HostRun.Start("JSB_UnitTestOnlineInit", 600, "600");
 			Assert.Equal(0, unit.exitCode);
