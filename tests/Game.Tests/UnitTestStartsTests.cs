@@ -1,0 +1,45 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests {
+	/// <summary>Job 16: the in-game unit-test starts drive the game by themselves.</summary>
+	public class UnitTestStartsTests {
+		static int Count(string text, string what) {
+			return Regex.Matches(text, Regex.Escape(what)).Count;
+		}
+
+		[Fact]
+		public void IntroLoops_PartyBotPlays_OnlineStopsAtLicence() {
+			// JSB_UnitTestIntro: seizure warning, video, and back to the warning, over and over.
+			HostRun intro = HostRun.Start("JSB_UnitTestIntro", 760, "100,388,400,750");
+			Assert.Equal(0, intro.exitCode);
+			Assert.Contains("UI_WARNING_ANIM [FlashAnimation] frame 50/50", intro.Screen(100));
+			Assert.Contains("UI_WARNING_ANIM [FlashAnimation] frame 51/51", intro.Screen(388));
+			Assert.Contains("UI_WARNING_ANIM [FlashAnimation] frame 10/50", intro.Screen(400));
+			Assert.Contains("UI_WARNING_ANIM [FlashAnimation] frame 9/50", intro.Screen(750));
+
+			// JSB_UnitTestPartyMode: the bot walks the main menu to party mode and starts it; four
+			// bot players then move in the level.
+			HostRun party = HostRun.Start("JSB_UnitTestPartyMode", 1300, "1000,1300");
+			Assert.Equal(0, party.exitCode);
+			string a = party.Screen(1000), b = party.Screen(1300);
+			Assert.Contains("txt [TextField] at 0,0 text \"party\"", a);
+			Assert.Equal(4, Count(a, "HERO_ANIM [FlashAnimation]"));
+			Assert.Equal(4, Count(b, "HERO_ANIM [FlashAnimation]"));
+			Assert.NotEqual(Regex.Match(a, "HERO_ANIM .*").Value, Regex.Match(b, "HERO_ANIM .*").Value);
+
+			// JSB_UnitTestOnlineInit: the online bot's game is behind the licence check.
+			HostRun online = HostRun.Start("JSB_UnitTestOnlineInit", 1000, "1000");
+			Assert.Equal(0, online.exitCode);
+			Assert.Contains("FX_PIRATED_GAME", online.Screen(1000));
+
+			// JSB_UnitTestLevel: the practice bot waits on the main menu; once a person opens the
+			// practice menu, it sends its random choices there.
+			HostRun level = HostRun.Start("JSB_UnitTestLevel", 1000, "640,1000",
+				"600 down DownArrow", "604 up DownArrow", "620 down DownArrow", "624 up DownArrow", "650 down Return", "654 up Return");
+			Assert.Equal(0, level.exitCode);
+			Assert.Contains("playlistBtn [ButtonSelect] frame 1/2 at 0,0 SELECTED", level.Screen(640));
+			Assert.Contains("UI_MAINMENU_PRACTICE", level.Screen(1000));
+		}
+	}
+}
