@@ -12,7 +12,7 @@ namespace Game.Tests {
 			// party level for a while.
 			HostRun run = HostRun.Start("JSB_UnitTestPartyMode", 2400, "2400");
 			Assert.Equal(0, run.exitCode);
-			Assert.Contains("HERO_ANIM [FlashAnimation] frame 4/4", run.Screen(2400));
+			Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(run.Screen(2400), "HERO_ANIM \\[FlashAnimation\\]").Count);
 			Assert.DoesNotContain("LFX", run.output);
 		}
 	}

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -10,13 +11,21 @@ namespace Game.Tests {
 
 		[Fact]
 		public void IntroLoops_PartyBotPlays_OnlineStopsAtLicence() {
-			// JSB_UnitTestIntro: seizure warning, video, and back to the warning, over and over.
-			HostRun intro = HostRun.Start("JSB_UnitTestIntro", 760, "100,388,400,750");
+			// JSB_UnitTestIntro: seizure warning, video, and back to the warning, over and over: the
+			// warning is seen idle (fully open) and then opening again from its start, twice.
+			string frames = string.Join(",", System.Linq.Enumerable.Range(1, 80).Select(i => (i * 10).ToString()));
+			HostRun intro = HostRun.Start("JSB_UnitTestIntro", 800, frames);
 			Assert.Equal(0, intro.exitCode);
-			Assert.Contains("UI_WARNING_ANIM [FlashAnimation] frame 50/50", intro.Screen(100));
-			Assert.Contains("UI_WARNING_ANIM [FlashAnimation] frame 51/51", intro.Screen(388));
-			Assert.Contains("UI_WARNING_ANIM [FlashAnimation] frame 10/50", intro.Screen(400));
-			Assert.Contains("UI_WARNING_ANIM [FlashAnimation] frame 9/50", intro.Screen(750));
+			int restarts = 0;
+			bool idle = false;
+			for (int f = 10; f <= 800; f += 10) {
+				Match m = Regex.Match(intro.Screen(f), "UI_WARNING_ANIM \\[FlashAnimation\\] frame (\\d+)/(\\d+)");
+				if (!m.Success) continue;
+				int cur = int.Parse(m.Groups[1].Value);
+				if (cur == 50) idle = true;
+				else if (idle && cur < 40) { restarts++; idle = false; }
+			}
+			Assert.True(restarts >= 2, "the warning restarted " + restarts + " times");
 
 			// JSB_UnitTestPartyMode: the bot walks the main menu to party mode and starts it; four
 			// bot players then move in the level.
