@@ -18,12 +18,11 @@ namespace Game.Tests {
 
 		[Fact]
 		public void EachStartRunsWithoutException() {
-			// Return past the title and into the first menu choice, as a person would.
+			// One Return, as a person would past a title. No more: a second one takes the debug bed's
+			// completed game into the story select map (see above).
 			var failed = new ConcurrentBag<string>();
 			Parallel.ForEach(starts, new ParallelOptions { MaxDegreeOfParallelism = 4 }, start => {
-				HostRun run = HostRun.Start(start, 1800, "1800",
-					"700 down Return", "704 up Return", "1100 down Return", "1104 up Return",
-					"1500 down Return", "1504 up Return");
+				HostRun run = HostRun.Start(start, 1800, "1800", "700 down Return", "704 up Return");
 				if (run.exitCode != 0) failed.Add(start + " exit " + run.exitCode + ":\n" + run.output);
 				else if (!run.output.Contains("--- screen at frame 1800 ---")) failed.Add(start + " did not reach frame 1800");
 			});
