@@ -39,12 +39,9 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 			return loaded;
 		}
 
-		// Loads the fla's bundle (a missing one loads empty) and calls back when it is in.
+		// Loads the fla's bundle (a missing one loads empty) and calls back when it is in: always at a later update, even
+		// when it is in already (callers keep their request after starting it).
 		public void preloadAll(Callback onEnd) {
-			if (loaded) {
-				if (onEnd != null) onEnd.call();
-				return;
-			}
 			if (onEnd != null) waiting.Add(onEnd);
 			if (loading) return;
 			loading = true;
