@@ -1,7 +1,7 @@
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 9: a second player joins on the main menu with the pad played on the keypad, moves the menu with it, and leaves by holding disconnect.</summary>
+	/// <summary>Job 9: a second player joins with the pad played on the keypad, on the main menu and in a level, plays with it, and leaves by holding disconnect.</summary>
 	public class LocalMultiplayerTests {
 		[Fact]
 		public void SecondPlayerJoinsNavigatesAndLeavesOnTheMainMenu() {
@@ -20,6 +20,22 @@ namespace Game.Tests {
 			// Held disconnect fills the leave gauge and the player leaves: the slot hides again.
 			Assert.Contains("P2View [MovieClip] frame 1/", run.Screen(2700));
 			Assert.Contains("joinMc [MovieClip] frame 1/", run.Screen(2700));
+		}
+
+		[Fact]
+		public void SecondPlayerJoinsTheTutorialPlaysAndLeaves() {
+			var keys = new System.Collections.Generic.List<string>(OptionsTests.Keys((2000, "Return"), (2700, "KeypadEnter")));
+			keys.AddRange(new[] { "2850 down Keypad6", "2900 up Keypad6", "3000 down KeypadMultiply", "3400 up KeypadMultiply" });
+			HostRun run = HostRun.Start("JSB_ReleaseInit", 3200, "2690,2800,2950,3200", keys.ToArray());
+			Assert.Equal(0, run.exitCode);
+			Assert.DoesNotContain("HERO_ANIM [FlashAnimation] frame 2/2", run.Screen(2690));
+			// The second hero comes in at the left and the keypad moves it right; the first hero stays.
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 2/2 at 200,360", run.Screen(2800));
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 2/2 at 450,360", run.Screen(2950));
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/1 at 640,20", run.Screen(2950));
+			// Holding disconnect takes the second hero out of the level.
+			Assert.DoesNotContain("HERO_ANIM [FlashAnimation] frame 2/2", run.Screen(3200));
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/1", run.Screen(3200));
 		}
 	}
 }

@@ -20,8 +20,10 @@ public class Actor {
 	public Actor() {
 	}
 
+	// Starts the components added so far (callers start an actor by hand to use its components at once).
 	public virtual void start() {
 		started = true;
+		startNewComponents();
 	}
 
 	// Starts the components not started yet, then updates the enabled ones in the order they were added,
