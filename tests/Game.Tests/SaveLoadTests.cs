@@ -24,5 +24,29 @@ namespace Game.Tests {
 			HostRun fresh = HostRun.Start("JSB_ReleaseInit", 2200, "2200", OptionsTests.Keys((2000, "O")));
 			Assert.Contains("sliderMc [MovieClip] frame 21/", OptionsTests.LineAfter(fresh.Screen(2200), "text \"music\""));
 		}
+
+		[Fact]
+		public void AppliedVideoSettingsAreBackAndHodorIsNot() {
+			string home = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+			// Fullscreen off, the resolution a step back and applied with OK, then the language one step on (hodor).
+			HostRun first = HostRun.StartInHome(home, "JSB_ReleaseInit", 2900, "2790", OptionsTests.Keys(
+				(2000, "O"), (2300, "Return"), (2350, "DownArrow"), (2370, "DownArrow"), (2400, "Return"),
+				(2450, "DownArrow"), (2500, "LeftArrow"), (2600, "Return"),
+				(2650, "DownArrow"), (2700, "RightArrow"), (2800, "Escape")));
+			Assert.Equal(0, first.exitCode);
+			string changed = first.Screen(2790);
+			Assert.Contains("checkboxMc [MovieClip] frame 1/", OptionsTests.LineAfter(changed, "fullscreenBtn"));
+			Assert.Contains("text \"1600x900\"", OptionsTests.LineAfter(changed, "text \"resolution\""));
+			Assert.Contains("text \"hodor\"", OptionsTests.LineAfter(changed, "text \"language\""));
+
+			HostRun second = HostRun.StartInHome(home, "JSB_ReleaseInit", 2200, "2200", OptionsTests.Keys((2000, "O")));
+			Assert.Equal(0, second.exitCode);
+			string back = second.Screen(2200);
+			Assert.Contains("checkboxMc [MovieClip] frame 1/", OptionsTests.LineAfter(back, "fullscreenBtn"));
+			Assert.Contains("text \"1600x900\"", OptionsTests.LineAfter(back, "text \"resolution\""));
+			Assert.Contains("applyChangesDisabledMc", back);
+			// The joke language is never saved: the next start speaks english again.
+			Assert.Contains("text \"english\"", OptionsTests.LineAfter(back, "text \"language\""));
+		}
 	}
 }
