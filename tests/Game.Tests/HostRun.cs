@@ -15,6 +15,7 @@ namespace Game.Tests {
 		public string output;
 
 		public static HostRun Start(string entry, int frames, string screens, params string[] keys) {
+			// A fresh home: no save or player preferences from another run.
 			return StartInHome(Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")), entry, frames, screens, keys);
 		}
 
