@@ -33,12 +33,13 @@ namespace Game.Tests {
 			info.Environment["HOME"] = home;
 			info.Environment["XDG_DATA_HOME"] = Path.Combine(home, ".local", "share");
 			using Process p = Process.Start(info);
+			var output = p.StandardOutput.ReadToEndAsync();
 			var err = p.StandardError.ReadToEndAsync();
-			HostRun run = new HostRun { output = p.StandardOutput.ReadToEnd() };
+			// A run that hangs is stopped and fails rather than holding up the suite.
+			bool ended = p.WaitForExit(120000);
+			if (!ended) p.Kill(true);
 			p.WaitForExit();
-			run.exitCode = p.ExitCode;
-			run.output += err.Result;
-			return run;
+			return new HostRun { exitCode = ended ? p.ExitCode : -1, output = output.Result + err.Result };
 		}
 
 		/// <summary>The screen printed at that frame.</summary>
