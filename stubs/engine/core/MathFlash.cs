@@ -4,7 +4,8 @@ using System;
 public static class MathFlash {
 	public const float PI = (float)Math.PI;
 
-	static Random s_random = new Random();
+	// The same seed each run, so that a run with the same keys plays the same.
+	static Random s_random = new Random(1);
 
 	// A number from 0 (included) to 1 (excluded).
 	public static float random() {

@@ -10,6 +10,22 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 			name = pModelAnim.id;
 			className = pModelAnim.id;
 			isPlaceholder = true;
+			loadLayout();
+		}
+
+		// Where the game finds its way by the art (a map's nodes), the symbol's named children and their places ship as
+		// data/art/SYMBOL.json: {"children": {"name": [x, y], ...}}. Those are all of its numbered children.
+		void loadLayout() {
+			string file = System.IO.Path.Combine(Assets.Plugins.Eldemex.AssetManager.dataFolder, "art", modelAnim.id + ".json");
+			if (!System.IO.File.Exists(file)) return;
+			System.Collections.Hashtable json = (System.Collections.Hashtable)MiniJSON.Json.Deserialize(System.IO.File.ReadAllText(file));
+			foreach (System.Collections.DictionaryEntry e in (System.Collections.Hashtable)json["children"]) {
+				System.Collections.IList pos = (System.Collections.IList)e.Value;
+				DisplayObject child = addChild(makeBlank((string)e.Key));
+				child.x = System.Convert.ToSingle(pos[0]);
+				child.y = System.Convert.ToSingle(pos[1]);
+			}
+			hasLayout = true;
 		}
 	}
 }

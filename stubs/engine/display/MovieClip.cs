@@ -10,6 +10,8 @@ namespace flash.display {
 		public Graphics graphics = new Graphics();
 		// True for clips made in place of missing art: their named children and frames are made when first asked for.
 		public bool isPlaceholder;
+		// True when the blank's named children ship as data: a numbered child (a map's node) not among them is not there.
+		public bool hasLayout;
 		// The view that plays this clip's frames, so the stage's tick leaves them alone.
 		public Assets.Plugins.jalvelix.jalvelixEngine.animation.FlashAnimationView drivingView;
 
@@ -120,7 +122,7 @@ namespace flash.display {
 
 		public override DisplayObject getChildByName(string childName) {
 			DisplayObject o = base.getChildByName(childName);
-			if (o == null && isPlaceholder && childName != null) o = addChild(makeBlank(childName));
+			if (o == null && isPlaceholder && childName != null && !(hasLayout && childName.Length > 0 && char.IsDigit(childName[childName.Length - 1]))) o = addChild(makeBlank(childName));
 			return o;
 		}
 
