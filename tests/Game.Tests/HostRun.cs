@@ -28,6 +28,8 @@ namespace Game.Tests {
 			// A fresh home: no save or player preferences from another run.
 			info.Environment["HOME"] = home;
 			info.Environment["XDG_DATA_HOME"] = Path.Combine(home, ".local", "share");
+			// The save goes there only when the folder is there (else to the working folder, shared by every run).
+			Directory.CreateDirectory(Path.Combine(home, ".local", "share"));
 			using Process p = Process.Start(info);
 			var err = p.StandardError.ReadToEndAsync();
 			HostRun run = new HostRun { output = p.StandardOutput.ReadToEnd() };
