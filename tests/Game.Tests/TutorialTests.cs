@@ -16,7 +16,7 @@ namespace Game.Tests {
 			HostRun run = HostRun.Start("JSB_ReleaseInit", 11700, "2400,3400,11600", keys);
 			Assert.Equal(0, run.exitCode);
 			Assert.Contains("initLevel : tuto_0", run.output);
-			Assert.Contains("FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM [FlashAnimation] frame 1/1 at 1380,360", run.Screen(2400));
+			Assert.Contains("FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM [FlashAnimation] frame 1/2 at 1380,360", run.Screen(2400));
 			// Once the first triangle is taken the music runs: its bombs go through their frames in time with it.
 			string bombs = run.Screen(3400);
 			Assert.Contains("ENEMY_BOMB_ANIM [FlashAnimation] frame 140/141 at 640,360", bombs);

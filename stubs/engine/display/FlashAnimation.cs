@@ -10,6 +10,8 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 			name = pModelAnim.id;
 			className = pModelAnim.id;
 			isPlaceholder = true;
+			// An animation has a first and a last frame (a marker opened is one on its last frame, closed on its first).
+			ensureFrame(2);
 			loadLayout();
 		}
 
