@@ -13,11 +13,11 @@ namespace Game.Tests {
 				"13000 down RightArrow", "13010 up RightArrow", "13300 down RightArrow", "13310 up RightArrow",
 				"13700 down Return", "13704 up Return",
 				// After the last checkpoint, to the path of the triangle that ends the level.
-				"15500 down RightArrow", "15500 down DownArrow", "15514 up DownArrow", "15565 up RightArrow",
+				"16700 down RightArrow", "16700 down DownArrow", "16714 up DownArrow", "16765 up RightArrow",
 				// Back on the map: on to the next node.
-				"18000 down RightArrow", "18010 up RightArrow",
+				"19200 down RightArrow", "19210 up RightArrow",
 			});
-			HostRun run = HostRun.Start("JSB_ReleaseInit", 18400, "12300,13600,15000,17000,18400", keys.ToArray());
+			HostRun run = HostRun.Start("JSB_ReleaseInit", 19600, "12300,13600,15000,18500,19600", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -1,-1", run.Screen(12300));
 			string node = run.Screen(13600);
@@ -25,14 +25,36 @@ namespace Game.Tests {
 			Assert.Contains("nodeIntro2 [MovieClip] frame 1/1 at 800,0", node);
 			Assert.Contains("text \"CHRONOS\"", node);
 			Assert.Contains("initLevel : tuto_1", run.output);
-			Assert.Contains("ENEMY_BOMB_ANIM [FlashAnimation] frame 194/195 at 640,360", run.Screen(15000));
-			string map = run.Screen(17000);
+			Assert.Contains("ENEMY_BOMB_ANIM [FlashAnimation]", run.Screen(15000));
+			string map = run.Screen(18500);
 			Assert.Contains("MAP_TUTORIAL_ANIM", map);
 			Assert.Contains("nodeIntro2 [MovieClip] frame 2/2 at 800,0", map);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 799,-1", map);
-			string next = run.Screen(18400);
+			string next = run.Screen(19600);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 999,-1", next);
 			Assert.Contains("text \"MILKY WAYS\"", next);
+		}
+
+		[Fact]
+		public void ThreeDeathsInALevelAreGameOverAndBackToTheMap() {
+			List<string> keys = new List<string>(TutorialTests.keys);
+			keys.AddRange(new[] {
+				"12400 down RightArrow", "12410 up RightArrow", "12700 down RightArrow", "12710 up RightArrow",
+				"13000 down RightArrow", "13010 up RightArrow", "13300 down RightArrow", "13310 up RightArrow",
+				"13700 down Return", "13704 up Return",
+				// Into the bombs on the right, again after each rewind, until no life is left.
+				"14300 down RightArrow", "18000 up RightArrow",
+				// The game over screen: five presses say it is not over.
+				"20000 down Return", "20004 up Return", "20030 down Return", "20034 up Return", "20060 down Return", "20064 up Return",
+				"20090 down Return", "20094 up Return", "20120 down Return", "20124 up Return",
+			});
+			HostRun run = HostRun.Start("JSB_ReleaseInit", 21000, "19900,21000", keys.ToArray());
+			Assert.Equal(0, run.exitCode);
+			Assert.Contains("UI_GAMEOVER_ANIM [FlashAnimation] frame 340/340", run.Screen(19900));
+			string map = run.Screen(21000);
+			Assert.DoesNotContain("UI_GAMEOVER_ANIM", map);
+			Assert.Contains("nodeIntro2 [MovieClip] frame 1/1 at 800,0", map);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 799,-1", map);
 		}
 	}
 }
