@@ -12,12 +12,17 @@ namespace Game.Tests {
 				"12400 down RightArrow", "12410 up RightArrow", "12700 down RightArrow", "12710 up RightArrow",
 				"13000 down RightArrow", "13010 up RightArrow", "13300 down RightArrow", "13310 up RightArrow",
 				"13700 down Return", "13704 up Return",
-				// After the last checkpoint, to the path of the triangle that ends the level.
-				"16700 down RightArrow", "16700 down DownArrow", "16714 up DownArrow", "16765 up RightArrow",
-				// Back on the map: on to the next node.
-				"19200 down RightArrow", "19210 up RightArrow",
+				// After the last checkpoint, to the middle, then up and down across the path of the triangle that ends the level.
+				"16600 down RightArrow", "16688 up RightArrow", "16690 down UpArrow", "16730 up UpArrow",
 			});
-			HostRun run = HostRun.Start("JSB_ReleaseInit", 19600, "12300,13600,15000,18500,19600", keys.ToArray());
+			for (int f = 16730, i = 0; f < 18300; f += 80, i++) {
+				string key = i % 2 == 0 ? "DownArrow" : "UpArrow";
+				keys.Add(f + " down " + key);
+				keys.Add((f + 80) + " up " + key);
+			}
+			// Back on the map: on to the next node.
+			keys.AddRange(new[] { "20600 down RightArrow", "20610 up RightArrow" });
+			HostRun run = HostRun.Start("JSB_ReleaseInit", 21000, "12300,13600,15000,20500,21000", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -1,-1", run.Screen(12300));
 			string node = run.Screen(13600);
@@ -26,11 +31,11 @@ namespace Game.Tests {
 			Assert.Contains("text \"CHRONOS\"", node);
 			Assert.Contains("initLevel : tuto_1", run.output);
 			Assert.Contains("ENEMY_BOMB_ANIM [FlashAnimation]", run.Screen(15000));
-			string map = run.Screen(18500);
+			string map = run.Screen(20500);
 			Assert.Contains("MAP_TUTORIAL_ANIM", map);
 			Assert.Contains("nodeIntro2 [MovieClip] frame 2/2 at 800,0", map);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 799,-1", map);
-			string next = run.Screen(19600);
+			string next = run.Screen(21000);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 999,-1", next);
 			Assert.Contains("text \"MILKY WAYS\"", next);
 		}

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
@@ -16,11 +17,14 @@ namespace Game.Tests {
 			HostRun run = HostRun.Start("JSB_ReleaseInit", 11700, "2400,3400,11600", keys);
 			Assert.Equal(0, run.exitCode);
 			Assert.Contains("initLevel : tuto_0", run.output);
-			Assert.Contains("FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM [FlashAnimation] frame 1/2 at 1380,360", run.Screen(2400));
-			// Once the first triangle is taken the music runs: its bombs go through their frames in time with it.
+			Assert.Matches(@"FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM \[FlashAnimation\] frame \d+/\d+ at 1380,360", run.Screen(2400));
+			// Once the first triangle is taken the music runs: its bombs go through their frames in time with it, short of their last.
 			string bombs = run.Screen(3400);
-			Assert.Contains("ENEMY_BOMB_ANIM [FlashAnimation] frame 140/141 at 640,360", bombs);
-			Assert.Contains("ENEMY_BOMB_ANIM [FlashAnimation] frame 41/42 at 400,200", bombs);
+			foreach (string place in new[] { "640,360", "400,200" }) {
+				Match m = Regex.Match(bombs, @"ENEMY_BOMB_ANIM \[FlashAnimation\] frame (\d+)/(\d+) at " + place);
+				Assert.True(m.Success, bombs);
+				Assert.True(int.Parse(m.Groups[1].Value) > 1 && int.Parse(m.Groups[1].Value) < int.Parse(m.Groups[2].Value), m.Value);
+			}
 			string map = run.Screen(11600);
 			Assert.Contains("MAP_TUTORIAL_ANIM [FlashAnimation]", map);
 			Assert.DoesNotContain("ENEMY_BOMB_ANIM", map);

@@ -17,8 +17,8 @@ public class LogicCallbackOnFrame : ActorComponent {
 		this.mute = mute;
 		anim = pAnim;
 		hasToTriggerWhenGreater = pHasToTriggerWhenGreater;
-		// A blank clip (missing art) gets the frame asked for, so that it is reached.
-		if (pAnim != null && pAnim.isPlaceholder) pAnim.ensureFrame(pFrame);
+		// A blank clip (missing art) gets the frame asked for and one after it, so that it is reached before the clip ends.
+		if (pAnim != null && pAnim.isPlaceholder) pAnim.ensureFrame(pFrame + 1);
 	}
 
 	public override void update() {
