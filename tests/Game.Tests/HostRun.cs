@@ -32,6 +32,8 @@ namespace Game.Tests {
 			foreach (string a in new[] { entry, "--frames", frames.ToString(), "--keys", keyFile, "--screen", screens }) info.ArgumentList.Add(a);
 			info.Environment["HOME"] = home;
 			info.Environment["XDG_DATA_HOME"] = Path.Combine(home, ".local", "share");
+			// The save goes there only when the folder is there (else to the working folder, shared by every run).
+			Directory.CreateDirectory(Path.Combine(home, ".local", "share"));
 			using Process p = Process.Start(info);
 			var output = p.StandardOutput.ReadToEndAsync();
 			var err = p.StandardError.ReadToEndAsync();
