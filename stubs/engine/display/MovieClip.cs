@@ -122,8 +122,18 @@ namespace flash.display {
 
 		public override DisplayObject getChildByName(string childName) {
 			DisplayObject o = base.getChildByName(childName);
-			if (o == null && isPlaceholder && childName != null && !(hasLayout && childName.Length > 0 && char.IsDigit(childName[childName.Length - 1]))) o = addChild(makeBlank(childName));
+			if (o == null && isPlaceholder && childName != null && !(hasLayout && childName.Length > 0 && char.IsDigit(childName[childName.Length - 1])) && numberOf(childName) <= MAX_BLANK_NUMBER) o = addChild(makeBlank(childName));
 			return o;
+		}
+
+		// Scripts count numbered children (a map's nodes) until one is missing: a blank with no layout makes them
+		// up to this number only.
+		public const int MAX_BLANK_NUMBER = 9;
+
+		static int numberOf(string childName) {
+			int i = childName.Length;
+			while (i > 0 && char.IsDigit(childName[i - 1])) i--;
+			return i == childName.Length || childName.Length - i > 6 ? 0 : int.Parse(childName.Substring(i));
 		}
 
 		// The few children whose names do not tell what they are, as the scripts use them.
