@@ -46,8 +46,9 @@ namespace Game.Tests {
 			List<string> keys = new List<string>(toChallengeMenu);
 			keys.Add("2400 down Return");
 			keys.Add("2404 up Return");
-			keys.AddRange(collectTriangle(4300, 5400));
-			HostRun run = HostRun.Start("JSB_ReleaseInit", 6400, "2390," + screens(2900, 3700, 100) + "," + screens(4400, 6400, 40), keys.ToArray());
+			// The hero sweeps from the level's start, so the triangle is met whatever the voted song's length.
+			keys.AddRange(collectTriangle(3700, 7000));
+			HostRun run = HostRun.Start("JSB_ReleaseInit", 7400, "2390," + screens(2900, 3700, 100) + "," + screens(4400, 7400, 40), keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			string menu = run.Screen(2390);
 			Assert.Contains("UI_MAINMENU_CHALLENGE", menu);
@@ -58,7 +59,7 @@ namespace Game.Tests {
 			Assert.Contains("songMc1", vote);
 			Assert.Contains("songMc2", vote);
 			// The voted song is played to its end, the triangle collected, the results shown with the player's card.
-			string result = firstScreenWith(run, 4400, 6400, 40, "UI_CHALLENGERESULT");
+			string result = firstScreenWith(run, 4400, 7400, 40, "UI_CHALLENGERESULT");
 			Assert.NotNull(result);
 			Assert.Contains("Player1ResultView", result);
 			Assert.Contains("ribbonRankMc", result);

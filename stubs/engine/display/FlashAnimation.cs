@@ -10,17 +10,19 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 			name = pModelAnim.id;
 			className = pModelAnim.id;
 			isPlaceholder = true;
-			// An animation has a first and a last frame (a marker opened is one on its last frame, closed on its first).
-			ensureFrame(2);
-			loadLayout();
+			// An animation has a first and a last frame (a marker opened is one on its last frame, closed on its first),
+			// unless its data says it has one.
+			ensureFrame(loadLayout());
 		}
 
-		// Where the game finds its way by the art (a map's nodes), the symbol's named children and their places ship as
-		// data/art/SYMBOL.json: {"children": {"name": [x, y], ...}}. Those are all of its numbered children.
-		void loadLayout() {
+		// Where the game finds its way by the art (a map's nodes, a screen whose one frame is its last), the symbol's
+		// named children and their places, or its frames, ship as data/art/SYMBOL.json:
+		// {"children": {"name": [x, y], ...}, "frames": n}. Those are all of its numbered children.
+		int loadLayout() {
 			string file = System.IO.Path.Combine(Assets.Plugins.Eldemex.AssetManager.dataFolder, "art", modelAnim.id + ".json");
-			if (!System.IO.File.Exists(file)) return;
+			if (!System.IO.File.Exists(file)) return 2;
 			System.Collections.Hashtable json = (System.Collections.Hashtable)MiniJSON.Json.Deserialize(System.IO.File.ReadAllText(file));
+			if (json["children"] == null) return System.Convert.ToInt32(json["frames"]);
 			foreach (System.Collections.DictionaryEntry e in (System.Collections.Hashtable)json["children"]) {
 				System.Collections.IList pos = (System.Collections.IList)e.Value;
 				DisplayObject child = addChild(makeBlank((string)e.Key));
@@ -28,6 +30,7 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 				child.y = System.Convert.ToSingle(pos[1]);
 			}
 			hasLayout = true;
+			return 2;
 		}
 	}
 }
