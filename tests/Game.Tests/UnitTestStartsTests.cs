@@ -29,10 +29,10 @@ namespace Game.Tests {
 
 			// JSB_UnitTestPartyMode: the bot walks the main menu to party mode and starts it; four
 			// bot players then move in the level.
-			HostRun party = HostRun.Start("JSB_UnitTestPartyMode", 1300, "1000,1300");
+			HostRun party = HostRun.Start("JSB_UnitTestPartyMode", 1300, ChallengeTests.screens(100, 1000, 50) + ",1300");
 			Assert.Equal(0, party.exitCode);
+			Assert.NotNull(ChallengeTests.firstScreenWith(party, 100, 1000, 50, "txt [TextField] at 0,0 text \"party\""));
 			string a = party.Screen(1000), b = party.Screen(1300);
-			Assert.Contains("txt [TextField] at 0,0 text \"party\"", a);
 			Assert.Equal(4, Count(a, "HERO_ANIM [FlashAnimation]"));
 			Assert.Equal(4, Count(b, "HERO_ANIM [FlashAnimation]"));
 			Assert.NotEqual(Regex.Match(a, "HERO_ANIM .*").Value, Regex.Match(b, "HERO_ANIM .*").Value);
