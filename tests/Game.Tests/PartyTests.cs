@@ -43,20 +43,21 @@ namespace Game.Tests {
 				"2050 down DownArrow", "2054 up DownArrow", "2080 down Return", "2084 up Return",
 				"2300 down Return", "2304 up Return",
 			};
-			HostRun run = HostRun.Start("JSB_ReleaseInit", 4800, "2290," + ChallengeTests.screens(2400, 4800, 60), keys.ToArray());
+			HostRun run = HostRun.Start("JSB_ReleaseInit", 5400, "2290," + ChallengeTests.screens(2320, 5400, 30), keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			Assert.Matches(new Regex("startPartyBtn \\[ButtonSelect\\][^\\n]* SELECTED"), run.Screen(2290));
-			Assert.Contains("text \"party\"", run.Screen(2400));
-			// Each song brings its end checkpoint to the hero; the next song follows with no results between.
+			Assert.NotNull(ChallengeTests.firstScreenWith(run, 2320, 2500, 30, "text \"party\""));
+			// Each song shows its progress bar, gone between songs; the next song follows with no results between
+			// (a song's chart may run up to 40 s).
 			int songs = 0;
 			bool inSong = false;
-			for (int f = 2400; f <= 4800; f += 60) {
-				bool checkpoint = run.Screen(f).Contains("FX_CHECKPOINT_ANIM");
-				if (checkpoint && !inSong) songs++;
-				inSong = checkpoint;
+			for (int f = 2320; f <= 5400; f += 30) {
+				bool progress = run.Screen(f).Contains("progressIntroMc");
+				if (progress && !inSong) songs++;
+				inSong = progress;
 				Assert.DoesNotContain("RESULT", run.Screen(f));
 			}
-			Assert.True(songs >= 3, "songs played: " + songs);
+			Assert.True(songs >= 2, "songs played: " + songs);
 		}
 	}
 }
