@@ -17,8 +17,9 @@ namespace Game.Tests {
 			List<string> keys = new List<string>(toPracticeScreen);
 			// Confirm adds the first song to the playlist, Q plays the playlist, confirm takes the normal way.
 			keys.AddRange(new[] { "2700 down Return", "2704 up Return", "2800 down Q", "2804 up Q", "2900 down Return", "2904 up Return" });
-			keys.AddRange(ChallengeTests.collectTriangle(3350, 4450));
-			HostRun run = HostRun.Start("JSB_ReleaseInit", 6000, "2790,2890," + ChallengeTests.screens(3400, 6000, 40), keys.ToArray());
+			// The hero sweeps from the level's start, so the triangle is met whatever the song's length (up to 40 s).
+			keys.AddRange(ChallengeTests.collectTriangle(3350, 7000));
+			HostRun run = HostRun.Start("JSB_ReleaseInit", 7600, "2790,2890," + ChallengeTests.screens(3400, 7600, 40), keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			string list = run.Screen(2790);
 			Assert.Contains("UI_MAINMENU_PRACTICEMODE", list);
@@ -26,13 +27,14 @@ namespace Game.Tests {
 			Assert.Contains("orderTxt [TextField] at 0,0 text \"1\"", list);
 			Assert.Matches(new Regex("normalBtn \\[ButtonSelect\\][^\\n]* SELECTED"), run.Screen(2890));
 			// The song ends, the triangle is collected and the playlist's last results show the beat points.
-			string result = ChallengeTests.firstScreenWith(run, 3400, 6000, 40, "UI_PLAYLISTENDRESULT");
+			string result = ChallengeTests.firstScreenWith(run, 3400, 7600, 40, "numTxt [TextField]");
 			Assert.NotNull(result);
+			Assert.Contains("UI_PLAYLISTENDRESULT", result);
 			Assert.Contains("Player1ResultView", result);
 			Assert.Matches(new Regex("numTxt \\[TextField\\] at 0,0 text \"[1-9][0-9]*\""), result);
 			// With the playlist done the song list comes back.
-			Assert.Contains("UI_MAINMENU_PRACTICEMODE", run.Screen(6000));
-			Assert.DoesNotContain("UI_PLAYLISTENDRESULT", run.Screen(6000));
+			Assert.Contains("UI_MAINMENU_PRACTICEMODE", run.Screen(7600));
+			Assert.DoesNotContain("UI_PLAYLISTENDRESULT", run.Screen(7600));
 		}
 
 		[Fact]
