@@ -6,7 +6,9 @@ public class CollisionComponent : ActorComponent {
 	public CollisionComponent() {
 	}
 
+	// A destroyed component takes no more hits (two heroes reaching one pickup in the same frame collect it once).
 	public void onHitByTarget(Actor target) {
+		if (destroyed) return;
 		hasCollidedWith = target;
 		if (callbackOnCollision != null) callbackOnCollision.call();
 	}
