@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
@@ -28,14 +30,17 @@ namespace Game.Tests {
 			keys.AddRange(new[] { "2850 down Keypad6", "2900 up Keypad6", "3000 down KeypadMultiply", "3400 up KeypadMultiply" });
 			HostRun run = HostRun.Start("JSB_ReleaseInit", 3200, "2690,2800,2950,3200", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
-			Assert.DoesNotContain("HERO_ANIM [FlashAnimation] frame 2/2", run.Screen(2690));
+			Assert.Equal(new[] { "640,20" }, Heroes(run.Screen(2690)));
 			// The second hero comes in at the left and the keypad moves it right; the first hero stays.
-			Assert.Contains("HERO_ANIM [FlashAnimation] frame 2/2 at 200,360", run.Screen(2800));
-			Assert.Contains("HERO_ANIM [FlashAnimation] frame 2/2 at 450,360", run.Screen(2950));
-			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/1 at 640,20", run.Screen(2950));
+			Assert.Equal(new[] { "640,20", "200,360" }, Heroes(run.Screen(2800)));
+			Assert.Equal(new[] { "640,20", "450,360" }, Heroes(run.Screen(2950)));
 			// Holding disconnect takes the second hero out of the level.
-			Assert.DoesNotContain("HERO_ANIM [FlashAnimation] frame 2/2", run.Screen(3200));
-			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/1", run.Screen(3200));
+			Assert.Equal(new[] { "640,20" }, Heroes(run.Screen(3200)));
+		}
+
+		/// <summary>Where the heroes are on the screen, in display order (their animation frames vary with the placeholder art).</summary>
+		static string[] Heroes(string screen) {
+			return Regex.Matches(screen, @"HERO_ANIM \[FlashAnimation\] frame \d+/\d+ at (\S+)").Select(m => m.Groups[1].Value).ToArray();
 		}
 	}
 }
