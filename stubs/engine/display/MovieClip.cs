@@ -86,9 +86,10 @@ namespace flash.display {
 			playing = false;
 		}
 
-		// On a blank clip the next frame is made when stepped to, so stepping towards a frame reaches it.
+		// On a blank clip the next frame is made when stepped to, so stepping towards a frame reaches it; a blank animation
+		// (played by a view) has art past the frame stepped to, as past a frame its view is sent to.
 		public void nextFrame() {
-			if (isPlaceholder) ensureFrame(frame + 1);
+			if (isPlaceholder) ensureFrame(drivingView != null && frame + 1 < Assets.Plugins.jalvelix.jalvelixEngine.animation.FlashAnimationView.BLANK_FRAMES ? frame + 2 : frame + 1);
 			if (frame < frames) frame++;
 			playing = false;
 		}
