@@ -6,12 +6,9 @@ using Xunit;
 namespace Game.Tests {
 	/// <summary>Every JSB_* start of src/Assets/Plugins/FlashLoader runs from the host without an exception.</summary>
 	public class EveryStartTests {
-		// JSB_DebugMapLoaderInit and JSB_DebugPrinomexInit open a story map at once; LogicMap's node
-		// search (prefix0, prefix1, ... until no child has the name) never ends over placeholder art,
-		// so they are left out until the map runs (story mode's part).
 		static readonly string[] starts = {
 			"JSB_ReleaseInit", "JSB_ReleaseTestInit", "JSB_BalancingInit", "JSB_DebugInit", "JSB_DebugBedInit",
-			"JSB_DebugFenritixInit", "JSB_ForAudioGuys", "JSB_MapDevInit", "JSB_OnlineTestInit",
+			"JSB_DebugFenritixInit", "JSB_DebugMapLoaderInit", "JSB_DebugPrinomexInit", "JSB_ForAudioGuys", "JSB_MapDevInit", "JSB_OnlineTestInit",
 			"JSB_PromoInit", "JSB_PAXSouthInit", "JSB_PromoGDC18Init", "JSB_PromoPAXEast18Init",
 			"JSB_UnitTestIntro", "JSB_UnitTestLevel", "JSB_UnitTestOnlineInit", "JSB_UnitTestPartyMode",
 		};
