@@ -37,5 +37,30 @@ namespace Game.Tests {
 			Assert.DoesNotContain("UI_POPUPUNLOCKREWARD", run.Screen(7800));
 			Assert.Contains("\"allShownUnlockedSong\":\"extra8[SUS]\"", File.ReadAllText(save));
 		}
+
+		[Fact]
+		public void AfterTheStoryTheMainMenuShowsTheCompletedGameThenAPartyLevelUp() {
+			string home = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+			// The save of a player who has completed the story and a track without dashing (the first party level).
+			HostRun first = HostRun.StartInHome(home, "JSB_ReleaseInit", 300, "300");
+			Assert.Equal(0, first.exitCode);
+			string save = Path.Combine(home, ".local", "share", "game-save", "save.json");
+			string data = File.ReadAllText(save);
+			Assert.Contains("\"hasCompletedStoryMode\":false", data);
+			Assert.Contains("\"hasCompleted1TrackWithoutDashing\":\"0\"", data);
+			File.WriteAllText(save, data.Replace("\"hasCompletedStoryMode\":false", "\"hasCompletedStoryMode\":true")
+				.Replace("\"hasCompleted1TrackWithoutDashing\":\"0\"", "\"hasCompleted1TrackWithoutDashing\":\"1\""));
+
+			// On the main menu the completed-game popup waits for a key; once it is gone the level-up popup follows.
+			HostRun run = HostRun.StartInHome(home, "JSB_ReleaseInit", 2700, "2390," + ChallengeTests.screens(2400, 2700, 1),
+				OptionsTests.Keys((2400, "Return")));
+			Assert.Equal(0, run.exitCode);
+			Assert.Contains("UI_POPUPCOMPLETEGAME", run.Screen(2390));
+			Assert.DoesNotContain("UI_PARTYLVLUP", run.Screen(2390));
+			string levelUp = ChallengeTests.firstScreenWith(run, 2400, 2700, 1, "UI_PARTYLVLUP");
+			Assert.NotNull(levelUp);
+			Assert.DoesNotContain("UI_POPUPCOMPLETEGAME", levelUp);
+			Assert.Contains("UI_MAINMENU_02", levelUp);
+		}
 	}
 }
