@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 2: the tutorial map's boss level, chosen from the chapter select, played to its end; then the map goes on to the next map, paradise.</summary>
+	/// <summary>Job 2: the tutorial map's boss level, chosen from the chapter select, played to its end; then the map goes on to the next map, paradise, whose opening plays before the hero walks.</summary>
 	public class TutorialBossTests {
 		[Fact]
 		public void BossLevelPlaysToItsEndAndTheNextMapOpens() {
@@ -21,7 +21,9 @@ namespace Game.Tests {
 				keys.Add(f + " down " + key);
 				keys.Add((f + 80) + " up " + key);
 			}
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 10000, "5650,7600,10000", keys.ToArray());
+			// After the paradise map's opening: one node right.
+			keys.AddRange(new[] { "11600 down RightArrow", "11610 up RightArrow" });
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 12000, "5650,7600,10000,12000", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 999,-201", run.Screen(5650));
 			Assert.Contains("initLevel : tuto_boss", run.output);
@@ -32,6 +34,9 @@ namespace Game.Tests {
 			Assert.DoesNotContain("MAP_TUTORIAL_ANIM", next);
 			Assert.Contains("MAP_PARADISE [FlashAnimation]", next);
 			Assert.Contains("nodeParadise4 [MovieClip] frame 1/1 at 1200,0", next);
+			string walked = run.Screen(12000);
+			Assert.Contains("anim_OpenParadise [MovieClip] frame 1571/1571", walked);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 299,-1", walked);
 		}
 	}
 }

@@ -17,7 +17,8 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 
 		// Where the game finds its way by the art (a map's nodes, a screen whose one frame is its last), the symbol's
 		// named children and their places, or its frames, ship as data/art/SYMBOL.json:
-		// {"children": {"name": [x, y], ...}, "frames": n}. Those are all of its numbered children.
+		// {"children": {"name": [x, y], ...}, "frames": n}. Those are all of its numbered children. A child whose
+		// script plays it to its last frame gives its frames too: "name": [x, y, frames].
 		int loadLayout() {
 			string file = System.IO.Path.Combine(Assets.Plugins.Eldemex.AssetManager.dataFolder, "art", modelAnim.id + ".json");
 			if (!System.IO.File.Exists(file)) return 2;
@@ -28,6 +29,7 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 				DisplayObject child = addChild(makeBlank((string)e.Key));
 				child.x = System.Convert.ToSingle(pos[0]);
 				child.y = System.Convert.ToSingle(pos[1]);
+				if (pos.Count > 2) ((MovieClip)child).ensureFrame(System.Convert.ToInt32(pos[2]));
 			}
 			hasLayout = true;
 			return 2;
