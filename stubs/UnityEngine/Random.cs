@@ -1,8 +1,8 @@
-// Stand-in for UnityEngine.Random (Unity is not here): one shared pseudo-random sequence, seeded at start
-// and re-seeded by InitState.
+// Stand-in for UnityEngine.Random (Unity is not here): one shared pseudo-random sequence, seeded the same at
+// each start (so a key file replays the same run) and re-seeded by InitState.
 namespace UnityEngine {
 	public static class Random {
-		private static System.Random generator = new System.Random();
+		private static System.Random generator = new System.Random(1);
 
 		public static void InitState(int seed) {
 			generator = new System.Random(seed);
