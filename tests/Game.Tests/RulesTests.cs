@@ -185,5 +185,31 @@ namespace Game.Tests {
 			Assert.False(MetaSongProgress.NULL.isCompleted());
 			MetaGameProgress.instance = new MetaGameProgress();
 		}
+			[Fact]
+		public void SpawnTimelinePhasesMapToAnimationFrames() {
+			// Warning from 1000 ms, strike at 2000, outro at 2500 (idle held at frame 50); no music, so the time is the timeline's offset.
+			Spawn spawn = new Spawn();
+			spawn.Init();
+			spawn.metaSpawn = MetaSpawn.createInTime(ModelSpawnEnum.WALL, 2000);
+			spawn.metaSpawn.getTimeline().setWarning(1000);
+			spawn.metaSpawn.getTimeline().setOutro(500);
+			spawn.timeline.basedOnJukebox = false;
+			LogicSyncRenderWithTimeline sync = LogicSyncRenderWithTimeline.addToActor(spawn, 31, 50, 61);
+			int[] frames = new int[] { 500, 1000, 1500, 1999, 2000, 2250, 2499, 2500, 2600 };
+			int[] expected = new int[] { 1, 1, 16, 31, 31, 46, 50, 61, 67 };
+			for (int i = 0; i < frames.Length; i++) {
+				spawn.timeline.offset = frames[i];
+				Assert.Equal(frames[i], spawn.timeline.getTimeMs());
+				Assert.Equal(expected[i], sync.getFrameOfAnim(frames[i]));
+			}
+			spawn.timeline.offset = 1500;
+			Assert.Equal(0.5f, spawn.timeline.getTimeLeftWarningPrct());
+			Assert.Equal(500f, spawn.timeline.getDeltaFromWarning());
+			Assert.False(spawn.timeline.isBeforeWarningOrAfterOutro());
+			spawn.timeline.offset = 2600;
+			Assert.True(spawn.timeline.isBeforeWarningOrAfterOutro());
+			Assert.Equal(0f, spawn.timeline.getTimeLeftOutro());
+			Assert.Equal(600f, spawn.timeline.getTimeSinceStrike());
+		}
 	}
 }
