@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
@@ -14,8 +15,9 @@ namespace Game.Tests {
 			Assert.Equal(0, first.exitCode);
 			string save = Path.Combine(home, ".local", "share", "game-save", "save.json");
 			string data = File.ReadAllText(save);
-			Assert.Contains("\"bp\":0,", data);
-			File.WriteAllText(save, data.Replace("\"bp\":0,", "\"bp\":1990,"));
+			// The save's keys come in no fixed order: bp may be followed by a comma or close its object.
+			Assert.Matches("\"bp\":0[,}]", data);
+			File.WriteAllText(save, Regex.Replace(data, "\"bp\":0(?=[,}])", "\"bp\":1990"));
 
 			// The playlist's first song played as in PartyTests: its result brings beat points, then the song list.
 			List<string> keys = new List<string>(PartyTests.toPracticeScreen);
