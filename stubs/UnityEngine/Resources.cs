@@ -3,7 +3,6 @@
 // silent clip, a data asset (a chart) is read from data/Resources/PATH.json when the game ships one, and any
 // other asset is missing (null).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
@@ -13,13 +12,7 @@ namespace UnityEngine {
 		/// "data": what its decode(Hashtable) reads}), else missing (null).</summary>
 		public static Object Load(string path) {
 			string file = Path.Combine(Assets.Plugins.Eldemex.AssetManager.dataFolder, "Resources", path + ".json");
-			if (!File.Exists(file)) return null;
-			Hashtable json = (Hashtable)MiniJSON.Json.Deserialize(File.ReadAllText(file));
-			Type type = typeof(Resources).Assembly.GetType((string)json["type"]);
-			Object o = (Object)Activator.CreateInstance(type, new object[type.GetConstructors()[0].GetParameters().Length]);
-			type.GetMethod("decode").Invoke(o, new object[] { json["data"] });
-			o.name = path.Substring(path.LastIndexOf('/') + 1);
-			return o;
+			return Assets.Plugins.Eldemex.AssetManager.loadDataAsset(file, path.Substring(path.LastIndexOf('/') + 1));
 		}
 
 		public static T Load<T>(string path) where T : Object {

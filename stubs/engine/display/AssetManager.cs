@@ -43,13 +43,19 @@ namespace Assets.Plugins.Eldemex {
 		public static UnityEngine.Object LoadAssetFromBundleOrResourceSync(string bundleName, string assetName) {
 			UnityEngine.Object o = UnityEngine.Resources.Load(assetName);
 			if (o != null) return o;
-			string file = Path.Combine(dataFolder, bundleName, assetName + ".json");
-			if (!File.Exists(file)) return UnityEngine.AudioClip.Create(assetName, SILENT_LENGTH * 44100, 2, 44100, false);
+			o = loadDataAsset(Path.Combine(dataFolder, bundleName, assetName + ".json"), assetName);
+			return o ?? UnityEngine.AudioClip.Create(assetName, SILENT_LENGTH * 44100, 2, 44100, false);
+		}
+
+		// A data asset shipped as a file ({"type": class name, "data": what its decode(Hashtable) reads}), named name;
+		// null when the file is not there.
+		public static UnityEngine.Object loadDataAsset(string file, string name) {
+			if (!File.Exists(file)) return null;
 			Hashtable json = (Hashtable)MiniJSON.Json.Deserialize(File.ReadAllText(file));
 			Type type = typeof(AssetManager).Assembly.GetType((string)json["type"]);
-			o = (UnityEngine.Object)Activator.CreateInstance(type, new object[type.GetConstructors()[0].GetParameters().Length]);
+			UnityEngine.Object o = (UnityEngine.Object)Activator.CreateInstance(type, new object[type.GetConstructors()[0].GetParameters().Length]);
 			type.GetMethod("decode").Invoke(o, new object[] { json["data"] });
-			o.name = assetName;
+			o.name = name;
 			return o;
 		}
 

@@ -20,9 +20,8 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 		// {"children": {"name": [x, y], ...}, "frames": n}. Those are all of its numbered children. A child whose
 		// script plays it to its last frame gives its frames too: "name": [x, y, frames].
 		int loadLayout() {
-			string file = System.IO.Path.Combine(Assets.Plugins.Eldemex.AssetManager.dataFolder, "art", modelAnim.id + ".json");
-			if (!System.IO.File.Exists(file)) return 2;
-			System.Collections.Hashtable json = (System.Collections.Hashtable)MiniJSON.Json.Deserialize(System.IO.File.ReadAllText(file));
+			System.Collections.Hashtable json = layoutOf(modelAnim.id);
+			if (json == null) return 2;
 			if (json["children"] == null) return System.Convert.ToInt32(json["frames"]);
 			foreach (System.Collections.DictionaryEntry e in (System.Collections.Hashtable)json["children"]) {
 				System.Collections.IList pos = (System.Collections.IList)e.Value;
@@ -33,6 +32,18 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 			}
 			hasLayout = true;
 			return 2;
+		}
+
+		// Each symbol's data file is read once (null when it has none): animations are made every time a spawn appears.
+		static readonly System.Collections.Generic.Dictionary<string, System.Collections.Hashtable> layouts = new System.Collections.Generic.Dictionary<string, System.Collections.Hashtable>();
+
+		static System.Collections.Hashtable layoutOf(string id) {
+			System.Collections.Hashtable json;
+			if (layouts.TryGetValue(id, out json)) return json;
+			string file = System.IO.Path.Combine(Assets.Plugins.Eldemex.AssetManager.dataFolder, "art", id + ".json");
+			if (System.IO.File.Exists(file)) json = (System.Collections.Hashtable)MiniJSON.Json.Deserialize(System.IO.File.ReadAllText(file));
+			layouts[id] = json;
+			return json;
 		}
 	}
 }
