@@ -18,20 +18,29 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 		// Where the game finds its way by the art (a map's nodes, a screen whose one frame is its last), the symbol's
 		// named children and their places, or its frames, ship as data/art/SYMBOL.json:
 		// {"children": {"name": [x, y], ...}, "frames": n}. Those are all of its numbered children. A child whose
-		// script plays it to its last frame gives its frames too: "name": [x, y, frames].
+		// script plays it to its last frame gives its frames too: "name": [x, y, frames]. A child whose own children
+		// are looked up (a group of nodes) is a layout itself: "name": {"at": [x, y], "children": {...}}.
 		int loadLayout() {
 			System.Collections.Hashtable json = layoutOf(modelAnim.id);
 			if (json == null) return 2;
 			if (json["children"] == null) return System.Convert.ToInt32(json["frames"]);
-			foreach (System.Collections.DictionaryEntry e in (System.Collections.Hashtable)json["children"]) {
-				System.Collections.IList pos = (System.Collections.IList)e.Value;
-				DisplayObject child = addChild(makeBlank((string)e.Key));
-				child.x = System.Convert.ToSingle(pos[0]);
-				child.y = System.Convert.ToSingle(pos[1]);
-				if (pos.Count > 2) ((MovieClip)child).ensureFrame(System.Convert.ToInt32(pos[2]));
-			}
-			hasLayout = true;
+			placeChildren(this, (System.Collections.Hashtable)json["children"]);
 			return 2;
+		}
+
+		static void placeChildren(MovieClip clip, System.Collections.Hashtable children) {
+			foreach (System.Collections.DictionaryEntry e in children) {
+				System.Collections.Hashtable group = e.Value as System.Collections.Hashtable;
+				System.Collections.IList pos = group != null ? (System.Collections.IList)group["at"] : (System.Collections.IList)e.Value;
+				DisplayObject child = clip.addChild(makeBlank((string)e.Key));
+				if (pos != null) {
+					child.x = System.Convert.ToSingle(pos[0]);
+					child.y = System.Convert.ToSingle(pos[1]);
+					if (pos.Count > 2) ((MovieClip)child).ensureFrame(System.Convert.ToInt32(pos[2]));
+				}
+				if (group != null && group["children"] != null) placeChildren((MovieClip)child, (System.Collections.Hashtable)group["children"]);
+			}
+			clip.hasLayout = true;
 		}
 
 		// Each symbol's data file is read once (null when it has none): animations are made every time a spawn appears.
