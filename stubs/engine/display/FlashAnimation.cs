@@ -19,7 +19,8 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 		// named children and their places, or its frames, ship as data/art/SYMBOL.json:
 		// {"children": {"name": [x, y], ...}, "frames": n}. Those are all of its numbered children. A child whose
 		// script plays it to its last frame gives its frames too: "name": [x, y, frames]. A child whose own children
-		// are looked up (a group of nodes) is a layout itself: "name": {"at": [x, y], "children": {...}}.
+		// are looked up (a group of nodes) is a layout itself: "name": {"at": [x, y], "children": {...}}. A child whose
+		// size is read (a water surface, a collision box) gives it: "name": {"at": [x, y], "size": [w, h]}.
 		int loadLayout() {
 			System.Collections.Hashtable json = layoutOf(modelAnim.id);
 			if (json == null) return 2;
@@ -37,6 +38,11 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 					child.x = System.Convert.ToSingle(pos[0]);
 					child.y = System.Convert.ToSingle(pos[1]);
 					if (pos.Count > 2) ((MovieClip)child).ensureFrame(System.Convert.ToInt32(pos[2]));
+				}
+				System.Collections.IList size = group != null ? (System.Collections.IList)group["size"] : null;
+				if (size != null) {
+					child.width = System.Convert.ToSingle(size[0]);
+					child.height = System.Convert.ToSingle(size[1]);
 				}
 				if (group != null && group["children"] != null) placeChildren((MovieClip)child, (System.Collections.Hashtable)group["children"]);
 			}
