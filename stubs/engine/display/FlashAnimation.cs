@@ -20,7 +20,8 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 		// {"children": {"name": [x, y], ...}, "frames": n}. Those are all of its numbered children. A child whose
 		// script plays it to its last frame gives its frames too: "name": [x, y, frames]. A child whose own children
 		// are looked up (a group of nodes) is a layout itself: "name": {"at": [x, y], "children": {...}}. A child whose
-		// size is read (a water surface, a collision box) gives it: "name": {"at": [x, y], "size": [w, h]}.
+		// size is read (a water surface, a collision box) gives it: "name": {"at": [x, y], "size": [w, h]}; one found by
+		// its class under a name of its own (a collision box named as a checkpoint) gives it: "class": "SYMBOL".
 		int loadLayout() {
 			System.Collections.Hashtable json = layoutOf(modelAnim.id);
 			if (json == null) return 2;
@@ -44,6 +45,7 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 					child.width = System.Convert.ToSingle(size[0]);
 					child.height = System.Convert.ToSingle(size[1]);
 				}
+				if (group != null && group["class"] != null) ((MovieClip)child).className = (string)group["class"];
 				if (group != null && group["children"] != null) placeChildren((MovieClip)child, (System.Collections.Hashtable)group["children"]);
 			}
 			clip.hasLayout = true;
