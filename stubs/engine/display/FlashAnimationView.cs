@@ -147,7 +147,9 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 			FlashAnimationViewCallback[] list = callbacks.ToArray();
 			for (int i = 0; i < list.Length; i++) {
 				FlashAnimationViewCallback c = list[i];
-				if (c.frame == frame || (c.sameFrameOrGreater && frame >= c.frame)) {
+				if (frame < c.frame) c.firedPast = false;
+				if (c.frame == frame || (c.sameFrameOrGreater && frame >= c.frame && !c.firedPast)) {
+					c.firedPast = true;
 					if (!c.repeat) callbacks.Remove(c);
 					if (c.callback != null) c.callback.call();
 					if (anim == null) return;

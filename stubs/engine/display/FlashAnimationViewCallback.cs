@@ -5,8 +5,10 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 		public int frame;
 		// Kept after it fires, to fire again each time the frame comes back.
 		public bool repeat;
-		// Also fires when the animation is past the frame (a jump or a fast play skipped it).
+		// Also fires when the animation is past the frame (a jump or a fast play skipped it), once each time it
+		// comes to the frame or past it from before it.
 		public bool sameFrameOrGreater;
+		public bool firedPast;
 
 		public FlashAnimationViewCallback(Callback pCallback, int pFrame, bool pRepeat) {
 			callback = pCallback;
