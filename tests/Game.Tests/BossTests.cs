@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using Xunit;
+
+namespace Game.Tests {
+	/// <summary>Job 2, bosses: each boss track's chart brings its boss; the boss shows, its attacks spawn and the level ends as
+	/// its code says (the tutorial boss from the tutorial map, the last one from its chapter, the others from the playlist).</summary>
+	public class BossTests {
+		// The hero stays still: each boss is played key-less up to its level's end.
+		static void AssertBossLevel(HostRun run, int from, int to, string boss, string attack, string end) {
+			Assert.Equal(0, run.exitCode);
+			Assert.NotNull(ChallengeTests.firstScreenWith(run, from, to, 50, boss));
+			Assert.NotNull(ChallengeTests.firstScreenWith(run, from, to, 50, attack));
+			Assert.NotNull(ChallengeTests.firstScreenWith(run, from, to, 50, end));
+		}
+
+		[Fact]
+		public void EachBossShowsAttacksAndItsLevelEnds() {
+			// Title, the complete-game popup, story mode: the chapter select.
+			string[] toStorySelect = { "1000 down Return", "1004 up Return", "1500 down Return", "1504 up Return", "1900 down Return", "1904 up Return" };
+			// The tutorial group's last chapter, then on the tutorial map up to the boss node and into its level.
+			List<string> keys = new List<string>(toStorySelect) {
+				"2500 down X", "2504 up X", "2900 down Z", "2904 up Z", "3300 down Return", "3304 up Return",
+				"5000 down LeftArrow", "5010 up LeftArrow", "5300 down UpArrow", "5310 up UpArrow", "5700 down Return", "5704 up Return",
+			};
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 6700, ChallengeTests.screens(6100, 6700, 50), keys.ToArray());
+			Assert.Contains("initLevel : tuto_boss", run.output);
+			AssertBossLevel(run, 6100, 6700, "BOSS_1_INTRO_ANIM", "ENEMY_BOMB_SHOCKWAVE_PART_ANIM", "FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM");
+
+			// The last chapter of the tower group: the boss's fake game over, five presses, then the last boss; its end is the credits.
+			keys = new List<string>(toStorySelect);
+			for (int f = 2500; f < 4300; f += 300) {
+				keys.Add(f + " down X");
+				keys.Add((f + 4) + " up X");
+			}
+			keys.AddRange(new[] { "4300 down Z", "4304 up Z", "4600 down Return", "4604 up Return" });
+			for (int f = 5500; f < 6000; f += 100) {
+				keys.Add(f + " down Return");
+				keys.Add((f + 4) + " up Return");
+			}
+			run = HostRun.Start("JSB_DebugBedInit", 14000, ChallengeTests.screens(13100, 14000, 50), keys.ToArray());
+			Assert.Contains("initLevel : towerBoss_3", run.output);
+			AssertBossLevel(run, 13100, 14000, "BOSS_FINAL_BOSS_2_HEAD_ELDEMEX_INTRO_TILLITS_OVER_ANIM", "BOSS_FINAL_BOSS_2_AMMO_ANIM", "UI_CREDITSPARTY");
+			// The heroes come back at full power and their laser hits the boss.
+			Assert.NotNull(ChallengeTests.firstScreenWith(run, 13100, 14000, 50, "BOSS_FINAL_BOSS_2_HEAD_ELDEMEX_HIT"));
+
+			// The other boss tracks from the playlist (their maps are not laid out yet): the song's place in the list,
+			// its boss and an attack.
+			(int place, string boss, string attack)[] songs = {
+				(4, "BOSS_NEWGAME_PART1_HOVER_LOOP_ANIM", "ENEMY_ROUND_SPIKES_ANIM"),
+				(9, "BOSS_BARRACUDA_IDLE_ANIM", "BOSS_BARRACUDA_ATK_5_AMMO_ANIM"),
+				(13, "FX_BOSS_VOLCAN_INTRO_2_ANIM", "FX_BOSS_VOLCAN_LAVA_PLATFORM_ANIMATED_ANIM"),
+				(18, "BOSS_CLOSETOME_IDLE", "ENEMY_ROUND_SPIKES_ANIM"),
+				(22, "BOSS_FINAL_BOSS_1_CANNON_ANIM", "ENEMY_BEAM_ANIM"),
+				(23, "BOSS_FINAL_BOSS_2_HEAD_CRYING_ANIM", "BOSS_FINAL_BOSS_2_AMMO_ANIM"),
+			};
+			foreach (var song in songs) {
+				// The main menu's playlist button, down the song list to the song, add it, play the playlist the normal way.
+				keys = new List<string> {
+					"1000 down Return", "1004 up Return", "1500 down Return", "1504 up Return",
+					"1900 down DownArrow", "1904 up DownArrow", "1930 down DownArrow", "1934 up DownArrow", "1980 down Return", "1984 up Return",
+				};
+				for (int i = 0; i < song.place; i++) {
+					keys.Add((2700 + i * 10) + " down DownArrow");
+					keys.Add((2704 + i * 10) + " up DownArrow");
+				}
+				keys.AddRange(new[] { "2950 down Return", "2954 up Return", "3050 down Q", "3054 up Q", "3150 down Return", "3154 up Return" });
+				run = HostRun.Start("JSB_DebugBedInit", 4700, ChallengeTests.screens(3200, 4700, 50), keys.ToArray());
+				AssertBossLevel(run, 3200, 4700, song.boss, song.attack, "FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM");
+			}
+		}
+	}
+}
