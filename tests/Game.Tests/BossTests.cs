@@ -22,9 +22,14 @@ namespace Game.Tests {
 				"2500 down X", "2504 up X", "2900 down Z", "2904 up Z", "3300 down Return", "3304 up Return",
 				"5000 down LeftArrow", "5010 up LeftArrow", "5300 down UpArrow", "5310 up UpArrow", "5700 down Return", "5704 up Return",
 			};
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 6700, ChallengeTests.screens(6100, 6700, 50), keys.ToArray());
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 7350, ChallengeTests.screens(6100, 7350, 50), keys.ToArray());
 			Assert.Contains("initLevel : tuto_boss", run.output);
-			AssertBossLevel(run, 6100, 6700, "BOSS_1_INTRO_ANIM", "ENEMY_BOMB_SHOCKWAVE_PART_ANIM", "FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM");
+			AssertBossLevel(run, 6100, 7350, "BOSS_1_INTRO_ANIM", "ENEMY_BOMB_SHOCKWAVE_PART_ANIM", "FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM");
+			// The boss's other forms: its arm, its spin, its falling head, its Eldemex head, its laser, and the Eldemex face the laser ends in.
+			foreach (string form in new[] { "BOSS_1_ARM_ANIM", "BOSS_1_AROUNDTHEWORLD_ANIM", "BOSS_1_HEADONLY_ANIM [FlashAnimation] frame 1/2",
+				"BOSS_1_HEADONLY_ANIM [FlashAnimation] frame 2/2 at 640,360", "BOSS_1_LAZER_ANIM_ANIM", "faceMc [MovieClip] frame 60/60" }) {
+				Assert.NotNull(ChallengeTests.firstScreenWith(run, 6100, 7350, 50, form));
+			}
 
 			// The last chapter of the tower group: the boss's fake game over, five presses, then the last boss; its end is the credits.
 			keys = new List<string>(toStorySelect);

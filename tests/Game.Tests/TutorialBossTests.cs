@@ -13,28 +13,28 @@ namespace Game.Tests {
 				"2500 down X", "2504 up X", "2900 down Z", "2904 up Z", "3300 down Return", "3304 up Return",
 				// On the tutorial map: left, up to the boss node, into its level.
 				"5000 down LeftArrow", "5010 up LeftArrow", "5300 down UpArrow", "5310 up UpArrow", "5700 down Return", "5704 up Return",
-				// To the middle, then up and down across the path of the triangle that ends the level.
-				"6900 down RightArrow", "6988 up RightArrow", "6990 down UpArrow", "7030 up UpArrow",
+				// After the boss and its other forms, to the middle, then up and down across the path of the triangle that ends the level.
+				"7550 down RightArrow", "7638 up RightArrow", "7640 down UpArrow", "7680 up UpArrow",
 			};
-			for (int f = 7030, i = 0; f < 7500; f += 80, i++) {
+			for (int f = 7680, i = 0; f < 8150; f += 80, i++) {
 				string key = i % 2 == 0 ? "DownArrow" : "UpArrow";
 				keys.Add(f + " down " + key);
 				keys.Add((f + 80) + " up " + key);
 			}
 			// After the paradise map's opening: one node right.
-			keys.AddRange(new[] { "11600 down RightArrow", "11610 up RightArrow" });
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 12000, "5650,7600,10000,12000", keys.ToArray());
+			keys.AddRange(new[] { "12250 down RightArrow", "12260 up RightArrow" });
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 12650, "5650,8250,10650,12650", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 999,-201", run.Screen(5650));
 			Assert.Contains("initLevel : tuto_boss", run.output);
-			string map = run.Screen(7600);
+			string map = run.Screen(8250);
 			Assert.Contains("MAP_TUTORIAL_ANIM", map);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 999,-201", map);
-			string next = run.Screen(10000);
+			string next = run.Screen(10650);
 			Assert.DoesNotContain("MAP_TUTORIAL_ANIM", next);
 			Assert.Contains("MAP_PARADISE [FlashAnimation]", next);
 			Assert.Contains("nodeParadise4 [MovieClip] frame 1/1 at 1200,0", next);
-			string walked = run.Screen(12000);
+			string walked = run.Screen(12650);
 			Assert.Contains("anim_OpenParadise [MovieClip] frame 1571/1571", walked);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 299,-1", walked);
 		}
