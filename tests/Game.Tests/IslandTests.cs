@@ -4,11 +4,12 @@ using Xunit;
 namespace Game.Tests {
 	/// <summary>Job 2: the island chapters, chosen from the chapter select, open the island map (its layout as data): the hero walks its nodes, springs, jumps the lava plants, plays and wins a level, builds the boat and sails to the volcano, plays the boss and goes on to the volcano's first map.</summary>
 	public class IslandTests {
-		// Title, the complete-game popup, story mode: the chapter select; on to the volcano group and back to the island group's last chapter.
+		// Title, the complete-game popup, story mode: the chapter select; on to the island group (its first chapter), then
+		// right to the chapter asked for.
 		static List<string> ChapterSelect(params string[] keys) {
 			List<string> all = new List<string> {
 				"1000 down Return", "1004 up Return", "1500 down Return", "1504 up Return", "1900 down Return", "1904 up Return",
-				"2500 down X", "2504 up X", "2700 down X", "2704 up X", "2900 down X", "2904 up X", "3100 down Z", "3104 up Z",
+				"2500 down X", "2504 up X", "2700 down X", "2704 up X",
 			};
 			all.AddRange(keys);
 			return all;
@@ -23,13 +24,13 @@ namespace Game.Tests {
 		public void IslandChaptersWalkPlayAndLeadToTheVolcano() {
 			// The second island chapter (the first level just won): the bridge opens, then the spring, the walk over the
 			// lava plants to the end of the trail, back to the second level's node and into it.
-			List<string> keys = ChapterSelect("3300 down RightArrow", "3310 up RightArrow", "3500 down RightArrow", "3510 up RightArrow", "3700 down Return", "3704 up Return");
+			List<string> keys = ChapterSelect("2900 down RightArrow", "2910 up RightArrow", "3700 down Return", "3704 up Return");
 			Press(keys, 5000, "RightArrow");
 			Press(keys, 5200, "RightArrow");
 			Press(keys, 5400, "UpArrow");
 			Press(keys, 5600, "UpArrow");
 			Press(keys, 5900, "DownArrow");
-			// A press every 100 frames (a plant's 80 frames later each time): a jump that meets a risen plant burns and
+			// A press every 100 frames, 20 frames on in a plant's 80-frame rise and fall each time: a jump that meets a risen plant burns and
 			// lands back, the next press tries again.
 			for (int f = 6100; f <= 8600; f += 100) Press(keys, f, "LeftArrow");
 			Press(keys, 8800, "RightArrow");
@@ -41,7 +42,7 @@ namespace Game.Tests {
 			Press(keys, 12000, "Return", 4);
 			Press(keys, 12200, "LeftArrow");
 			Press(keys, 12500, "Return", 4);
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 12700, "5000,5300,5500,5640,8700,9100,10500,10900,12400", keys.ToArray());
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 12700, "5000,5300,5500,5640,8700,9100,10900,11200,12400", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			string map = run.Screen(5000);
 			Assert.Contains("MAP_VOLCAN_ENTRY [FlashAnimation]", map);
@@ -55,10 +56,10 @@ namespace Game.Tests {
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -2801,-1", level);
 			Assert.Contains("text \"TERMINATION SHOCK\"", level);
 			Assert.Contains("initLevel : volcanEntry_2", run.output);
-			string won = run.Screen(10500);
+			string won = run.Screen(10900);
 			Assert.Contains("nodeIsland14 [MovieClip] frame 2/2 at -2800,0", won);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -2801,-1", won);
-			Assert.Contains("anim_BotVoile_Unlock [MovieClip] frame 120/120", run.Screen(10900));
+			Assert.Contains("anim_BotVoile_Unlock [MovieClip] frame 120/120", run.Screen(11200));
 			string next = run.Screen(12400);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -3001,-1", next);
 			Assert.Contains("text \"SEVCON\"", next);
@@ -67,7 +68,7 @@ namespace Game.Tests {
 
 			// The third chapter (the three boat parts won): the boat is built; from its node the boat sails to the volcano,
 			// throws the hero on the mountain, and the hero walks to the boss.
-			keys = ChapterSelect("3300 down RightArrow", "3310 up RightArrow", "3500 down Return", "3504 up Return");
+			keys = ChapterSelect("2900 down RightArrow", "2910 up RightArrow", "3100 down RightArrow", "3110 up RightArrow", "3500 down Return", "3504 up Return");
 			Press(keys, 5000, "RightArrow");
 			Press(keys, 5300, "DownArrow");
 			Press(keys, 5600, "Return", 4);
@@ -88,22 +89,23 @@ namespace Game.Tests {
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -5101,-301", run.Screen(8100));
 			Assert.Contains("initLevel : volcanEntryBoss", run.output);
 
-			// The last chapter: on the boss node; the boss won, the way on across the mountain opens the volcano's first map.
-			keys = ChapterSelect("3300 down Return", "3304 up Return");
+			// The last chapter: on the boss node; the boss played (the hero keeps still until the end's triangle comes) and won,
+			// the way on across the mountain opens the volcano's first map.
+			keys = ChapterSelect("2900 down RightArrow", "2910 up RightArrow", "3000 down RightArrow", "3010 up RightArrow", "3100 down RightArrow", "3110 up RightArrow", "3300 down Return", "3304 up Return");
 			Press(keys, 5600, "Return", 4);
-			keys.AddRange(ChallengeTests.collectTriangle(6500, 7300));
-			Press(keys, 7700, "DownArrow");
-			for (int f = 8000; f <= 8600; f += 300) Press(keys, f, "LeftArrow");
-			run = HostRun.Start("JSB_DebugBedInit", 9000, "5500,7700,8650,9000", keys.ToArray());
+			keys.AddRange(ChallengeTests.collectTriangle(7300, 8300));
+			Press(keys, 8700, "DownArrow");
+			for (int f = 9000; f <= 9600; f += 300) Press(keys, f, "LeftArrow");
+			run = HostRun.Start("JSB_DebugBedInit", 10000, "5500,8600,9650,10000", keys.ToArray());
 			string boss = run.Screen(5500);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -5101,-301", boss);
 			Assert.Contains("text \"BARRACUDA\"", boss);
 			Assert.Contains("initLevel : volcanEntryBoss", run.output);
-			Assert.Contains("anim_BrokeThePilone [MovieClip] frame 296/296", run.Screen(7700));
-			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -5701,-101", run.Screen(8650));
+			Assert.Contains("anim_BrokeThePilone [MovieClip] frame 296/296", run.Screen(8600));
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -5701,-101", run.Screen(9650));
 			// Up to there no frame threw (the volcano map's own layout is not part of this job).
-			Assert.DoesNotContain("Exception", run.output.Substring(0, run.output.IndexOf("--- screen at frame 8650")));
-			Assert.Contains("MAP_VOLCAN_PART1 [FlashAnimation]", run.Screen(9000));
+			Assert.DoesNotContain("Exception", run.output.Substring(0, run.output.IndexOf("--- screen at frame 9650")));
+			Assert.Contains("MAP_VOLCAN_PART1 [FlashAnimation]", run.Screen(10000));
 		}
 	}
 }
