@@ -30,12 +30,12 @@ namespace Game.Tests {
 			keys.AddRange(new[] { "2850 down Keypad6", "2900 up Keypad6", "3000 down KeypadMultiply", "3400 up KeypadMultiply" });
 			HostRun run = HostRun.Start("JSB_ReleaseInit", 3200, "2690,2800,2950,3200", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
-			Assert.Equal(new[] { "640,20" }, Heroes(run.Screen(2690)));
+			Assert.Equal(new[] { "0,0" }, Heroes(run.Screen(2690)));
 			// The second hero comes in at the left and the keypad moves it right; the first hero stays.
-			Assert.Equal(new[] { "640,20", "200,360" }, Heroes(run.Screen(2800)));
-			Assert.Equal(new[] { "640,20", "450,360" }, Heroes(run.Screen(2950)));
+			Assert.Equal(new[] { "0,0", "-440,0" }, Heroes(run.Screen(2800)));
+			Assert.Equal(new[] { "0,0", "-190,0" }, Heroes(run.Screen(2950)));
 			// Holding disconnect takes the second hero out of the level.
-			Assert.Equal(new[] { "640,20" }, Heroes(run.Screen(3200)));
+			Assert.Equal(new[] { "0,0" }, Heroes(run.Screen(3200)));
 		}
 
 		/// <summary>Where the heroes are on the screen, in display order (their animation frames vary with the placeholder art).</summary>

@@ -1,4 +1,5 @@
 // Stands in for the engine's CameraFlash: the actor whose position (the centre of the screen in the world) and zoom place the game's visual containers.
+// It rests at the world's origin (0,0), where a level's checkpoints and rewinds put it back.
 using flash.display;
 using Assets.Plugins.jalvelixEngine.utils;
 
@@ -23,8 +24,6 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 			name = "camera";
 			parentVisual = pParentVisual;
 			mainCamera = this;
-			px = ResolutionManager.getGameWidth() * 0.5f;
-			py = ResolutionManager.getGameHeight() * 0.5f;
 			gameVisualContainer = new CameraFlashContainers();
 			parentVisual.addChildAt(gameVisualContainer.container, 0);
 			actorForTransform = new Actor();
