@@ -309,7 +309,7 @@ public class TextFactory
 
 	/// <summary>
 	/// The translated tables would come from the "language" bundle; it is not here, so every
-	/// language keeps the English text built in above.
+	/// language but the hodor test language keeps the English text built in above.
 	/// </summary>
 	public static void tryToLoadDataFromBundles() {
 	}

@@ -29,15 +29,16 @@ namespace Game.Tests {
 		public void AppliedVideoSettingsAreBackAndHodorIsNot() {
 			string home = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			// Fullscreen off, the resolution a step back and applied with OK, then the language one step on (hodor).
-			HostRun first = HostRun.StartInHome(home, "JSB_ReleaseInit", 2900, "2790", OptionsTests.Keys(
+			HostRun first = HostRun.StartInHome(home, "JSB_ReleaseInit", 2900, "2690,2790", OptionsTests.Keys(
 				(2000, "O"), (2300, "Return"), (2350, "DownArrow"), (2370, "DownArrow"), (2400, "Return"),
 				(2450, "DownArrow"), (2500, "LeftArrow"), (2600, "Return"),
 				(2650, "DownArrow"), (2700, "RightArrow"), (2800, "Escape")));
 			Assert.Equal(0, first.exitCode);
-			string changed = first.Screen(2790);
+			string changed = first.Screen(2690);
 			Assert.Contains("checkboxMc [MovieClip] frame 1/", OptionsTests.LineAfter(changed, "fullscreenBtn"));
 			Assert.Contains("text \"1600x900\"", OptionsTests.LineAfter(changed, "text \"resolution\""));
-			Assert.Contains("text \"hodor\"", OptionsTests.LineAfter(changed, "text \"language\""));
+			// In hodor the labels read hodor too.
+			Assert.Contains("text \"hodor\"", OptionsTests.LineAfter(first.Screen(2790), "languageBtn"));
 
 			HostRun second = HostRun.StartInHome(home, "JSB_ReleaseInit", 2200, "2200", OptionsTests.Keys((2000, "O")));
 			Assert.Equal(0, second.exitCode);

@@ -1,4 +1,5 @@
-// Stands in for the engine's TextInstance: one text of the game, by id, with its words (only English is here).
+// Stands in for the engine's TextInstance: one text of the game, by id, with its words in the current language
+// (only the English table is here; the hodor test language reads its own name in place of every text).
 public class TextInstance {
 	public string id;
 	public string english;
@@ -9,6 +10,7 @@ public class TextInstance {
 	}
 
 	public string getText() {
+		if (TextFactory.CRNT_LANG.isHodor() && english.Length > 0) return TextFactory.CRNT_LANG.id;
 		return english;
 	}
 }
