@@ -32,6 +32,8 @@ public class DebugMapLoader : ActorComponent {
 		// repeated level changes.
 		GC.Collect();
 		LogicMap_Music.fadeAllInstanceToDestroy();
+		// The last chapter's map screen goes first: closing later, it would take the new chapter's scene with it.
+		UIBase.manager.destroyAll();
 		NormalLevelScene.StartFromChapter(mapLoadingSequence[index]);
 		index++;
 		if(index >= mapLoadingSequence.Count) {

@@ -193,12 +193,12 @@ public class MainGame : DefaultMainGame
 	}
 
 	/// <summary>
-	/// Loads the story map of the current progress directly, without menus.
+	/// The map loading sequence sits on the dummy actor: a chapter now, then another every 20 s, without menus.
 	/// </summary>
 	public void DEBUG_StartMapLoadingSequence()
 	{
 		MetaGameProgress.instance.modelTypeOfGame = ModelTypeOfGameEnum.STORY;
-		new UI_Map(getStoryMap());
+		dummyActor.addComponent(new DebugMapLoader());
 	}
 
 	/// <summary>
