@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using Xunit;
+
+namespace Game.Tests {
+	/// <summary>Job 2, the tower chapters: the first one's map (its three levels behind their gates, the trail to the first
+	/// tower boss), played through its levels and bosses to the next map, the second tower boss, its fake game over and the
+	/// last boss; the third tower chapter opens that next map.</summary>
+	public class TowerTests {
+		static readonly string[] toTowerGroup = {
+			// Title, the complete-game popup, story mode: the chapter select; five groups on, to the tower's.
+			"1000 down Return", "1004 up Return", "1500 down Return", "1504 up Return", "1900 down Return", "1904 up Return",
+			"2500 down X", "2504 up X", "2800 down X", "2804 up X", "3100 down X", "3104 up X", "3400 down X", "3404 up X", "3700 down X", "3704 up X",
+		};
+
+		static void press(List<string> keys, int frame, string key) {
+			keys.Add(frame + " down " + key);
+			keys.Add((frame + (key == "Return" ? 4 : 10)) + " up " + key);
+		}
+
+		[Fact]
+		public void TowerMapsLeadThroughTheirLevelsToTheLastBoss() {
+			List<string> keys = new List<string>(toTowerGroup);
+			press(keys, 4100, "Return");
+			// Each level node from the trail below it: right (down and right after the first), up, in, then the
+			// level's end: to the middle, up, and up and down across the path of the triangle.
+			for (int level = 0; level < 3; level++) {
+				int f = 6100 + level * 3800;
+				if (level > 0) press(keys, f - 300, "DownArrow");
+				press(keys, f, "RightArrow");
+				press(keys, f + 300, "UpArrow");
+				press(keys, f + 600, "Return");
+				keys.AddRange(new[] { (f + 1800) + " down RightArrow", (f + 1888) + " up RightArrow", (f + 1890) + " down UpArrow", (f + 1930) + " up UpArrow" });
+				for (int g = f + 1930, i = 0; g < f + 2400; g += 80, i++) {
+					string key = i % 2 == 0 ? "DownArrow" : "UpArrow";
+					keys.Add(g + " down " + key);
+					keys.Add((g + 80) + " up " + key);
+				}
+			}
+			// Down to the trail, six nodes right along the trail to the boss node; in: the goodbye, then in again.
+			press(keys, 17800, "DownArrow");
+			for (int f = 18050; f < 19400; f += 250) press(keys, f, "RightArrow");
+			press(keys, 19800, "Return");
+			press(keys, 22600, "Return");
+			// The boss's end: up onto the path of the triangle.
+			keys.AddRange(new[] { "24150 down UpArrow", "24210 up UpArrow", "24220 down RightArrow", "24226 up RightArrow" });
+			// The next map: right to the crown's node and its button; after the crown, up to the boss node and in.
+			press(keys, 26000, "RightArrow");
+			press(keys, 26300, "Return");
+			press(keys, 29900, "UpArrow");
+			press(keys, 30300, "Return");
+			// The fake game over: five presses.
+			for (int f = 33500; f < 34000; f += 100) press(keys, f, "Return");
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 35000, "6000,6650,9500,17700,19700,26000,30200,33000", keys.ToArray());
+			Assert.Equal(0, run.exitCode);
+			string map = run.Screen(6000);
+			Assert.Contains("MAP_INDUSTRY_PART4 [FlashAnimation]", map);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -1,-1", map);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 299,-301", run.Screen(6650));
+			Assert.Contains("initLevel : industryPart4_1", run.output);
+			// Won: the node completed, its gate open.
+			map = run.Screen(9500);
+			Assert.Contains("nodeLevel1 [MovieClip] frame 2/2 at 300,-300", map);
+			Assert.Contains("anim_Gate1 [MovieClip] frame 74/74", map);
+			Assert.Contains("nodeLevel2 [MovieClip] frame 1/1 at 600,-300", map);
+			Assert.Contains("initLevel : industryPart4_2", run.output);
+			Assert.Contains("initLevel : industryPart4_3", run.output);
+			// All three won: the trail to the boss is built.
+			map = run.Screen(17700);
+			Assert.Contains("nodeLevel1 [MovieClip] frame 2/2", map);
+			Assert.Contains("nodeLevel3 [MovieClip] frame 2/2", map);
+			Assert.Contains("anim_TrailToFinalBoss [MovieClip] frame 479/479", map);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 2699,-1", run.Screen(19700));
+			Assert.Contains("initLevel : towerBoss_1", run.output);
+			map = run.Screen(26000);
+			Assert.Contains("MAP_INDUSTRY_PART5 [FlashAnimation]", map);
+			Assert.Contains("animTower [MovieClip] frame 701/701", map);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -1,-1", map);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 299,-901", run.Screen(30200));
+			Assert.Contains("initLevel : towerBoss_2", run.output);
+			Assert.Contains("UI_GAMEOVER_FAKETILLITSOVER", run.Screen(33000));
+			Assert.Contains("initLevel : towerBoss_3", run.output);
+
+			// The tower chapter of the second tower boss opens that boss's map.
+			keys = new List<string>(toTowerGroup);
+			press(keys, 4000, "RightArrow");
+			press(keys, 4300, "RightArrow");
+			press(keys, 4700, "Return");
+			run = HostRun.Start("JSB_DebugBedInit", 9000, "9000", keys.ToArray());
+			Assert.Equal(0, run.exitCode);
+			Assert.Contains("MAP_INDUSTRY_PART5 [FlashAnimation]", run.Screen(9000));
+		}
+	}
+}
