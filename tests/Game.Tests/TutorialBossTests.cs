@@ -13,14 +13,9 @@ namespace Game.Tests {
 				"2500 down X", "2504 up X", "2900 down Z", "2904 up Z", "3300 down Return", "3304 up Return",
 				// On the tutorial map: left, up to the boss node, into its level.
 				"5000 down LeftArrow", "5010 up LeftArrow", "5300 down UpArrow", "5310 up UpArrow", "5700 down Return", "5704 up Return",
-				// To the middle, then up and down across the path of the triangle that ends the level.
-				"6900 down RightArrow", "6988 up RightArrow", "6990 down UpArrow", "7030 up UpArrow",
+				// To the middle, then up onto the path of the triangle that ends the level, waiting there for it.
+				"6900 down RightArrow", "6988 up RightArrow", "6990 down UpArrow", "7014 up UpArrow",
 			};
-			for (int f = 7030, i = 0; f < 7500; f += 80, i++) {
-				string key = i % 2 == 0 ? "DownArrow" : "UpArrow";
-				keys.Add(f + " down " + key);
-				keys.Add((f + 80) + " up " + key);
-			}
 			// After the paradise map's opening: one node right.
 			keys.AddRange(new[] { "11600 down RightArrow", "11610 up RightArrow" });
 			HostRun run = HostRun.Start("JSB_DebugBedInit", 12000, "5650,7600,10000,12000", keys.ToArray());
