@@ -38,8 +38,6 @@ public class LogicMapParadise_Music : ActorComponent
     public override void destroy()
     {
         base.destroy();
-        // In fast-load debug mode nothing is loaded, so nothing is unloaded.
-        if(VersionInfo.DEBUG_canFastLoad()) return;
 
         if (musicParadise != null) musicParadise.destroyAndRemoveFromActor();
         if (musicParadiseBoss != null) musicParadiseBoss.destroyAndRemoveFromActor();
@@ -51,8 +49,6 @@ public class LogicMapParadise_Music : ActorComponent
     public override void start()
     {
         base.start();
-        if (VersionInfo.DEBUG_canFastLoad()) return;
-
         loadSfx();
     }
 

@@ -1,7 +1,11 @@
+using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Charts: the first paradise chapter, chosen from the chapter select, loads its map's song (a level's chart) and opens the map.</summary>
+	/// <summary>Charts: the first paradise chapter, chosen from the chapter select, loads its map's song (a level's chart) and opens the map.
+	/// Job 2: the paradise boss, chosen with the arrows, woken from its node; its end opens the new-game map, whose boss node starts
+	/// paradise_Boss, and winning that opens the volcano entry map.</summary>
 	public class ParadiseTests {
 		[Fact]
 		public void FirstParadiseChapterLoadsItsMap() {
@@ -18,6 +22,53 @@ namespace Game.Tests {
 			Assert.Contains("MAP_PARADISE_ENTRY [FlashAnimation] frame 2/2", map);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 5399,-1", map);
 			Assert.Contains("UI_MAP_ANIM [FlashAnimation] frame 2/2", map);
+		}
+
+		[Fact]
+		public void ParadiseBossesStartFromTheirNodesAndLeadOnToTheVolcano() {
+			List<string> keys = new List<string> {
+				// Title, the complete-game popup, story mode: the chapter select.
+				"1000 down Return", "1004 up Return", "1500 down Return", "1504 up Return", "1900 down Return", "1904 up Return",
+			};
+			void press(int frame, string key, int held = 4) { keys.Add(frame + " down " + key); keys.Add((frame + held) + " up " + key); }
+			void walk(int frame, int nodes) { for (int i = 0; i < nodes; i++) press(frame + 60 * i, "RightArrow"); }
+			// Right steps through the tutorial's chapters, on into the paradise group: its second chapter, the boss.
+			walk(2700, 4);
+			press(2940, "Return");
+			// After the paradise map's opening: to the slide and down it, to the plant and open it, to the boss node and wake the boss.
+			walk(5000, 7);
+			press(6000, "Return");
+			walk(7000, 2);
+			press(7300, "Return");
+			walk(8000, 11);
+			press(8800, "Return");
+			// The boss's end opens the new-game map: to its boss node (2), into paradise_Boss.
+			press(16500, "RightArrow");
+			press(16700, "Return");
+			// To the middle, then up and down across the path of the triangle that ends the level.
+			press(17600, "RightArrow", 88);
+			for (int f = 17690, i = 0; f < 18500; f += 80, i++) press(f, i % 2 == 0 ? "UpArrow" : "DownArrow", 80);
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 19000, "2930,8790,14000,16600,19000", keys.ToArray());
+			string select = run.Screen(2930);
+			Assert.Contains("FX_STORY_SELECT [FlashAnimation] frame 21/", select);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 100,0", select);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 6299,-1", run.Screen(8790));
+			// The boss's appear cutscene breaks the bridge and throws the hero down to node 8.
+			string fight = run.Screen(14000);
+			Assert.Contains("MAP_PARADISE [FlashAnimation]", fight);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 2399,-1", fight);
+			string newGame = run.Screen(16600);
+			Assert.DoesNotContain("MAP_PARADISE [FlashAnimation]", newGame);
+			Assert.Contains("MAP_PARADISE_NEWGAME [FlashAnimation]", newGame);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 599,-1", newGame);
+			Assert.Contains("initLevel : paradise_Boss", run.output);
+			// Won, the level opens the volcano entry map: its own layout is another job's, and until it ships its map logic
+			// throws on the missing nodes; those are the run's only exceptions.
+			Assert.DoesNotContain("UI_INGAME_ANIM", run.Screen(19000));
+			Assert.True(run.Screen(19000).Contains("MAP_VOLCAN_ENTRY [FlashAnimation]") || run.output.Contains("at LogicMapVolcan_Entry.start()"));
+			string[] exceptions = run.output.Split("Exception:");
+			Assert.Equal(exceptions.Length == 1 ? 0 : 1, run.exitCode);
+			foreach (string e in exceptions.Skip(1)) Assert.Contains("at LogicMapVolcan_Entry.", e);
 		}
 	}
 }
