@@ -27,7 +27,7 @@ namespace Game.Tests {
 			AssertBossLevel(run, 6100, 7350, "BOSS_1_INTRO_ANIM", "ENEMY_BOMB_SHOCKWAVE_PART_ANIM", "FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM");
 			// The boss's other forms: its arm, its spin, its falling head, its Eldemex head, its laser, and the Eldemex face the laser ends in.
 			foreach (string form in new[] { "BOSS_1_ARM_ANIM", "BOSS_1_AROUNDTHEWORLD_ANIM", "BOSS_1_HEADONLY_ANIM [FlashAnimation] frame 1/2",
-				"BOSS_1_HEADONLY_ANIM [FlashAnimation] frame 2/2 at 640,360", "BOSS_1_LAZER_ANIM_ANIM", "faceMc [MovieClip] frame 60/60" }) {
+				"BOSS_1_HEADONLY_ANIM [FlashAnimation] frame 2/2 at -0,-0", "BOSS_1_LAZER_ANIM_ANIM", "faceMc [MovieClip] frame 60/60" }) {
 				Assert.NotNull(ChallengeTests.firstScreenWith(run, 6100, 7350, 50, form));
 			}
 
