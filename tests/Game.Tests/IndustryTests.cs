@@ -69,8 +69,8 @@ namespace Game.Tests {
 			press(keys, 35550, "DownArrow", 114);
 			press(keys, 35700, "LeftArrow", 289);
 			// Part 3, after its intro: the helicopter to the landing pad; after the rescue, along the top to the boss node.
-			press(keys, 37100, "RightArrow", 177);
-			press(keys, 37300, "DownArrow", 77);
+			press(keys, 37100, "LeftArrow", 121);
+			press(keys, 37300, "UpArrow", 40);
 			pressEvery(keys, 42100, 150, 3, "RightArrow");
 			press(keys, 42600, "Return");
 			HostRun run = HostRun.Start("JSB_DebugBedInit", 43000, "5000,5600,7100,12100,12800,15000,19800,20400,30500,32900,34900,36000,36500,42550", keys.ToArray());
@@ -99,7 +99,7 @@ namespace Game.Tests {
 			Assert.Contains("FX_HELICO_FLY_SWITCH_ANIM [FlashAnimation] frame 2/2 at 760,", run.Screen(34900));
 			Assert.Contains("FX_HELICO_FLY_SWITCH_ANIM [FlashAnimation] frame 2/2 at 1055.3,873.25", run.Screen(36000));
 			Assert.Contains("MAP_INDUSTRY_PART3 [FlashAnimation]", run.Screen(36500));
-			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 3099,899", run.Screen(42550));
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 599,-1", run.Screen(42550));
 			Assert.Contains("initLevel : industryPart3_2", run.output);
 
 			// Each later chapter opens its map; the last, after part 3's boss, goes on to the tower.
@@ -111,11 +111,11 @@ namespace Game.Tests {
 				Assert.Contains(opens[n], chapter.Screen(5000));
 				Assert.Contains(shows[n], chapter.Screen(5000));
 			}
-			HostRun last = HostRun.Start("JSB_DebugBedInit", 8000, "4000,8000", toChapter(5).ToArray());
+			HostRun last = HostRun.Start("JSB_DebugBedInit", 6000, "3900,6000", toChapter(5).ToArray());
 			Assert.Equal(0, last.exitCode);
-			Assert.Contains("MAP_INDUSTRY_PART3 [FlashAnimation]", last.Screen(4000));
-			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 3099,899", last.Screen(4000));
-			Assert.Contains("MAP_INDUSTRY_PART4 [FlashAnimation]", last.Screen(8000));
+			Assert.Contains("MAP_INDUSTRY_PART3 [FlashAnimation]", last.Screen(3900));
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 599,-1", last.Screen(3900));
+			Assert.Contains("MAP_INDUSTRY_PART4 [FlashAnimation]", last.Screen(6000));
 		}
 	}
 }

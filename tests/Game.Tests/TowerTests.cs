@@ -12,9 +12,9 @@ namespace Game.Tests {
 			"2500 down X", "2504 up X", "2800 down X", "2804 up X", "3100 down X", "3104 up X", "3400 down X", "3404 up X", "3700 down X", "3704 up X",
 		};
 
-		static void press(List<string> keys, int frame, string key) {
+		static void press(List<string> keys, int frame, string key, int held = 0) {
 			keys.Add(frame + " down " + key);
-			keys.Add((frame + (key == "Return" ? 4 : 10)) + " up " + key);
+			keys.Add((frame + (held > 0 ? held : key == "Return" ? 4 : 10)) + " up " + key);
 		}
 
 		[Fact]
@@ -43,6 +43,8 @@ namespace Game.Tests {
 			press(keys, 22600, "Return");
 			// The boss's end: up onto the path of the triangle.
 			keys.AddRange(new[] { "24150 down UpArrow", "24210 up UpArrow", "24220 down RightArrow", "24226 up RightArrow" });
+			// Then down and up across the triangle's orbit, wherever it has come to (earlier maps draw its random numbers).
+			for (int g = 24240, i = 0; g < 25400; g += 45, i++) press(keys, g, i % 2 == 0 ? "DownArrow" : "UpArrow", 25);
 			// The next map: right to the crown's node and its button; after the crown, up to the boss node and in.
 			press(keys, 26000, "RightArrow");
 			press(keys, 26300, "Return");
