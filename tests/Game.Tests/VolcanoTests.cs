@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests {
+	/// <summary>Job 2, the volcano: each volcano chapter opens its map; the hero walks node to node, plays and wins the first
+	/// level (the next node opens, the progress is saved); the second part's level, the elevator down and back up, the boss
+	/// node's level, then the exit, which leads on to the industry map.</summary>
+	public class VolcanoTests {
+		static void Press(List<string> keys, string key, params int[] frames) {
+			foreach (int f in frames) {
+				keys.Add(f + " down " + key);
+				keys.Add((f + 4) + " up " + key);
+			}
+		}
+
+		// The debug bed's title, complete-game popup and story mode, then the volcano group and its chapter.
+		static List<string> ToChapter(int chapter) {
+			List<string> keys = new List<string>();
+			Press(keys, "Return", 1000, 1500, 1900);
+			Press(keys, "X", 2500, 2600, 2700);
+			for (int i = 0; i < chapter; i++) Press(keys, "RightArrow", 2800 + i * 100);
+			Press(keys, "Return", 3300);
+			return keys;
+		}
+
+		// When the level's end is up, wherever the hero is: to the top left corner, then as in ChallengeTests.collectTriangle
+		// to (640, 440) and down and up across the path of the triangle that ends the level.
+		static void CollectTriangleFromCorner(List<string> keys, int from, int to) {
+			keys.AddRange(new[] { from + " down LeftArrow", from + " down UpArrow", (from + 150) + " up LeftArrow", (from + 150) + " up UpArrow" });
+			keys.AddRange(new[] { (from + 160) + " down RightArrow", (from + 284) + " up RightArrow", (from + 290) + " down DownArrow", (from + 374) + " up DownArrow" });
+			for (int f = from + 390; f < to; f += 28) {
+				keys.AddRange(new[] { f + " down DownArrow", (f + 14) + " up DownArrow", (f + 14) + " down UpArrow", (f + 28) + " up UpArrow" });
+			}
+		}
+
+		// Where the hero stands on that screen.
+		static string Hero(string screen) {
+			return Regex.Match(screen, @"HERO_ANIM \[FlashAnimation\][^\n]* at (-?[\d.]+,-?[\d.]+)").Groups[1].Value;
+		}
+
+		[Fact]
+		public void VolcanoChaptersOpenWalkPlayAndLeadOnToIndustry() {
+			// The first chapter, from the release start (the debug bed keeps no save) with a save whose story is complete, so that
+			// story mode opens the chapter select.
+			string home = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+			Assert.Equal(0, HostRun.StartInHome(home, "JSB_ReleaseInit", 300, "300").exitCode);
+			string save = Path.Combine(home, ".local", "share", "game-save", "save.json");
+			File.WriteAllText(save, File.ReadAllText(save).Replace("\"hasCompletedStoryMode\":false", "\"hasCompletedStoryMode\":true"));
+			List<string> keys = new List<string>();
+			Press(keys, "Return", 1100, 1700, 2400, 2600);
+			Press(keys, "X", 3200, 3300, 3400);
+			Press(keys, "Return", 3600);
+			// Left along the entry path, up its two springs, up to the lantern's node, into its level; then the triangle.
+			Press(keys, "LeftArrow", 4600, 4680, 4910, 4990, 5070, 5300, 5380, 5460, 5540, 5620, 5700, 5780, 5860);
+			Press(keys, "UpArrow", 4760, 5150, 5940);
+			Press(keys, "Return", 6140);
+			keys.AddRange(ChallengeTests.collectTriangle(6700, 7700));
+			// Once the big shroom is lit: down, left, and over the jump it opened.
+			Press(keys, "DownArrow", 8900);
+			Press(keys, "LeftArrow", 8960, 9060);
+			HostRun run = HostRun.StartInHome(home, "JSB_ReleaseInit", 9300, "4500,4700,6100,8800,9300", keys.ToArray());
+			Assert.Equal(0, run.exitCode);
+			Assert.Contains("MAP_VOLCAN_PART1 [FlashAnimation]", run.Screen(4500));
+			Assert.Equal("-1,-1", Hero(run.Screen(4500)));
+			Assert.Equal("-301,-1", Hero(run.Screen(4700)));
+			Assert.Equal("-1951,-601", Hero(run.Screen(6100)));
+			Assert.Contains("initLevel : volcanPart1_1", run.output);
+			string won = run.Screen(8800);
+			Assert.Contains("nodeLantern [MovieClip] frame 2/2", won);
+			Assert.Contains("anim_BigShroom [MovieClip] frame 800/800", won);
+			Assert.Equal("-2401,-401", Hero(run.Screen(9300)));
+			Assert.Contains("\"lastCompletedSong\":\"volcanPart1_1\"", File.ReadAllText(save));
+
+			// The third chapter: the rock breaks under the second level's node and floats to the second part. There: its
+			// level, the elevator down and back up, the plant's chase, the boss node's level, the exit, the industry map.
+			keys = ToChapter(2);
+			Press(keys, "RightArrow", 5500);
+			Press(keys, "Return", 5700);
+			keys.AddRange(ChallengeTests.collectTriangle(6500, 7500));
+			Press(keys, "RightArrow", 7900, 8100, 8300, 10300, 15200, 15350, 15500, 16200, 16700, 16850, 17200, 17350);
+			Press(keys, "LeftArrow", 15650);
+			Press(keys, "UpArrow", 16570, 17000, 17500);
+			Press(keys, "Return", 17700);
+			CollectTriangleFromCorner(keys, 19600, 21200);
+			run = HostRun.Start("JSB_DebugBedInit", 26000, "3600,5450,5650,7880,9600,10390,15150,17650," + ChallengeTests.screens(18000, 26000, 250), keys.ToArray());
+			Assert.Equal(0, run.exitCode);
+			Assert.Contains("MAP_VOLCAN_PART1 [FlashAnimation]", run.Screen(3600));
+			Assert.Equal("-6551,-901", Hero(run.Screen(3600)));
+			Assert.Contains("MAP_VOLCAN_PART2 [FlashAnimation]", run.Screen(5450));
+			Assert.Equal("699,399", Hero(run.Screen(5450)));
+			Assert.Equal("899,399", Hero(run.Screen(5650)));
+			Assert.Contains("initLevel : volcanPart2_1", run.output);
+			string broken = run.Screen(7880);
+			Assert.Contains("anim_TriangleUnlockElevator [MovieClip] frame 200/200", broken);
+			Assert.Contains("anim_ElevatorFall [MovieClip] frame 150/150", broken);
+			Assert.Equal("899,399", Hero(broken));
+			Assert.Contains("FX_ELEVATOR_BG_VOLCAN [FlashAnimation]", run.Screen(9600));
+			Assert.Equal("-200,-100", Hero(run.Screen(9600)));
+			Assert.Equal("0,-100", Hero(run.Screen(10390)));
+			Assert.Contains("MAP_VOLCAN_PART2 [FlashAnimation]", run.Screen(15150));
+			Assert.Equal("2000,0", Hero(run.Screen(15150)));
+			Assert.Equal("3049,-601", Hero(run.Screen(17650)));
+			Assert.Contains("initLevel : volcanPart2_2", run.output);
+			// The boss won: the exit and its cutscene, the hero's fall played to its end, then the industry map.
+			Assert.NotNull(ChallengeTests.firstScreenWith(run, 18000, 26000, 250, "MAP_VOLCAN_EXIT [FlashAnimation]"));
+			Assert.NotNull(ChallengeTests.firstScreenWith(run, 18000, 26000, 250, "playerFallFromVolcan [MovieClip] frame 2330/2330"));
+			Assert.Contains("MAP_INDUSTRY_ENTRY [FlashAnimation]", run.Screen(26000));
+
+			// The other chapters open their maps, the hero where the chapter starts.
+			foreach (var (chapter, map, hero) in new[] { (1, "MAP_VOLCAN_PART1", "-1951,-601"), (3, "MAP_VOLCAN_PART2", "899,399"), (4, "MAP_VOLCAN_PART2", "2000,0"), (5, "MAP_VOLCAN_PART2", "3049,-601") }) {
+				run = HostRun.Start("JSB_DebugBedInit", 4800, "4800", ToChapter(chapter).ToArray());
+				Assert.Equal(0, run.exitCode);
+				Assert.Contains(map + " [FlashAnimation]", run.Screen(4800));
+				Assert.Equal(hero, Hero(run.Screen(4800)));
+			}
+		}
+	}
+}
