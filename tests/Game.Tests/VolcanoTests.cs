@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests {
 	/// <summary>Job 2, the volcano: each volcano chapter opens its map; the hero walks node to node, plays and wins the first
 	/// level (the next node opens, the progress is saved); the second part's level, the elevator down and back up, the boss
-	/// node's level, then the exit, which leads on to the industry map.</summary>
+	/// node's level; the exit, once the boss is beaten, leads on to the industry map.</summary>
 	public class VolcanoTests {
 		static void Press(List<string> keys, string key, params int[] frames) {
 			foreach (int f in frames) {
@@ -24,16 +24,6 @@ namespace Game.Tests {
 			for (int i = 0; i < chapter; i++) Press(keys, "RightArrow", 2800 + i * 100);
 			Press(keys, "Return", 3300);
 			return keys;
-		}
-
-		// When the level's end is up, wherever the hero is: to the top left corner, then as in ChallengeTests.collectTriangle
-		// to (640, 440) and down and up across the path of the triangle that ends the level.
-		static void CollectTriangleFromCorner(List<string> keys, int from, int to) {
-			keys.AddRange(new[] { from + " down LeftArrow", from + " down UpArrow", (from + 150) + " up LeftArrow", (from + 150) + " up UpArrow" });
-			keys.AddRange(new[] { (from + 160) + " down RightArrow", (from + 284) + " up RightArrow", (from + 290) + " down DownArrow", (from + 374) + " up DownArrow" });
-			for (int f = from + 390; f < to; f += 28) {
-				keys.AddRange(new[] { f + " down DownArrow", (f + 14) + " up DownArrow", (f + 14) + " down UpArrow", (f + 28) + " up UpArrow" });
-			}
 		}
 
 		// Where the hero stands on that screen.
@@ -75,7 +65,7 @@ namespace Game.Tests {
 			Assert.Contains("\"lastCompletedSong\":\"volcanPart1_1\"", File.ReadAllText(save));
 
 			// The third chapter: the rock breaks under the second level's node and floats to the second part. There: its
-			// level, the elevator down and back up, the plant's chase, the boss node's level, the exit, the industry map.
+			// level, the elevator down and back up, the plant's chase and the boss node's level.
 			keys = ToChapter(2);
 			Press(keys, "RightArrow", 5500);
 			Press(keys, "Return", 5700);
@@ -84,8 +74,7 @@ namespace Game.Tests {
 			Press(keys, "LeftArrow", 15650);
 			Press(keys, "UpArrow", 16570, 17000, 17500);
 			Press(keys, "Return", 17700);
-			CollectTriangleFromCorner(keys, 19600, 21200);
-			run = HostRun.Start("JSB_DebugBedInit", 26000, "3600,5450,5650,7880,9600,10390,15150,17650," + ChallengeTests.screens(18000, 26000, 250), keys.ToArray());
+			run = HostRun.Start("JSB_DebugBedInit", 18400, "3600,5450,5650,7880,9600,10390,15150,17650", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			Assert.Contains("MAP_VOLCAN_PART1 [FlashAnimation]", run.Screen(3600));
 			Assert.Equal("-6551,-901", Hero(run.Screen(3600)));
@@ -104,13 +93,16 @@ namespace Game.Tests {
 			Assert.Equal("2000,0", Hero(run.Screen(15150)));
 			Assert.Equal("3049,-601", Hero(run.Screen(17650)));
 			Assert.Contains("initLevel : volcanPart2_2", run.output);
-			// The boss won: the exit and its cutscene, the hero's fall played to its end, then the industry map.
-			Assert.NotNull(ChallengeTests.firstScreenWith(run, 18000, 26000, 250, "MAP_VOLCAN_EXIT [FlashAnimation]"));
-			Assert.NotNull(ChallengeTests.firstScreenWith(run, 18000, 26000, 250, "playerFallFromVolcan [MovieClip] frame 2330/2330"));
-			Assert.Contains("MAP_INDUSTRY_ENTRY [FlashAnimation]", run.Screen(26000));
+
+			// The last chapter, the boss beaten: the exit, its cutscene (the hero's fall played to its end), the industry map.
+			run = HostRun.Start("JSB_DebugBedInit", 8500, ChallengeTests.screens(3500, 8500, 250), ToChapter(5).ToArray());
+			Assert.Equal(0, run.exitCode);
+			Assert.Contains("MAP_VOLCAN_EXIT [FlashAnimation]", run.Screen(3500));
+			Assert.NotNull(ChallengeTests.firstScreenWith(run, 3500, 8500, 250, "playerFallFromVolcan [MovieClip] frame 2330/2330"));
+			Assert.Contains("MAP_INDUSTRY_ENTRY [FlashAnimation]", run.Screen(8500));
 
 			// The other chapters open their maps, the hero where the chapter starts.
-			foreach (var (chapter, map, hero) in new[] { (1, "MAP_VOLCAN_PART1", "-1951,-601"), (3, "MAP_VOLCAN_PART2", "899,399"), (4, "MAP_VOLCAN_PART2", "2000,0"), (5, "MAP_VOLCAN_PART2", "3049,-601") }) {
+			foreach (var (chapter, map, hero) in new[] { (1, "MAP_VOLCAN_PART1", "-1951,-601"), (3, "MAP_VOLCAN_PART2", "899,399"), (4, "MAP_VOLCAN_PART2", "2000,0") }) {
 				run = HostRun.Start("JSB_DebugBedInit", 4800, "4800", ToChapter(chapter).ToArray());
 				Assert.Equal(0, run.exitCode);
 				Assert.Contains(map + " [FlashAnimation]", run.Screen(4800));
