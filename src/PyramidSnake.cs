@@ -29,6 +29,9 @@ public class PyramidSnake : Enemy
     {
         buildRenderer();
         circleColComponent.circleCol.radius = 20;
+        // A level's hazard: thrown on a map (the tower's caterpillars) it is scenery and hits no one, as the
+        // map's hero is driven by the map, not by the in-level control that a hit hands back.
+        hasCollision = circleColComponent.enabled = ActorNormalLevelLogic.getNormalLevelLogic() != null;
         setRandomPos();
         refresh();
     }

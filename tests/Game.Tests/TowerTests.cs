@@ -12,9 +12,9 @@ namespace Game.Tests {
 			"2500 down X", "2504 up X", "2800 down X", "2804 up X", "3100 down X", "3104 up X", "3400 down X", "3404 up X", "3700 down X", "3704 up X",
 		};
 
-		static void press(List<string> keys, int frame, string key) {
+		static void press(List<string> keys, int frame, string key, int held = 0) {
 			keys.Add(frame + " down " + key);
-			keys.Add((frame + (key == "Return" ? 4 : 10)) + " up " + key);
+			keys.Add((frame + (held > 0 ? held : key == "Return" ? 4 : 10)) + " up " + key);
 		}
 
 		[Fact]
@@ -43,14 +43,17 @@ namespace Game.Tests {
 			press(keys, 22600, "Return");
 			// The boss's end: up onto the path of the triangle.
 			keys.AddRange(new[] { "24150 down UpArrow", "24210 up UpArrow", "24220 down RightArrow", "24226 up RightArrow" });
+			// Then down and up across the triangle's orbit round the screen's centre, whose radii are drawn at random: 22 frames
+			// each way, a beat that does not divide the orbit's 360 frames, so each round the hero crosses it elsewhere.
+			for (int g = 24230, i = 0; g < 25700; g += 22, i++) press(keys, g, i % 2 == 0 ? "DownArrow" : "UpArrow", 22);
 			// The next map: right to the crown's node and its button; after the crown, up to the boss node and in.
-			press(keys, 26000, "RightArrow");
-			press(keys, 26300, "Return");
-			press(keys, 29900, "UpArrow");
-			press(keys, 30300, "Return");
+			press(keys, 26600, "RightArrow");
+			press(keys, 26900, "Return");
+			press(keys, 30500, "UpArrow");
+			press(keys, 30900, "Return");
 			// The fake game over: five presses.
-			for (int f = 33500; f < 34000; f += 100) press(keys, f, "Return");
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 35000, "6000,6650,9500,17700,19700,26000,30200,33000", keys.ToArray());
+			for (int f = 34100; f < 34600; f += 100) press(keys, f, "Return");
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 35600, "6000,6650,9500,17700,19700,26600,30800,33600", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			string map = run.Screen(6000);
 			Assert.Contains("MAP_INDUSTRY_PART4 [FlashAnimation]", map);
@@ -71,13 +74,13 @@ namespace Game.Tests {
 			Assert.Contains("anim_TrailToFinalBoss [MovieClip] frame 479/479", map);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 2699,-1", run.Screen(19700));
 			Assert.Contains("initLevel : towerBoss_1", run.output);
-			map = run.Screen(26000);
+			map = run.Screen(26600);
 			Assert.Contains("MAP_INDUSTRY_PART5 [FlashAnimation]", map);
 			Assert.Contains("animTower [MovieClip] frame 701/701", map);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -1,-1", map);
-			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 299,-901", run.Screen(30200));
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 299,-901", run.Screen(30800));
 			Assert.Contains("initLevel : towerBoss_2", run.output);
-			Assert.Contains("UI_GAMEOVER_FAKETILLITSOVER", run.Screen(33000));
+			Assert.Contains("UI_GAMEOVER_FAKETILLITSOVER", run.Screen(33600));
 			Assert.Contains("initLevel : towerBoss_3", run.output);
 
 			// The tower chapter of the second tower boss opens that boss's map.
