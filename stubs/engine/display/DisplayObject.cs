@@ -32,7 +32,8 @@ namespace flash.display {
 			set { if (scaleY == 0) return; if (baseHeight != 0) scaleY = value / baseHeight * Math.Sign(scaleY); else baseHeight = value / Math.Abs(scaleY); }
 		}
 
-		// The point in this object's space, in the stage's space: scale, rotation and position of each parent in turn.
+		// The point in this object's space, in the stage's space: scale, rotation and position of each parent in turn. The
+		// point given is converted in place and handed back (callers keep the result or read the point).
 		public Point localToGlobal(Point p) {
 			float px = p.x;
 			float py = p.y;
@@ -45,7 +46,9 @@ namespace flash.display {
 				px = sx * c - sy * s + o.x;
 				py = sx * s + sy * c + o.y;
 			}
-			return new Point(px, py);
+			p.x = px;
+			p.y = py;
+			return p;
 		}
 
 		// Tints the object with the colour 0xRRGGBB.
