@@ -57,6 +57,11 @@ namespace Game.Tests {
 			pressEvery(keys, 31350, 150, 2, "LeftArrow");
 			pressEvery(keys, 31580, 60, 6, "UpArrow");
 			pressEvery(keys, 32050, 150, 2, "RightArrow");
+			// The same way in, then a saw hit: left standing, the hero is carried by the belt into the saw; the run rewinds to
+			// its first piece and goes on, walked piece to piece and up to the secured node, to the helicopter.
+			List<string> sawn = new List<string>(keys);
+			pressEvery(sawn, 35390, 60, 16, "RightArrow");
+			pressEvery(sawn, 36330, 50, 4, "UpArrow");
 			// Part 2: the trash run, piece to piece against the conveyor, then up from the last piece to the secured node.
 			pressEvery(keys, 33670, 60, 15, "RightArrow");
 			pressEvery(keys, 34510, 50, 4, "UpArrow");
@@ -101,6 +106,15 @@ namespace Game.Tests {
 			Assert.Contains("MAP_INDUSTRY_PART3 [FlashAnimation]", run.Screen(36500));
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 599,-1", run.Screen(42550));
 			Assert.Contains("initLevel : industryPart3_2", run.output);
+
+			HostRun saw = HostRun.Start("JSB_DebugBedInit", 36800, "33790,33800,35250,36780", sawn.ToArray());
+			Assert.Equal(0, saw.exitCode);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -557,-1", saw.Screen(33790));
+			Assert.DoesNotContain("HERO_ANIM", saw.Screen(33800));
+			string rewound = saw.Screen(35250);
+			Assert.Contains("FX_SPEED_LINE_END_ANIM", rewound);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 499,-1", rewound);
+			Assert.Contains("FX_HELICO_FLY_SWITCH_ANIM [FlashAnimation] frame 2/2 at 760,", saw.Screen(36780));
 
 			// Each later chapter opens its map; the last, after part 3's boss, goes on to the tower.
 			string[] opens = { null, "MAP_INDUSTRY_ENTRY [FlashAnimation]", "MAP_INDUSTRY_PART1 [FlashAnimation]", "MAP_INDUSTRY_PART2 [FlashAnimation]", "MAP_INDUSTRY_PART2 [FlashAnimation]" };

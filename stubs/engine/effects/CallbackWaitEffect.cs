@@ -20,7 +20,8 @@ namespace Assets.src.com.galdetra.effect {
 			base.update();
 			float speed = 1f;
 			if (relativeToGameSpeed) {
-				speed = GameSpeed.getSpeed();
+				// A rewind runs game time backwards (a negative speed), yet its frames pass: the wait counts the speed's size.
+				speed = Math.Abs(GameSpeed.getSpeed());
 				if (!waitForever && speed < MIN_SPEED_IF_NOT_WAITING_FOREVER) speed = MIN_SPEED_IF_NOT_WAITING_FOREVER;
 			}
 			framesWaited += speed;
