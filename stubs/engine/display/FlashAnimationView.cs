@@ -51,7 +51,8 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 			return anim != null && modelAnim != null && !modelAnim.isNull;
 		}
 
-		// Shows the animation from its first frame; the same animation again is left as it is.
+		// Shows the animation from its first frame; the same animation again is left as it is. The frame and end callbacks
+		// of the animation replaced go with it (a looping attack's callbacks fire until another animation is set).
 		public void setAnim(ModelFlashAnimation pModelAnim) {
 			if (pModelAnim != null && anim != null && pModelAnim.isEquals(modelAnim)) return;
 			int index = -1;
@@ -62,6 +63,8 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 					index = container.getChildIndex(anim);
 				}
 				removeAnim();
+				callbacks.Clear();
+				endCallbacks.Clear();
 			}
 			modelAnim = pModelAnim;
 			loops = 0;
@@ -114,6 +117,8 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 				stepFrame();
 				if (controlChildrenTimeLineRecursively) advanceChildren(anim);
 				if (anim != null && checkCallback) checkOnFrameCallbacks();
+				// Once its last frame's callbacks have run (one there may give a blank more frames), a non-looping animation stops.
+				if (anim != null && !isLooping && anim.currentFrame >= anim.totalFrames) anim.stop();
 			}
 		}
 
@@ -126,7 +131,6 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 				loops++;
 			}
 			anim.advanceFrame();
-			if (!isLooping && anim.currentFrame >= anim.totalFrames) anim.stop();
 		}
 
 		static void advanceChildren(DisplayObjectContainer c) {
@@ -144,6 +148,7 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 			int frame = anim.currentFrame;
 			if (frame == lastCheckedFrame) return;
 			lastCheckedFrame = frame;
+			FlashAnimation shown = anim;
 			FlashAnimationViewCallback[] list = callbacks.ToArray();
 			for (int i = 0; i < list.Length; i++) {
 				FlashAnimationViewCallback c = list[i];
@@ -152,7 +157,7 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 					c.firedPast = true;
 					if (!c.repeat) callbacks.Remove(c);
 					if (c.callback != null) c.callback.call();
-					if (anim == null) return;
+					if (anim != shown) return;
 				}
 			}
 			if (frame >= anim.totalFrames && endCallbacks.Count > 0) {
