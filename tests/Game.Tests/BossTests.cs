@@ -6,10 +6,10 @@ namespace Game.Tests {
 	/// its code says (the tutorial boss from the tutorial map, the last one from its chapter, the others from the playlist).</summary>
 	public class BossTests {
 		// The hero stays still: each boss is played key-less up to its level's end.
-		static void AssertBossLevel(HostRun run, int from, int to, string boss, string attack, string end) {
+		static void AssertBossLevel(HostRun run, int from, int to, string boss, string end, params string[] attacks) {
 			Assert.Equal(0, run.exitCode);
 			Assert.NotNull(ChallengeTests.firstScreenWith(run, from, to, 50, boss));
-			Assert.NotNull(ChallengeTests.firstScreenWith(run, from, to, 50, attack));
+			foreach (string attack in attacks) Assert.NotNull(ChallengeTests.firstScreenWith(run, from, to, 50, attack));
 			Assert.NotNull(ChallengeTests.firstScreenWith(run, from, to, 50, end));
 		}
 
@@ -22,13 +22,17 @@ namespace Game.Tests {
 				"2500 down X", "2504 up X", "2900 down Z", "2904 up Z", "3300 down Return", "3304 up Return",
 				"5000 down LeftArrow", "5010 up LeftArrow", "5300 down UpArrow", "5310 up UpArrow", "5700 down Return", "5704 up Return",
 			};
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 7350, ChallengeTests.screens(6100, 7350, 50), keys.ToArray());
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 8150, ChallengeTests.screens(6100, 8150, 50), keys.ToArray());
 			Assert.Contains("initLevel : tuto_boss", run.output);
-			AssertBossLevel(run, 6100, 7350, "BOSS_1_INTRO_ANIM", "ENEMY_BOMB_SHOCKWAVE_PART_ANIM", "FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM");
-			// The boss's other forms: its arm, its spin, its falling head, its Eldemex head, its laser, and the Eldemex face the laser ends in.
+			// Its attacks: the shockwaves of its punches, the charging beam, the heads' beams, the Eldemex head's own laser.
+			AssertBossLevel(run, 6100, 8150, "BOSS_1_INTRO_ANIM", "FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM",
+				"ENEMY_BOMB_SHOCKWAVE_PART_ANIM", "FX_LINECHARGING_ANIM", "ENEMY_BEAM_ANIM", "BOSS_1_LASER_ANIM [");
+			// The boss's other forms: its arm, its spin, its falling head, its Eldemex head, its laser, the Eldemex face the laser ends in,
+			// the boss back from that head, shooting its arm, and its ending played past its explosions.
 			foreach (string form in new[] { "BOSS_1_ARM_ANIM", "BOSS_1_AROUNDTHEWORLD_ANIM", "BOSS_1_HEADONLY_ANIM [FlashAnimation] frame 1/2",
-				"BOSS_1_HEADONLY_ANIM [FlashAnimation] frame 2/2 at -0,-0", "BOSS_1_LAZER_ANIM_ANIM", "faceMc [MovieClip] frame 60/60" }) {
-				Assert.NotNull(ChallengeTests.firstScreenWith(run, 6100, 7350, 50, form));
+				"BOSS_1_HEADONLY_ANIM [FlashAnimation] frame 2/2 at -0,0", "BOSS_1_LAZER_ANIM_ANIM", "faceMc [MovieClip] frame 60/60",
+				"BOSS_1_IDLE_TO_SHOOTARM_2_ANIM", "BOSS_1_ENDING_ANIM [FlashAnimation] frame 433/455" }) {
+				Assert.NotNull(ChallengeTests.firstScreenWith(run, 6100, 8150, 50, form));
 			}
 
 			// The last chapter of the tower group: the boss's fake game over, five presses, then the last boss; its end is the credits.
@@ -44,19 +48,20 @@ namespace Game.Tests {
 			}
 			run = HostRun.Start("JSB_DebugBedInit", 14000, ChallengeTests.screens(13100, 14000, 50), keys.ToArray());
 			Assert.Contains("initLevel : towerBoss_3", run.output);
-			AssertBossLevel(run, 13100, 14000, "BOSS_FINAL_BOSS_2_HEAD_ELDEMEX_INTRO_TILLITS_OVER_ANIM", "BOSS_FINAL_BOSS_2_AMMO_ANIM", "UI_CREDITSPARTY");
+			AssertBossLevel(run, 13100, 14000, "BOSS_FINAL_BOSS_2_HEAD_ELDEMEX_INTRO_TILLITS_OVER_ANIM", "UI_CREDITSPARTY", "BOSS_FINAL_BOSS_2_AMMO_ANIM");
 			// The heroes come back at full power and their laser hits the boss.
 			Assert.NotNull(ChallengeTests.firstScreenWith(run, 13100, 14000, 50, "BOSS_FINAL_BOSS_2_HEAD_ELDEMEX_HIT"));
 
 			// The other boss tracks from the playlist (their maps are not laid out yet): the song's place in the list,
-			// its boss and an attack.
-			(int place, string boss, string attack)[] songs = {
-				(4, "BOSS_NEWGAME_PART1_HOVER_LOOP_ANIM", "ENEMY_ROUND_SPIKES_ANIM"),
-				(9, "BOSS_BARRACUDA_IDLE_ANIM", "BOSS_BARRACUDA_ATK_5_AMMO_ANIM"),
-				(13, "FX_BOSS_VOLCAN_INTRO_2_ANIM", "FX_BOSS_VOLCAN_LAVA_PLATFORM_ANIMATED_ANIM"),
-				(18, "BOSS_CLOSETOME_IDLE", "ENEMY_ROUND_SPIKES_ANIM"),
-				(22, "BOSS_FINAL_BOSS_1_CANNON_ANIM", "ENEMY_BEAM_ANIM"),
-				(23, "BOSS_FINAL_BOSS_2_HEAD_CRYING_ANIM", "BOSS_FINAL_BOSS_2_AMMO_ANIM"),
+			// its boss and its attacks (the volcano's boss big after its laser's fall, the close-to-me tears, the final boss's
+			// flower jump and spectrum, the destroy-annihilate egg).
+			(int place, string boss, string[] attacks)[] songs = {
+				(4, "BOSS_NEWGAME_PART1_HOVER_LOOP_ANIM", new[] { "ENEMY_ROUND_SPIKES_ANIM" }),
+				(9, "BOSS_BARRACUDA_IDLE_ANIM", new[] { "BOSS_BARRACUDA_ATK_5_AMMO_ANIM" }),
+				(13, "FX_BOSS_VOLCAN_INTRO_2_ANIM", new[] { "FX_BOSS_VOLCAN_LAVA_PLATFORM_ANIMATED_ANIM", "FX_BOSS_VOLCAN_INTRO_BOSS_ANIM" }),
+				(18, "BOSS_CLOSETOME_IDLE", new[] { "ENEMY_ROUND_SPIKES_ANIM", "BOSS_CLOSETOME_TEARS_ANIM" }),
+				(22, "BOSS_FINAL_BOSS_1_CANNON_ANIM", new[] { "ENEMY_BEAM_ANIM", "BOSS_FINAL_BOSS_1_FLOWER_JUMP_ANIM", "FX_SPECTRUM_BAR_SIDE_4_ANIM" }),
+				(23, "BOSS_FINAL_BOSS_2_HEAD_CRYING_ANIM", new[] { "BOSS_FINAL_BOSS_2_AMMO_ANIM", "FX_EGG_OPEN_ANIM" }),
 			};
 			foreach (var song in songs) {
 				// The main menu's playlist button, down the song list to the song, add it, play the playlist the normal way.
@@ -70,7 +75,7 @@ namespace Game.Tests {
 				}
 				keys.AddRange(new[] { "2950 down Return", "2954 up Return", "3050 down Q", "3054 up Q", "3150 down Return", "3154 up Return" });
 				run = HostRun.Start("JSB_DebugBedInit", 4700, ChallengeTests.screens(3200, 4700, 50), keys.ToArray());
-				AssertBossLevel(run, 3200, 4700, song.boss, song.attack, "FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM");
+				AssertBossLevel(run, 3200, 4700, song.boss, "FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM", song.attacks);
 			}
 		}
 	}

@@ -42,7 +42,7 @@ namespace Game.Tests {
 			press(keys, 19800, "Return");
 			press(keys, 22600, "Return");
 			// The boss's end: up onto the path of the triangle.
-			keys.AddRange(new[] { "24150 down UpArrow", "24210 up UpArrow", "24220 down RightArrow", "24226 up RightArrow" });
+			keys.AddRange(new[] { "24150 down UpArrow", "24210 up UpArrow", "24220 down RightArrow", "24244 up RightArrow" });
 			// Then down and up across the triangle's orbit, wherever it has come to (earlier maps draw its random numbers).
 			for (int g = 24240, i = 0; g < 25400; g += 45, i++) press(keys, g, i % 2 == 0 ? "DownArrow" : "UpArrow", 25);
 			// The next map: right to the crown's node and its button; after the crown, up to the boss node and in.
