@@ -42,7 +42,7 @@ namespace Game.Tests {
 			press(keys, 19800, "Return");
 			press(keys, 22600, "Return");
 			// The boss's end: up onto the path of the triangle.
-			keys.AddRange(new[] { "24150 down UpArrow", "24210 up UpArrow", "24220 down RightArrow", "24226 up RightArrow" });
+			keys.AddRange(new[] { "24150 down UpArrow", "24210 up UpArrow", "24220 down RightArrow", "24244 up RightArrow" });
 			// Then down and up across the triangle's orbit round the screen's centre, whose radii are drawn at random: 22 frames
 			// each way, a beat that does not divide the orbit's 360 frames, so each round the hero crosses it elsewhere.
 			for (int g = 24230, i = 0; g < 25700; g += 22, i++) press(keys, g, i % 2 == 0 ? "DownArrow" : "UpArrow", 22);
