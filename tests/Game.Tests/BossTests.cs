@@ -22,17 +22,18 @@ namespace Game.Tests {
 				"2500 down X", "2504 up X", "2900 down Z", "2904 up Z", "3300 down Return", "3304 up Return",
 				"5000 down LeftArrow", "5010 up LeftArrow", "5300 down UpArrow", "5310 up UpArrow", "5700 down Return", "5704 up Return",
 			};
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 8150, ChallengeTests.screens(6100, 8150, 50), keys.ToArray());
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 10000, ChallengeTests.screens(6100, 10000, 50), keys.ToArray());
 			Assert.Contains("initLevel : tuto_boss", run.output);
 			// Its attacks: the shockwaves of its punches, the charging beam, the heads' beams, the Eldemex head's own laser.
-			AssertBossLevel(run, 6100, 8150, "BOSS_1_INTRO_ANIM", "FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM",
+			AssertBossLevel(run, 6100, 10000, "BOSS_1_INTRO_ANIM", "FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM",
 				"ENEMY_BOMB_SHOCKWAVE_PART_ANIM", "FX_LINECHARGING_ANIM", "ENEMY_BEAM_ANIM", "BOSS_1_LASER_ANIM [");
-			// The boss's other forms: its arm, its spin, its falling head, its Eldemex head, its laser, the Eldemex face the laser ends in,
-			// the boss back from that head, shooting its arm, and its ending played past its explosions.
-			foreach (string form in new[] { "BOSS_1_ARM_ANIM", "BOSS_1_AROUNDTHEWORLD_ANIM", "BOSS_1_HEADONLY_ANIM [FlashAnimation] frame 1/2",
+			// The boss's other forms: its landing after its intro (the still hero, hit by what it throws, falls once and the level
+			// replays from its start), its arm, its spin, its falling head, its Eldemex head, its laser, the Eldemex face the laser
+			// ends in, the boss back from that head, shooting its arm, and its ending played to its last frame.
+			foreach (string form in new[] { "BOSS_1_LAND_ANIM", "BOSS_1_ARM_ANIM", "BOSS_1_AROUNDTHEWORLD_ANIM", "BOSS_1_HEADONLY_ANIM [FlashAnimation] frame 1/2",
 				"BOSS_1_HEADONLY_ANIM [FlashAnimation] frame 2/2 at -0,0", "BOSS_1_LAZER_ANIM_ANIM", "faceMc [MovieClip] frame 60/60",
-				"BOSS_1_IDLE_TO_SHOOTARM_2_ANIM", "BOSS_1_ENDING_ANIM [FlashAnimation] frame 433/455" }) {
-				Assert.NotNull(ChallengeTests.firstScreenWith(run, 6100, 8150, 50, form));
+				"BOSS_1_IDLE_TO_SHOOTARM_2_ANIM", "BOSS_1_ENDING_ANIM [FlashAnimation] frame 455/455" }) {
+				Assert.NotNull(ChallengeTests.firstScreenWith(run, 6100, 10000, 50, form));
 			}
 
 			// The last chapter of the tower group: the boss's fake game over, five presses, then the last boss; its end is the credits.
@@ -58,8 +59,11 @@ namespace Game.Tests {
 			(int place, string boss, string[] attacks)[] songs = {
 				(4, "BOSS_NEWGAME_PART1_HOVER_LOOP_ANIM", new[] { "ENEMY_ROUND_SPIKES_ANIM" }),
 				(9, "BOSS_BARRACUDA_IDLE_ANIM", new[] { "BOSS_BARRACUDA_ATK_5_AMMO_ANIM" }),
-				(13, "FX_BOSS_VOLCAN_INTRO_2_ANIM", new[] { "FX_BOSS_VOLCAN_LAVA_PLATFORM_ANIMATED_ANIM", "FX_BOSS_VOLCAN_INTRO_BOSS_ANIM" }),
-				(18, "BOSS_CLOSETOME_IDLE", new[] { "ENEMY_ROUND_SPIKES_ANIM", "BOSS_CLOSETOME_TEARS_ANIM" }),
+				(13, "FX_BOSS_VOLCAN_INTRO_2_ANIM", new[] { "FX_SUBSTEP_WATER_PINK_ANIM", "FX_BOSS_VOLCAN_LAVA_PLATFORM_ANIMATED_ANIM", "FX_BOSS_VOLCAN_INTRO_BOSS_ANIM",
+					"FX_BOSS_VOLCAN_WIGGLE_BOSS_ANIM", "FX_BOSS_VOLCAN_WIGGLE_BOSS_FAST_ANIM", "FX_BOSS_VOLCAN_JUMP_BURST_WATER_BOSS_ANIM",
+					"FX_BOSS_VOLCAN_JUMP_BURST_WATER_BOSS_FROM_WATER_ANIM", "FX_BOSS_VOLCAN_JUMP_SPAWN_LAVA_ANIM", "FX_BOSS_VOLCAN_IDLE_ANIM" }),
+				(18, "BOSS_CLOSETOME_IDLE", new[] { "ENEMY_ROUND_SPIKES_ANIM", "BOSS_CLOSETOME_TEARS_ANIM", "BOSS_CLOSETOME_ATK_INTRO_ANIM",
+					"BOSS_CLOSETOME_ATK_HEAD_ANIM", "_SELECTED_ANIM", "BOSS_CLOSETOME_TIRED_ANIM [FlashAnimation] frame 4/4", "headMc [MovieClip]" }),
 				(22, "BOSS_FINAL_BOSS_1_CANNON_ANIM", new[] { "ENEMY_BEAM_ANIM", "BOSS_FINAL_BOSS_1_FLOWER_JUMP_ANIM", "FX_SPECTRUM_BAR_SIDE_4_ANIM" }),
 				(23, "BOSS_FINAL_BOSS_2_HEAD_CRYING_ANIM", new[] { "BOSS_FINAL_BOSS_2_AMMO_ANIM", "FX_EGG_OPEN_ANIM" }),
 			};

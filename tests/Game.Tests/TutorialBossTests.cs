@@ -14,27 +14,27 @@ namespace Game.Tests {
 				// On the tutorial map: left, up to the boss node, into its level.
 				"5000 down LeftArrow", "5010 up LeftArrow", "5300 down UpArrow", "5310 up UpArrow", "5700 down Return", "5704 up Return",
 				// After the boss and its other forms, to the middle, then up and down across the path of the triangle that ends the level.
-				"8375 down RightArrow", "8463 up RightArrow", "8465 down UpArrow", "8505 up UpArrow",
+				"10154 down RightArrow", "10242 up RightArrow", "10244 down UpArrow", "10284 up UpArrow",
 			};
-			for (int f = 8505, i = 0; f < 8975; f += 80, i++) {
+			for (int f = 10284, i = 0; f < 10754; f += 80, i++) {
 				string key = i % 2 == 0 ? "DownArrow" : "UpArrow";
 				keys.Add(f + " down " + key);
 				keys.Add((f + 80) + " up " + key);
 			}
 			// After the paradise map's opening: one node right.
-			keys.AddRange(new[] { "13075 down RightArrow", "13085 up RightArrow" });
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 13475, "5650,9075,11475,13475", keys.ToArray());
+			keys.AddRange(new[] { "14854 down RightArrow", "14864 up RightArrow" });
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 15254, "5650,10854,13254,15254", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 999,-201", run.Screen(5650));
 			Assert.Contains("initLevel : tuto_boss", run.output);
-			string map = run.Screen(9075);
+			string map = run.Screen(10854);
 			Assert.Contains("MAP_TUTORIAL_ANIM", map);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 999,-201", map);
-			string next = run.Screen(11475);
+			string next = run.Screen(13254);
 			Assert.DoesNotContain("MAP_TUTORIAL_ANIM", next);
 			Assert.Contains("MAP_PARADISE [FlashAnimation]", next);
 			Assert.Contains("nodeParadise4 [MovieClip] frame 1/1 at 1200,0", next);
-			string walked = run.Screen(13475);
+			string walked = run.Screen(15254);
 			Assert.Contains("anim_OpenParadise [MovieClip] frame 1571/1571", walked);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 299,-1", walked);
 		}
