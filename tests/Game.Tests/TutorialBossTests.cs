@@ -13,7 +13,8 @@ namespace Game.Tests {
 				"2500 down X", "2504 up X", "2900 down Z", "2904 up Z", "3300 down Return", "3304 up Return",
 				// On the tutorial map: left, up to the boss node, into its level.
 				"5000 down LeftArrow", "5010 up LeftArrow", "5300 down UpArrow", "5310 up UpArrow", "5700 down Return", "5704 up Return",
-				// After the boss and its other forms, to the middle, then up and down across the path of the triangle that ends the level.
+				// After the boss and its other forms (the still hero falls once, hit by what the boss throws, and the level replays from
+				// its start), to the middle, then up and down across the path of the triangle that ends the level.
 				"10154 down RightArrow", "10242 up RightArrow", "10244 down UpArrow", "10284 up UpArrow",
 			};
 			for (int f = 10284, i = 0; f < 10754; f += 80, i++) {
