@@ -56,7 +56,11 @@ namespace Game.Tests {
 			// its boss and its attacks (the volcano's boss big after its laser's fall, the close-to-me tears, the final boss's
 			// flower jump and spectrum, the destroy-annihilate egg).
 			(int place, string boss, string[] attacks)[] songs = {
-				(4, "BOSS_NEWGAME_PART1_HOVER_LOOP_ANIM", new[] { "ENEMY_ROUND_SPIKES_ANIM" }),
+				// The new-game boss's parts: its tower of four floors, its triangles (the split played to its end, their shards, the drink,
+				// the transform), its roll and its cannon, up to its end.
+				(4, "BOSS_NEWGAME_PART1_HOVER_LOOP_ANIM", new[] { "ENEMY_ROUND_SPIKES_ANIM", "BOSS_NEWGAME_TOWER_FLOOR_ANIM [FlashAnimation] frame 1/2 at 0,-670",
+					"BOSS_NEWGAME_PART3_TRIANGLE_DIVIDED_ANIM [FlashAnimation] frame 525/525", "BOSS_NEWGAME_TRIANGLE_ANIM", "BOSS_NEWGAME_PART3_TRIANGLE_DRINK_ANIM",
+					"BOSS_NEWGAME_PART3_TRIANGLE_TRANSFORM2_ANIM", "BOSS_NEWGAME_PART4_ROLLONWALL_ANIM", "BOSS_NEWGAME_PART4_CANON_ANIM", "BOSS_NEWGAME_CANON_TO_END_NOT_STORY" }),
 				(9, "BOSS_BARRACUDA_IDLE_ANIM", new[] { "BOSS_BARRACUDA_ATK_5_AMMO_ANIM" }),
 				(13, "FX_BOSS_VOLCAN_INTRO_2_ANIM", new[] { "FX_BOSS_VOLCAN_LAVA_PLATFORM_ANIMATED_ANIM", "FX_BOSS_VOLCAN_INTRO_BOSS_ANIM" }),
 				(18, "BOSS_CLOSETOME_IDLE", new[] { "ENEMY_ROUND_SPIKES_ANIM", "BOSS_CLOSETOME_TEARS_ANIM" }),
@@ -74,8 +78,13 @@ namespace Game.Tests {
 					keys.Add((2704 + i * 10) + " up DownArrow");
 				}
 				keys.AddRange(new[] { "2950 down Return", "2954 up Return", "3050 down Q", "3054 up Q", "3150 down Return", "3154 up Return" });
-				run = HostRun.Start("JSB_DebugBedInit", 4700, ChallengeTests.screens(3200, 4700, 50), keys.ToArray());
-				AssertBossLevel(run, 3200, 4700, song.boss, "FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM", song.attacks);
+				// The new-game boss's level is longer than the still hero's lives: the debug panel's infinite lives first (F1, its first entry).
+				bool newGame = song.place == 4;
+				if (newGame) keys.AddRange(new[] { "2100 down F1", "2104 up F1", "2200 down Return", "2204 up Return", "2250 down Return", "2254 up Return",
+					"2300 down Escape", "2304 up Escape", "2350 down Escape", "2354 up Escape" });
+				int end = newGame ? 7800 : 4700;
+				run = HostRun.Start("JSB_DebugBedInit", end, ChallengeTests.screens(3200, end, 50), keys.ToArray());
+				AssertBossLevel(run, 3200, end, song.boss, "FX_TUTORIAL_TRIANGLE_TO_COLLECT_ANIM", song.attacks);
 			}
 		}
 	}

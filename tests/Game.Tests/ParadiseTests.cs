@@ -48,7 +48,7 @@ namespace Game.Tests {
 			// To the middle, then up and down across the path of the triangle that ends the level.
 			press(17600, "RightArrow", 88);
 			for (int f = 17690, i = 0; f < 18500; f += 80, i++) press(f, i % 2 == 0 ? "UpArrow" : "DownArrow", 80);
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 19000, "2930,8790,14000,16600,19000", keys.ToArray());
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 22200, "2930,8790,14000,16600,22200", keys.ToArray());
 			string select = run.Screen(2930);
 			Assert.Contains("FX_STORY_SELECT [FlashAnimation] frame 21/", select);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 100,0", select);
@@ -64,8 +64,8 @@ namespace Game.Tests {
 			Assert.Contains("initLevel : paradise_Boss", run.output);
 			// Won, the level opens the volcano entry map: its own layout is another job's, and until it ships its map logic
 			// throws on the missing nodes; those are the run's only exceptions.
-			Assert.DoesNotContain("UI_INGAME_ANIM", run.Screen(19000));
-			Assert.True(run.Screen(19000).Contains("MAP_VOLCAN_ENTRY [FlashAnimation]") || run.output.Contains("at LogicMapVolcan_Entry.start()"));
+			Assert.DoesNotContain("UI_INGAME_ANIM", run.Screen(22200));
+			Assert.True(run.Screen(22200).Contains("MAP_VOLCAN_ENTRY [FlashAnimation]") || run.output.Contains("at LogicMapVolcan_Entry.start()"));
 			string[] exceptions = run.output.Split("Exception:");
 			Assert.Equal(exceptions.Length == 1 ? 0 : 1, run.exitCode);
 			foreach (string e in exceptions.Skip(1)) Assert.Contains("at LogicMapVolcan_Entry.", e);
