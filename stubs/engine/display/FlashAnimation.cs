@@ -25,9 +25,8 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 		int loadLayout() {
 			System.Collections.Hashtable json = layoutOf(modelAnim.id);
 			if (json == null) return 2;
-			if (json["children"] == null) return System.Convert.ToInt32(json["frames"]);
-			placeChildren(this, (System.Collections.Hashtable)json["children"]);
-			return 2;
+			if (json["children"] != null) placeChildren(this, (System.Collections.Hashtable)json["children"]);
+			return json["frames"] != null ? System.Convert.ToInt32(json["frames"]) : 2;
 		}
 
 		static void placeChildren(MovieClip clip, System.Collections.Hashtable children) {
