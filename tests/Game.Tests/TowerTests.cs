@@ -41,19 +41,19 @@ namespace Game.Tests {
 			for (int f = 18050; f < 19400; f += 250) press(keys, f, "RightArrow");
 			press(keys, 19800, "Return");
 			press(keys, 22600, "Return");
-			// The boss's end: up onto the path of the triangle.
-			keys.AddRange(new[] { "24150 down UpArrow", "24210 up UpArrow", "24220 down RightArrow", "24244 up RightArrow" });
+			// The boss's end, after its ramp-down: up and right onto the path of the triangle.
+			keys.AddRange(new[] { "24510 down UpArrow", "24570 up UpArrow", "24580 down RightArrow", "24640 up RightArrow" });
 			// Then down and up across the triangle's orbit round the screen's centre, whose radii are drawn at random: 22 frames
 			// each way, a beat that does not divide the orbit's 360 frames, so each round the hero crosses it elsewhere.
-			for (int g = 24230, i = 0; g < 25700; g += 22, i++) press(keys, g, i % 2 == 0 ? "DownArrow" : "UpArrow", 22);
+			for (int g = 24590, i = 0; g < 26060; g += 22, i++) press(keys, g, i % 2 == 0 ? "DownArrow" : "UpArrow", 22);
 			// The next map: right to the crown's node and its button; after the crown, up to the boss node and in.
-			press(keys, 26600, "RightArrow");
-			press(keys, 26900, "Return");
-			press(keys, 30500, "UpArrow");
-			press(keys, 30900, "Return");
+			press(keys, 26960, "RightArrow");
+			press(keys, 27260, "Return");
+			press(keys, 30860, "UpArrow");
+			press(keys, 31260, "Return");
 			// The fake game over: five presses.
-			for (int f = 34100; f < 34600; f += 100) press(keys, f, "Return");
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 35600, "6000,6650,9500,17700,19700,26600,30800,33600", keys.ToArray());
+			for (int f = 34460; f < 34960; f += 100) press(keys, f, "Return");
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 35960, "6000,6650,9500,17700,19700,26960,31160,33960", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			string map = run.Screen(6000);
 			Assert.Contains("MAP_INDUSTRY_PART4 [FlashAnimation]", map);
@@ -74,13 +74,13 @@ namespace Game.Tests {
 			Assert.Contains("anim_TrailToFinalBoss [MovieClip] frame 479/479", map);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 2699,-1", run.Screen(19700));
 			Assert.Contains("initLevel : towerBoss_1", run.output);
-			map = run.Screen(26600);
+			map = run.Screen(26960);
 			Assert.Contains("MAP_INDUSTRY_PART5 [FlashAnimation]", map);
 			Assert.Contains("animTower [MovieClip] frame 701/701", map);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -1,-1", map);
-			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 299,-901", run.Screen(30800));
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 299,-901", run.Screen(31160));
 			Assert.Contains("initLevel : towerBoss_2", run.output);
-			Assert.Contains("UI_GAMEOVER_FAKETILLITSOVER", run.Screen(33600));
+			Assert.Contains("UI_GAMEOVER_FAKETILLITSOVER", run.Screen(33960));
 			Assert.Contains("initLevel : towerBoss_3", run.output);
 
 			// The tower chapter of the second tower boss opens that boss's map.
