@@ -12,6 +12,12 @@ namespace UnityEngine {
 			return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
 		}
 
+		/// <summary>A song that ships as data (data/BUNDLE/ASSET.json, read by the AssetManager stand-in): silent, {"length": seconds}.</summary>
+		public void decode(System.Collections.Hashtable data) {
+			frequency = 44100;
+			samples = (int)(Convert.ToSingle(data["length"]) * frequency);
+		}
+
 		/// <summary>Length in seconds.</summary>
 		public float length {
 			get { return frequency > 0 ? (float)samples / frequency : 0f; }

@@ -35,7 +35,8 @@ namespace Game.Tests {
 				Assert.NotNull(ChallengeTests.firstScreenWith(run, 6100, 8150, 50, form));
 			}
 
-			// The last chapter of the tower group: the boss's fake game over, five presses, then the last boss; its end is the credits.
+			// The last chapter of the tower group: the boss's fake game over, five presses, then the last boss through its three
+			// phases (its first foreground, the round one, the last attacks) to its death; its end is the ending, then the credits.
 			keys = new List<string>(toStorySelect);
 			for (int f = 2500; f < 4300; f += 300) {
 				keys.Add(f + " down X");
@@ -46,11 +47,15 @@ namespace Game.Tests {
 				keys.Add(f + " down Return");
 				keys.Add((f + 4) + " up Return");
 			}
-			run = HostRun.Start("JSB_DebugBedInit", 14000, ChallengeTests.screens(13100, 14000, 50), keys.ToArray());
+			run = HostRun.Start("JSB_DebugBedInit", 21200, ChallengeTests.screens(13100, 21200, 50), keys.ToArray());
 			Assert.Contains("initLevel : towerBoss_3", run.output);
-			AssertBossLevel(run, 13100, 14000, "BOSS_FINAL_BOSS_2_HEAD_ELDEMEX_INTRO_TILLITS_OVER_ANIM", "UI_CREDITSPARTY", "BOSS_FINAL_BOSS_2_AMMO_ANIM");
-			// The heroes come back at full power and their laser hits the boss.
-			Assert.NotNull(ChallengeTests.firstScreenWith(run, 13100, 14000, 50, "BOSS_FINAL_BOSS_2_HEAD_ELDEMEX_HIT"));
+			AssertBossLevel(run, 13100, 21200, "BOSS_FINAL_BOSS_2_HEAD_ELDEMEX_INTRO_TILLITS_OVER_ANIM", "UI_CREDITSPARTY", "BOSS_FINAL_BOSS_2_AMMO_ANIM",
+				"BOSS_FINAL_BOSS_2_FOREGROUND_INTRO_3_ANIM", "ENEMY_BOMB_SHOCKWAVE_PART_ANIM");
+			// The heroes come back at full power and their laser hits the boss, in its last phase too; it dies before the ending.
+			foreach (string form in new[] { "BOSS_FINAL_BOSS_2_HEAD_ELDEMEX_HIT", "BOSS_FINAL_BOSS_2_HEAD_ELDEMEX_LAST_PHASE_IDLE",
+				"BOSS_FINAL_BOSS_2_HEAD_ELDEMEX_HIT_3", "BOSS_FINAL_BOSS_2_HEAD_ELDEMEX_LAST_PHASE_DYING" }) {
+				Assert.NotNull(ChallengeTests.firstScreenWith(run, 13100, 21200, 50, form));
+			}
 
 			// The other boss tracks from the playlist (their maps are not laid out yet): the song's place in the list,
 			// its boss and its attacks (the volcano's boss big after its laser's fall, the close-to-me tears, the final boss's
