@@ -125,11 +125,13 @@ namespace Game.Tests {
 				Assert.Contains(opens[n], chapter.Screen(5000));
 				Assert.Contains(shows[n], chapter.Screen(5000));
 			}
-			HostRun last = HostRun.Start("JSB_DebugBedInit", 6000, "3900,6000", toChapter(5).ToArray());
+			HostRun last = HostRun.Start("JSB_DebugBedInit", 9330, "3900,6000,9330", toChapter(5).ToArray());
 			Assert.Equal(0, last.exitCode);
 			Assert.Contains("MAP_INDUSTRY_PART3 [FlashAnimation]", last.Screen(3900));
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 599,-1", last.Screen(3900));
-			Assert.Contains("MAP_INDUSTRY_PART4 [FlashAnimation]", last.Screen(6000));
+			// The friend's rescue plays, in time with the music, before the way on.
+			Assert.Contains("FX_INDUSTRY_PART3_FRIEND_RESCUE [FlashAnimation] frame 2072/3331", last.Screen(6000));
+			Assert.Contains("MAP_INDUSTRY_PART4 [FlashAnimation]", last.Screen(9330));
 		}
 	}
 }

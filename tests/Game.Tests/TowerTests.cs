@@ -21,10 +21,11 @@ namespace Game.Tests {
 		public void TowerMapsLeadThroughTheirLevelsToTheLastBoss() {
 			List<string> keys = new List<string>(toTowerGroup);
 			press(keys, 4100, "Return");
+			// The chapter opens part 3 after its boss: the friend's rescue plays, then the tower's map.
 			// Each level node from the trail below it: right (down and right after the first), up, in, then the
 			// level's end: to the middle, up, and up and down across the path of the triangle.
 			for (int level = 0; level < 3; level++) {
-				int f = 6100 + level * 3800;
+				int f = 9430 + level * 3800;
 				if (level > 0) press(keys, f - 300, "DownArrow");
 				press(keys, f, "RightArrow");
 				press(keys, f + 300, "UpArrow");
@@ -37,50 +38,50 @@ namespace Game.Tests {
 				}
 			}
 			// Down to the trail, six nodes right along the trail to the boss node; in: the goodbye, then in again.
-			press(keys, 17800, "DownArrow");
-			for (int f = 18050; f < 19400; f += 250) press(keys, f, "RightArrow");
-			press(keys, 19800, "Return");
-			press(keys, 22600, "Return");
+			press(keys, 21130, "DownArrow");
+			for (int f = 21380; f < 22730; f += 250) press(keys, f, "RightArrow");
+			press(keys, 23130, "Return");
+			press(keys, 25930, "Return");
 			// The boss's end, after its ramp-down: up and right onto the path of the triangle.
-			keys.AddRange(new[] { "24510 down UpArrow", "24570 up UpArrow", "24580 down RightArrow", "24640 up RightArrow" });
+			keys.AddRange(new[] { "27840 down UpArrow", "27900 up UpArrow", "27910 down RightArrow", "27970 up RightArrow" });
 			// Then down and up across the triangle's orbit round the screen's centre, whose radii are drawn at random: 22 frames
 			// each way, a beat that does not divide the orbit's 360 frames, so each round the hero crosses it elsewhere.
-			for (int g = 24590, i = 0; g < 26060; g += 22, i++) press(keys, g, i % 2 == 0 ? "DownArrow" : "UpArrow", 22);
+			for (int g = 27920, i = 0; g < 29390; g += 22, i++) press(keys, g, i % 2 == 0 ? "DownArrow" : "UpArrow", 22);
 			// The next map: right to the crown's node and its button; after the crown, up to the boss node and in.
-			press(keys, 26960, "RightArrow");
-			press(keys, 27260, "Return");
-			press(keys, 30860, "UpArrow");
-			press(keys, 31260, "Return");
+			press(keys, 30290, "RightArrow");
+			press(keys, 30590, "Return");
+			press(keys, 34190, "UpArrow");
+			press(keys, 34590, "Return");
 			// The fake game over: five presses.
-			for (int f = 34460; f < 34960; f += 100) press(keys, f, "Return");
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 35960, "6000,6650,9500,17700,19700,26960,31160,33960", keys.ToArray());
+			for (int f = 37790; f < 38290; f += 100) press(keys, f, "Return");
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 39290, "9330,9980,12830,21030,23030,30290,34490,37290", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
-			string map = run.Screen(6000);
+			string map = run.Screen(9330);
 			Assert.Contains("MAP_INDUSTRY_PART4 [FlashAnimation]", map);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -1,-1", map);
-			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 299,-301", run.Screen(6650));
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 299,-301", run.Screen(9980));
 			Assert.Contains("initLevel : industryPart4_1", run.output);
 			// Won: the node completed, its gate open.
-			map = run.Screen(9500);
+			map = run.Screen(12830);
 			Assert.Contains("nodeLevel1 [MovieClip] frame 2/2 at 300,-300", map);
 			Assert.Contains("anim_Gate1 [MovieClip] frame 74/74", map);
 			Assert.Contains("nodeLevel2 [MovieClip] frame 1/1 at 600,-300", map);
 			Assert.Contains("initLevel : industryPart4_2", run.output);
 			Assert.Contains("initLevel : industryPart4_3", run.output);
 			// All three won: the trail to the boss is built.
-			map = run.Screen(17700);
+			map = run.Screen(21030);
 			Assert.Contains("nodeLevel1 [MovieClip] frame 2/2", map);
 			Assert.Contains("nodeLevel3 [MovieClip] frame 2/2", map);
 			Assert.Contains("anim_TrailToFinalBoss [MovieClip] frame 479/479", map);
-			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 2699,-1", run.Screen(19700));
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 2699,-1", run.Screen(23030));
 			Assert.Contains("initLevel : towerBoss_1", run.output);
-			map = run.Screen(26960);
+			map = run.Screen(30290);
 			Assert.Contains("MAP_INDUSTRY_PART5 [FlashAnimation]", map);
 			Assert.Contains("animTower [MovieClip] frame 701/701", map);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -1,-1", map);
-			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 299,-901", run.Screen(31160));
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 299,-901", run.Screen(34490));
 			Assert.Contains("initLevel : towerBoss_2", run.output);
-			Assert.Contains("UI_GAMEOVER_FAKETILLITSOVER", run.Screen(33960));
+			Assert.Contains("UI_GAMEOVER_FAKETILLITSOVER", run.Screen(37290));
 			Assert.Contains("initLevel : towerBoss_3", run.output);
 
 			// The tower chapter of the second tower boss opens that boss's map.
