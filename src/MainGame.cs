@@ -121,7 +121,9 @@ public class MainGame : DefaultMainGame
 		if (last == null || last.isNull)
 			last = ModelStoryCheckpointEnum.TUTORIAL;
 		// As at the end of its level (LogicEndLevel.getOutOfGamePlay): nothing on its own map leads on
-		// from the volcano's boss or the first tower boss, the story goes on in the next map.
+		// from the paradise boss, the volcano's boss or the first tower boss, the story goes on in the next map.
+		if (last.isEquals(ModelStoryCheckpointEnum.PARADISE_BOSS) && MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(last).isCompleted())
+			return ModelMapEnum.MAP_VOLCAN_ENTRY;
 		if (last.isEquals(ModelStoryCheckpointEnum.VOLCAN_PART2_2) && MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(last).isCompleted())
 			return ModelMapEnum.MAP_VOLCAN_EXIT;
 		if (last.isEquals(ModelStoryCheckpointEnum.TOWER_BOSS_1) && MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(last).isCompleted())

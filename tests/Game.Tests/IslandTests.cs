@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 2: the island chapters, chosen from the chapter select, open the island map (its layout as data): the hero walks its nodes, springs, jumps the lava plants, plays and wins a level, builds the boat and sails to the volcano, plays the boss and goes on to the volcano's first map.</summary>
+	/// <summary>Job 2: the island chapters, chosen from the chapter select, open the island map (its layout as data): the first plays its intro and jumps into the first level; the hero walks its nodes, springs, jumps the lava plants, plays and wins a level, builds the boat and sails to the volcano, plays the boss and goes on to the volcano's first map.</summary>
 	public class IslandTests {
 		// Title, the complete-game popup, story mode: the chapter select; on to the island group (its first chapter), then
 		// right to the chapter asked for.
@@ -22,9 +22,31 @@ namespace Game.Tests {
 
 		[Fact]
 		public void IslandChaptersWalkPlayAndLeadToTheVolcano() {
+			// The first island chapter (the paradise boss just beaten): the island's intro drops the hero in, the friend's
+			// intro follows; once the floating node has come, the hero walks to the node beside it and jumps on it, into the
+			// first level; won, the bridge opens and the hero walks on.
+			List<string> keys = ChapterSelect("2900 down Return", "2904 up Return");
+			Press(keys, 4700, "LeftArrow");
+			Press(keys, 4900, "LeftArrow");
+			keys.AddRange(ChallengeTests.collectTriangle(5850, 6750));
+			Press(keys, 7100, "LeftArrow");
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 7300, "3150,4600,4800,7000,7300", keys.ToArray());
+			Assert.Equal(0, run.exitCode);
+			string intro = run.Screen(3150);
+			Assert.Contains("MAP_VOLCAN_ENTRY [FlashAnimation]", intro);
+			Assert.Contains("anim_Intro_Volcan [MovieClip] frame 62/240", intro);
+			Assert.DoesNotContain("HERO_ANIM", intro);
+			Assert.Contains("anim_Node_ComeInScreen [MovieClip] frame 1/1 at -500,", run.Screen(4600));
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -401,-1", run.Screen(4800));
+			Assert.Contains("initLevel : volcanEntry_1", run.output);
+			string won = run.Screen(7000);
+			Assert.Contains("anim_OpenPont [MovieClip] frame 240/240", won);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -601,-1", won);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -801,-1", run.Screen(7300));
+
 			// The second island chapter (the first level just won): the bridge opens, then the spring, the walk over the
 			// lava plants to the end of the trail, back to the second level's node and into it.
-			List<string> keys = ChapterSelect("2900 down RightArrow", "2910 up RightArrow", "3700 down Return", "3704 up Return");
+			keys = ChapterSelect("2900 down RightArrow", "2910 up RightArrow", "3700 down Return", "3704 up Return");
 			Press(keys, 5000, "RightArrow");
 			Press(keys, 5200, "RightArrow");
 			Press(keys, 5400, "UpArrow");
@@ -42,7 +64,7 @@ namespace Game.Tests {
 			Press(keys, 12000, "Return", 4);
 			Press(keys, 12200, "LeftArrow");
 			Press(keys, 12500, "Return", 4);
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 12700, "5000,5300,5500,5640,8700,9100,10900,11200,12400", keys.ToArray());
+			run = HostRun.Start("JSB_DebugBedInit", 12700, "5000,5300,5500,5640,8700,9100,10900,11200,12400", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			string map = run.Screen(5000);
 			Assert.Contains("MAP_VOLCAN_ENTRY [FlashAnimation]", map);
@@ -56,7 +78,7 @@ namespace Game.Tests {
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -2801,-1", level);
 			Assert.Contains("text \"TERMINATION SHOCK\"", level);
 			Assert.Contains("initLevel : volcanEntry_2", run.output);
-			string won = run.Screen(10900);
+			won = run.Screen(10900);
 			Assert.Contains("nodeIsland14 [MovieClip] frame 2/2 at -2800,0", won);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -2801,-1", won);
 			Assert.Contains("anim_BotVoile_Unlock [MovieClip] frame 120/120", run.Screen(11200));

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Xunit;
 
 namespace Game.Tests {
@@ -62,13 +61,10 @@ namespace Game.Tests {
 			Assert.Contains("MAP_PARADISE_NEWGAME [FlashAnimation]", newGame);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 599,-1", newGame);
 			Assert.Contains("initLevel : paradise_Boss", run.output);
-			// Won, the level opens the volcano entry map: its own layout is another job's, and until it ships its map logic
-			// throws on the missing nodes; those are the run's only exceptions.
+			// Won, the level opens the volcano entry map.
 			Assert.DoesNotContain("UI_INGAME_ANIM", run.Screen(22200));
-			Assert.True(run.Screen(22200).Contains("MAP_VOLCAN_ENTRY [FlashAnimation]") || run.output.Contains("at LogicMapVolcan_Entry.start()"));
-			string[] exceptions = run.output.Split("Exception:");
-			Assert.Equal(exceptions.Length == 1 ? 0 : 1, run.exitCode);
-			foreach (string e in exceptions.Skip(1)) Assert.Contains("at LogicMapVolcan_Entry.", e);
+			Assert.Contains("MAP_VOLCAN_ENTRY [FlashAnimation]", run.Screen(22200));
+			Assert.Equal(0, run.exitCode);
 		}
 	}
 }
