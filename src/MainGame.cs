@@ -102,7 +102,8 @@ public class MainGame : DefaultMainGame
 
 	/// <summary>
 	/// Story mode goes on where the progress is: the tutorial level until it is complete, then the
-	/// map of the last entered checkpoint (the next one once the volcano's boss or the first tower boss is beaten).
+	/// map of the last entered checkpoint (the next one once the paradise boss, the volcano's boss or the first tower
+	/// boss is beaten).
 	/// </summary>
 	public void StartStoryMode()
 	{
@@ -122,12 +123,11 @@ public class MainGame : DefaultMainGame
 			last = ModelStoryCheckpointEnum.TUTORIAL;
 		// As at the end of its level (LogicEndLevel.getOutOfGamePlay): nothing on its own map leads on
 		// from the paradise boss, the volcano's boss or the first tower boss, the story goes on in the next map.
-		if (last.isEquals(ModelStoryCheckpointEnum.PARADISE_BOSS) && MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(last).isCompleted())
-			return ModelMapEnum.MAP_VOLCAN_ENTRY;
-		if (last.isEquals(ModelStoryCheckpointEnum.VOLCAN_PART2_2) && MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(last).isCompleted())
-			return ModelMapEnum.MAP_VOLCAN_EXIT;
-		if (last.isEquals(ModelStoryCheckpointEnum.TOWER_BOSS_1) && MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(last).isCompleted())
-			return ModelMapEnum.MAP_INDUSTRY_PART5;
+		if (MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(last).isCompleted()) {
+			if (last.isEquals(ModelStoryCheckpointEnum.PARADISE_BOSS)) return ModelMapEnum.MAP_VOLCAN_ENTRY;
+			if (last.isEquals(ModelStoryCheckpointEnum.VOLCAN_PART2_2)) return ModelMapEnum.MAP_VOLCAN_EXIT;
+			if (last.isEquals(ModelStoryCheckpointEnum.TOWER_BOSS_1)) return ModelMapEnum.MAP_INDUSTRY_PART5;
+		}
 		return last.map;
 	}
 

@@ -39,13 +39,14 @@ namespace Assets.Plugins.jalvelix.jalvelixEngine.animation {
 					child.y = System.Convert.ToSingle(pos[1]);
 					if (pos.Count > 2) ((MovieClip)child).ensureFrame(System.Convert.ToInt32(pos[2]));
 				}
-				System.Collections.IList size = group != null ? (System.Collections.IList)group["size"] : null;
+				if (group == null) continue;
+				System.Collections.IList size = (System.Collections.IList)group["size"];
 				if (size != null) {
 					child.width = System.Convert.ToSingle(size[0]);
 					child.height = System.Convert.ToSingle(size[1]);
 				}
-				if (group != null && group["class"] != null) ((MovieClip)child).className = (string)group["class"];
-				if (group != null && group["children"] != null) placeChildren((MovieClip)child, (System.Collections.Hashtable)group["children"]);
+				if (group["class"] != null) ((MovieClip)child).className = (string)group["class"];
+				if (group["children"] != null) placeChildren((MovieClip)child, (System.Collections.Hashtable)group["children"]);
 			}
 			clip.hasLayout = true;
 		}
