@@ -220,7 +220,13 @@ public class ActorArcadeLevelLogic : ActorNormalLevelLogic
                 partyList.Add(ModelStoryCheckpointEnum.ALL_MULTI[i]);
             }
             // Rand list
-            partyList.Sort(randomFct);
+            for (int s = partyList.Count - 1; s > 0; s--)
+            {
+                int j = UnityEngine.Random.Range(0, s + 1);
+                ModelStoryCheckpoint tmp = partyList[s];
+                partyList[s] = partyList[j];
+                partyList[j] = tmp;
+            }
         }
         else {
             for (int i = 0; i < practiceList.Count; i++)
@@ -233,16 +239,6 @@ public class ActorArcadeLevelLogic : ActorNormalLevelLogic
     private bool isPartyModeFromMainMenu()
     {
         return practiceList == null;
-    }
-
-    /// <summary>
-    /// Random comparer for Sort; the result is shuffled but not uniformly, and the comparison is
-    /// not consistent.
-    /// </summary>
-    private int randomFct(ModelStoryCheckpoint x, ModelStoryCheckpoint y)
-    {
-        if (UnityEngine.Random.value < 0.5f) return -1;
-        return 1;
     }
 
     private void LeaveToPracticeMenu()
