@@ -13,6 +13,7 @@ public class ActorFriendSection : LogicCompleteNode
     MetaMapNode springNodeToUnlock;
     LogicEnterNodeGeneric logicEnterLove;
     LogicEnterNodeGeneric logicEnterLeaveFriend;
+    LogicEnterNodeGeneric logicEnterLeaveSection;
     bool inLoveLoop = false;
 
     GameEffect friendVisual;
@@ -190,6 +191,7 @@ public class ActorFriendSection : LogicCompleteNode
         friendVisual.renderComponent.setAnim(ModelFlashAnimationEnum.FX_FRIENDSECTION_HUG_IDLE);
         logicMapCavern.logicNavigateInMap.enabled = true;
         linkToActivate.isEnabled = true;
+        ShowSpringNode();
         // Entering the love scene fires only when the hero leaves the link's first node heading
         // toward its second node.
         logicEnterLove = new LogicExitNode(linkToActivate.getNode1(), linkToActivate.getNode2(), new Callback(EnterTheLove));
@@ -309,8 +311,8 @@ public class ActorFriendSection : LogicCompleteNode
         friendVisual.renderComponent.setAnim(ModelFlashAnimationEnum.FX_FRIENDSECTION_LOVE_MOVE);
         friendVisual.renderComponent.animView.addEndCallback(new Callback(EndMove));
         // Node 12 then starts the final transition.
-        LogicEnterNodeGeneric logicEnterNode = new LogicEnterNodeGeneric(logicMapCavern.nodeCavernMiddle.getAt(12),null,null, LeaveFriendSection, null, null, null, null);
-        logicMapCavern.logicEnterNodes.addLogicEnternode(logicEnterNode);
+        logicEnterLeaveSection = new LogicEnterNodeGeneric(logicMapCavern.nodeCavernMiddle.getAt(12),null,null, LeaveFriendSection, null, null, null, null);
+        logicMapCavern.logicEnterNodes.addLogicEnternode(logicEnterLeaveSection);
     }
 
     void EndMove()
@@ -321,6 +323,7 @@ public class ActorFriendSection : LogicCompleteNode
 
     void LeaveFriendSection()
     {
+        logicMapCavern.logicEnterNodes.removeLogicEnternode(logicEnterLeaveSection);
         logicMapCavern.logicNavigateInMap.enabled = false;
         logicMapCavern.logicCamStatic.enabled = false;
         friendVisual.renderComponent.setAnim(ModelFlashAnimationEnum.FX_FRIENDSECTION_LOVE_TRANSITION);
