@@ -97,8 +97,8 @@ namespace Assets.Plugins.FlashLoader {
         }
 
         /// <summary>
-        /// Jumps straight to the frame without resetting the timer or frameStart, so the next
-        /// update pulls the clip back along the old tween.
+        /// Jumps straight to the frame and pins the tween there, so the next update keeps the
+        /// clip on it.
         /// </summary>
         public void quickGoto(int pFrame) {
             this.frameTogo = pFrame;
@@ -106,6 +106,8 @@ namespace Assets.Plugins.FlashLoader {
         }
 
         public void quickGoto() {
+            frameStart = frameTogo;
+            frameDelta = 0;
             visualMc.gotoAndStop(frameTogo);
         }
 
