@@ -97,12 +97,11 @@ public class BoatControl : ActorComponent
     }
 
     /// <summary>
-    /// Casts the actor to Hero for its player model, so this is only valid on an actor that is a
-    /// Hero; the callback fires after destroy.
+    /// Disconnects the player steering the boat; the callback fires after destroy.
     /// </summary>
     public void deconnnectAndDie()
     {
-        PlayerManager.instance.disconnectPlayer((actor as Hero).modelPlayer);
+        PlayerManager.instance.disconnectPlayer(metaPlayerController.modelPlayer);
         actor.destroy();
 
         if (callbackOnDisconnect != null)
