@@ -29,8 +29,8 @@ public class BoatPhysics : ActorComponent
         // is only set once the component has started.
         actor.addComponent(physicsComponent);
         actor.physicComponent = physicsComponent;
-        // May be null if the scene has no FxWaterMap. The float check copes with that, but the
-        // water-bounds crop and jump do not.
+        // May be null if the scene has no FxWaterMap. The float check and water-bounds crop cope
+        // with that, but jump does not.
         fxWater = MainGame.instance.gameSceneManager.gameScene.fxManager.getFirst(typeof(FxWaterMap)) as FxWaterMap;
     }
 
@@ -65,6 +65,7 @@ public class BoatPhysics : ActorComponent
     /// boundaries are applied.
     /// </summary>
     private void cropOnWaterBounds() {
+        if (fxWater == null) return;
         if (actor.px < fxWater.getXMin()) {
             physicsComponent.vx = 0;
             actor.px = fxWater.getXMin();
