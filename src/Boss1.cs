@@ -31,6 +31,8 @@ public class Boss1 : Enemy
 
     private int chargingBeamNum = 0;
 
+    private int explosionNum = 0;
+
     public Boss1():base()
     {
         renderComponent.animView.setAnim(ModelFlashAnimationEnum.BOSS_1_INTRO_ANIM);
@@ -316,8 +318,10 @@ public class Boss1 : Enemy
         RenderComponent renderComponent = RenderComponent.addToActorAndRemoveOnEnd(this, CameraFlashContainers.instance.enemyVisual, ModelFlashAnimationEnum.HERO_DASH_ANIM);
         // Offset = [-50, 50) plus ±100, giving [-150, -50) or [50, 150). An explosion never lands
         // within 50 of the boss centre on an axis.
-        renderComponent.xVisualOffset = MyMath.randomFromMetaSpawn(metaSpawn, 0) * 100 - 50 + ((MyMath.randomFromMetaSpawn(metaSpawn, 1) < 0.5) ? -100 : 100);
-        renderComponent.yVisualOffset = MyMath.randomFromMetaSpawn(metaSpawn, 2) * 100 - 50 + ((MyMath.randomFromMetaSpawn(metaSpawn, 3) < 0.5) ? -100 : 100);
+        int k = explosionNum * 4;
+        explosionNum++;
+        renderComponent.xVisualOffset = MyMath.randomFromMetaSpawn(metaSpawn, k) * 100 - 50 + ((MyMath.randomFromMetaSpawn(metaSpawn, k + 1) < 0.5) ? -100 : 100);
+        renderComponent.yVisualOffset = MyMath.randomFromMetaSpawn(metaSpawn, k + 2) * 100 - 50 + ((MyMath.randomFromMetaSpawn(metaSpawn, k + 3) < 0.5) ? -100 : 100);
         renderComponent.animView.fps = 30;
     }
 
