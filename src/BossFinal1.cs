@@ -137,7 +137,7 @@ public class BossFinal1 : Spawn {
 				logicBossAtk.logicRampDown.shootLazer();
 				break;
 			case "rampDownIntro":
-				logicBossAtk.logicRampDown.shootLazer();
+				logicBossAtk.logicRampDown.playIntro();
 				break;
 			case "rampDownJump":
 				logicBossMove.logicRampDown.jump();
