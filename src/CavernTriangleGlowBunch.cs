@@ -344,13 +344,11 @@ public class CavernTriangleGlowBunch : Spawn
         
         // Triangles within 50 of the view top sort last, so they are fired after every lower
         // triangle.
-        if (a.py < CameraFlash.mainCamera.boundsFOV.top + 50)
+        bool aNearTop = a.py < CameraFlash.mainCamera.boundsFOV.top + 50;
+        bool bNearTop = b.py < CameraFlash.mainCamera.boundsFOV.top + 50;
+        if (aNearTop != bNearTop)
         {
-            return 1;
-        }
-        if (b.py < CameraFlash.mainCamera.boundsFOV.top + 50)
-        {
-            return -1;
+            return aNearTop ? 1 : -1;
         }
         if (a.py < b.py)
         {
