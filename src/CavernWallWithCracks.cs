@@ -170,14 +170,14 @@ public class CavernWallWithCracks : Spawn
 
     private bool isInsideRectangleWidth(Actor a)
     {
-        float realDiffX = modelSide.isVertical ? a.px - a.py : px - py;
+        float realDiffX = modelSide.isVertical ? a.px - px : a.py - py;
         if (realDiffX > -halfWidthOfHole && realDiffX < halfWidthOfHole) return false; // Par rapport aux cracks du mur
         return true;
     }
 
     private bool isInsideRectangleHeight(Actor a)
     {
-        float realDiffX = modelSide.isVertical ? a.py - a.px : py - px;
+        float realDiffX = modelSide.isVertical ? a.py - py : a.px - px;
         if (realDiffX < -halfHeight) return false;
         if (realDiffX > halfHeight) return false; 
         return true;
