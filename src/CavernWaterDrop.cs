@@ -135,9 +135,10 @@ public class CavernWaterDrop : Spawn
             fxRipple.CheckNewCollisions(fxRipple.renderComponent.animView.anim);
             rippleCol = true;
         }
-        // Only the drop visual is removed here; the actor lives on to run the ripple collision
-        // until AfterRipple.
+        // The drop visual is removed here; with a ripple the actor lives on to run the ripple
+        // collision until AfterRipple, otherwise it is destroyed at once.
         this.renderComponent.destroyAndRemoveFromActor();
+        if (!hasToCreateRipple) destroy();
     }
 
     private void AfterRipple() {
