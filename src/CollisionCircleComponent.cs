@@ -108,15 +108,14 @@ public class CollisionCircleComponent : CollisionComponent
 	/// </summary>
 	public CollisionInfo isCollidingWithCircle(float x, float y, float radius, float vx, float vy)
 	{
-		float num = radius * radius;
 		// This keeps the shared NULL_COLLISION until the first hit, so a miss allocates nothing.
 		CollisionInfo result = CollisionInfo.NULL_COLLISION;
 		for (int i = 0; i < circles.length; i++)
 		{
 			Circle circle = circles[i];
-			// This compares against r1²+r2², not (r1+r2)². For example, radii 3 and 4 give a limit
-			// of 25 instead of 49.
-			float num2 = circle.radius * circle.radius + num;
+			// This compares against (r1+r2)². For example, radii 3 and 4 give a limit
+			// of 49.
+			float num2 = (circle.radius + radius) * (circle.radius + radius);
 			float num3 = MyMath.distSquared(x, y, actor.px + circle.x, actor.py + circle.y);
 			if (num3 < num2)
 			{
