@@ -16,6 +16,7 @@ public class FxBoss2OutroFractalTriangle : Actor
 	public override void destroy()
 	{
 		base.destroy();
+		fxFractalTriangle.destroy();
 		if (fxTriangleOutroFirst != null)
 		{
 			fxTriangleOutroFirst.destroy();
