@@ -28,13 +28,16 @@ public class FxContraSkeletonDottedLine : Spawn
     }
 
     /// <summary>
-    /// The edge is created in start, so destroying before start reaches edge1 while it is still
-    /// null.
+    /// The edge is created in start, so destroying before start finds edge1 still null and skips
+    /// it.
     /// </summary>
     public override void destroy()
     {
         base.destroy();
-        this.edge1.destroy();
+        if (this.edge1 != null)
+        {
+            this.edge1.destroy();
+        }
     }
 
     public override void start()
