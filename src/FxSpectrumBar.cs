@@ -47,7 +47,7 @@ public class FxSpectrumBar : Spawn {
 
 	public override void start() {
 		base.start();
-		simpleTime = SimpleTimerTimeBased.addToActor(150, this);
+		simpleTime = SimpleTimerTimeBased.addToActor((int)widthRandomDelay, this);
 
 		float calculatedWidthStep = widthStep * size;
 		for (int i = 0; i < max; i++) {
