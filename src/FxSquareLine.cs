@@ -120,9 +120,9 @@ public class FxSquareLine : Spawn {
 
 	public override void receiveMessage(string str) {
 		string[] tab = str.Split ('_');
-		// Switches on the whole string, so "turnRot" only matches with no argument, and then
-		// tab[1] does not exist.
-		switch (str) {
+		// Switches on the part before the first '_', so "turnRot" takes its angle from tab[1]
+		// and is ignored when no angle is given.
+		switch (tab[0]) {
 			
 			case "turnRight":
 				rotation += 90;
@@ -135,6 +135,8 @@ public class FxSquareLine : Spawn {
 					rotation += 360;
 				break;
 			case "turnRot":
+				if (tab.Length < 2)
+					break;
 				float rot = float.Parse (tab[1]);
 				rotation += rot;
 				if (rotation >= 360)
