@@ -44,9 +44,12 @@ public class FxVolcanoRainDrop : GameEffect {
 				return;
 			}
 		}
-		// Drops more than 50 below the surface are left alone, so those spawned under it do not
-		// splash at once.
-		if (py > getHeightToDestroy () + 50)return;
+		// Drops more than 50 below the surface do not splash, so those spawned under it do not
+		// splash at once; they are removed once past the screen.
+		if (py > getHeightToDestroy () + 50) {
+			if (py > CameraFlash.mainCamera.boundsFOV.bottom + 100) destroy ();
+			return;
+		}
 		if (py > getHeightToDestroy()) {
 			creaeSplashAndDestroy ();
 		}
