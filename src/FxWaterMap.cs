@@ -282,11 +282,11 @@ public class FxWaterMap : Actor
     {
         float rotX = waveRotate.rotY;
         // Calculate Slice
-        float min = CameraFlash.mainCamera.boundsFOV.x - 100f;
+        float min = getXMin();
         min = MathFlash.max(min, getXMin());
-        float value = MathFlash.floor(min / distBetweenSlice) * distBetweenSlice;
+        float value = min;
       
-        // rel Camera
+        // rel left bound
         rotX += (float)(value / (float)distBetweenSlice) * revolutionWidth;
 
         for (; rotX >= 360f;)
