@@ -92,15 +92,16 @@ public class GameScene {
 
     /// <summary>
     /// Saves the game speed on pause and restores it on resume, then resets the saved value to 1.
-    /// Pausing twice in a row overwrites the saved speed with 0.
+    /// Pausing twice in a row keeps the speed saved by the first pause.
     /// </summary>
     public void pause(bool b) {
+        bool wasEnabled = enabled;
         enabled = !b;
         CameraFlash.mainCamera.gameVisualContainer.container.SetSkipEnterFrameRecur(!enabled);
         if (enabled) {
             GameSpeed.speed = m_gameSpeedBeforePause;
             m_gameSpeedBeforePause = 1;
-        } else {
+        } else if (wasEnabled) {
             m_gameSpeedBeforePause = GameSpeed.speed;
             GameSpeed.speed = 0;
         }
