@@ -53,12 +53,13 @@ public class HeroControlFromMapFriends : ActorComponent {
 		applyThreshold();
 		if(isMoving()) {
 			manualControl = true;
+			waitManual = 60;
 		}
 		
 		if(manualControl) {
 			if(!isMoving()) {
-				// waitManual is not restored when input resumes, so after the first timeout the
-				// next idle frame drops back to auto at once.
+				// waitManual is restored whenever input resumes, so each idle spell counts down
+				// from the full delay.
 				waitManual--;
 				if (waitManual < 0) {
 					manualControl = false;
