@@ -43,10 +43,14 @@ public class HeroNameDisplay : RenderComponent
     }
 
     /// <summary>
-    /// Unlike Show, this has no null check on the text field.
+    /// Like Show, this does nothing without the text field.
     /// </summary>
     public void Hide(bool fadeOut = true)
     {
+        if (playerNameTxt == null)
+        {
+            return;
+        }
         if(fadeOut)
         {
             playerNameTxt.alpha = 1.0f;
