@@ -111,10 +111,10 @@ public class HeroParticuleComponentFullPower : HeroParticuleComponent {
 	}
 	
 	/// <summary>
-	/// The returned instance is a plain HeroParticuleComponent, not this full power type.
+	/// The returned instance is this full power type, typed as HeroParticuleComponent.
 	/// </summary>
 	public static HeroParticuleComponent addParticuleFullPowerToActor(Actor actor){
-		HeroParticuleComponent HeroParticuleComponent = new HeroParticuleComponent();
+		HeroParticuleComponent HeroParticuleComponent = new HeroParticuleComponentFullPower();
 		actor.addComponent(HeroParticuleComponent);
 		return HeroParticuleComponent;
 	}
