@@ -95,6 +95,7 @@ public class HeroRenderer : ShadowRenderComponent {
 		
 		// The shadow copies the hero's rotation and squash so it stays in step with the shape.
 		animShadowView.rotation = actor.renderComponent.animView.rotation;
+		if (animShadowView.anim == null) return;
 		MovieClip animHero = animShadowView.anim.getChildAt (0) as MovieClip;
 		if (animHero != null && heroContainerMc != null)
 		{
