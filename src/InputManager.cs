@@ -239,7 +239,7 @@ public class InputManager
     /// </summary>
     public static int GetNextUnassignedController()
     {
-        foreach (Controller controller in ReInput.controllers.Controllers)
+        foreach (Controller controller in ReInput.controllers.Joysticks)
         {
             if (!ReInput.controllers.IsControllerAssigned(ControllerType.Joystick, controller))
             {
