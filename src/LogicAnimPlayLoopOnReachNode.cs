@@ -16,7 +16,6 @@ public class LogicAnimPlayLoopOnReachNode : LogicEnterNode {
         // Kept alive after it fires, so the reset runs at the end of every playthrough.
         LogicCallbackOnFrameEnd logicOnEnd = LogicCallbackOnFrameEnd.addEndCallback(gameLogic, new Callback(onEndAnim), animMc);
         logicOnEnd.destroyOnTrigger = false;
-        gameLogic.addComponent(logicOnOff);
     }
 
     void onEndAnim() {
