@@ -18,7 +18,7 @@ public class LogicBeatEffectOnNode {
         // Circle i is animated 2·i frames later, so the pulse spreads from circle 1 to circle 5, 2
         // to 10 frames after the beat.
         for (int i = 1; i <= MAX_CIRCLE; i++) {
-            float prct = (MAX_CIRCLE - i) / MAX_CIRCLE;
+            float prct = (float)(MAX_CIRCLE - i) / MAX_CIRCLE;
             var circleMc = getCircle(i);
             // Nodes whose clip has no circleN child simply skip that ring.
             if (circleMc == null) continue;
@@ -30,7 +30,7 @@ public class LogicBeatEffectOnNode {
 
     public void onBeatMedium() {
         for (int i = 1; i <= MAX_CIRCLE; i++) {
-            float prct = (MAX_CIRCLE - i) / MAX_CIRCLE;
+            float prct = (float)(MAX_CIRCLE - i) / MAX_CIRCLE;
             var circleMc = getCircle(i);
             if (circleMc == null) continue;
             CallbackWaitEffect.addWaitCallbackToActor(fxNodeOpening, new Callback<DisplayObject, float>(animBeatOnCircleMedium, circleMc, prct), i * 2);
@@ -48,7 +48,7 @@ public class LogicBeatEffectOnNode {
 
     public void onBeatBig() {
         for (int i = 1; i <= MAX_CIRCLE; i++) {
-            float prct = (MAX_CIRCLE - i) / MAX_CIRCLE;
+            float prct = (float)(MAX_CIRCLE - i) / MAX_CIRCLE;
             var circleMc = getCircle(i);
             if (circleMc == null) continue;
             CallbackWaitEffect.addWaitCallbackToActor(fxNodeOpening, new Callback<DisplayObject, float>(animBeatOnCircleBig, circleMc, prct), i * 2);
