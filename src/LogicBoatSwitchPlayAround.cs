@@ -35,7 +35,6 @@ public class LogicBoatSwitchPlayAround : ActorComponent
     {
         arrayOfAnimToPlay = arrayOfAnim.slice();
         setNextAnimRandom();
-        actor.renderComponent.animView.addEndCallback(new Callback(onEndAnim));
     }
     
     void onEndAnim()
