@@ -132,9 +132,9 @@ public class LogicBoss2Atk6 : ActorComponent
         var meta = (actor as Spawn).metaSpawn;
         l.rotationBase = rot;
         l.rotSpeed = MyMath.randomFromMetaSpawn(meta, frame + 5) * 12 - 6;
-        // Casting before multiplying truncates the random to a whole number first.
-        l.wiggleAngle = (int)MyMath.randomFromMetaSpawn(meta, frame + 4) * 120 - 60;
-        l.speed = 18 + (int)MyMath.randomFromMetaSpawn(meta, frame + 3) * 6;
+        // Casting after multiplying keeps the result a whole number.
+        l.wiggleAngle = (int)(MyMath.randomFromMetaSpawn(meta, frame + 4) * 120) - 60;
+        l.speed = 18 + (int)(MyMath.randomFromMetaSpawn(meta, frame + 3) * 6);
 
         // Offset across the shot direction, 325 long, then centred by half, so spawn points cover
         // a strip across the shot 50 units out from the boss.
