@@ -58,6 +58,7 @@ public class LogicBossCloseToMeAtk2 : LogicBossCloseToMeAtk {
         if (!isValidAnim()) return;
         checkForParticles();
         checkSawSpin();
+        checkBars();
 
        
 
