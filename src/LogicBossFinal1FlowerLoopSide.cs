@@ -236,7 +236,12 @@ public class LogicBossFinal1FlowerLoopSide : ActorComponent{
 		// Shuffles a copy so the live list order, which the pick helpers depend on, stays as it
 		// is.
 		VectorFlash<BossFinalFlower> flowersCopy = flowers.slice();
-		flowersCopy.sort(new VectorFlash<BossFinalFlower>.UnityScriptFct(this.sortRandom));
+		for (int s = flowersCopy.length - 1; s > 0; s--) {
+			int j = (int)MathFlash.min(s, MyMath.randomFromMetaSpawn(boss.metaSpawn, numRandom++) * (s + 1));
+			BossFinalFlower tmp = flowersCopy[s];
+			flowersCopy[s] = flowersCopy[j];
+			flowersCopy[j] = tmp;
+		}
 		for (int i = 0; i < flowersCopy.length; i++) {
 			BossFinalFlower flower = flowersCopy[i];
 			if(flower.isIdle()) continue;
@@ -246,12 +251,6 @@ public class LogicBossFinal1FlowerLoopSide : ActorComponent{
 		}
     }
 
-	int sortRandom ( Actor a,  Actor b){
-		// The comparator returns the truncated random value, so the order comes from the metaSpawn
-		// seed and stays repeatable.
-		return (int)MyMath.randomFromMetaSpawn(boss.metaSpawn, numRandom++);
-	}
-		
 	public void resetAllToEmpty (){
 		for (int i = 0; i < flowers.length; i++) {
 			BossFinalFlower flower = flowers[i];
