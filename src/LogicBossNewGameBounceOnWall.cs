@@ -137,9 +137,9 @@ public class LogicBossNewGameBounceOnWall : ActorComponent
         // Horizontal speed points away from the clip's local x; the random index i, and 2i+1 for
         // vy, keeps results repeatable per meta spawn.
         spike.physicComponent.vx = mc.x * MyMath.randomFromMetaSpawn(bossNewGame.metaSpawn, i) * -0.05f;
-        // Vertical speed runs from -5 to -10 and the negative gravY then pulls the spike back.
+        // Vertical speed runs from -5 to -10 and the positive gravY then pulls the spike back.
         spike.physicComponent.vy = MyMath.randomFromMetaSpawn(bossNewGame.metaSpawn, i * 2 + 1) * -5 - 5;
-        spike.physicComponent.gravY = -0.5f;
+        spike.physicComponent.gravY = 0.5f;
         spike.size = 60;
         spike.hasFxOnStart = false;
         spike.refresh();
