@@ -32,7 +32,7 @@ public class LogicCamFollowMovieClip : ActorComponent {
 			p.x += displayO.x;
 			p.y += displayO.y;
 			displayO = displayO.parent;
-			if (displayO.metaDisplayObject == null)
+			if (displayO != null && displayO.metaDisplayObject == null)
 				displayO = null;
 			numLoop++;
 		}
