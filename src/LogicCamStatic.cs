@@ -57,7 +57,7 @@ public class LogicCamStatic : ActorComponent {
         // keep their framing.
         if (!actorGameLogic.controlFromMap.canMove()) return false;
         if (actorGameLogic.cameraLogic.follow.actorToFollow != this.fakeActor) return true;
-        if (crntSpot != null) return true;
+        if (crntSpot == null) return true;
         if (!crntSpot.visual.visible) return true;
 
         // Negative margins shrink the field of view test, so the spot changes before the hero
@@ -70,7 +70,7 @@ public class LogicCamStatic : ActorComponent {
         MetaCamSpot spotNear = findNearestSpot();
         // When the hero is outside the nearest spot, control goes back to hero-following and
         // fakeActor is left unchanged.
-        if (!spotNear.isActorInsideOfSpot(actorToFollow)) {
+        if (spotNear == null || !spotNear.isActorInsideOfSpot(actorToFollow)) {
             actorGameLogic.cameraLogic.follow.actorToFollow = actorGameLogic.heroCursor;
             return;
         }
