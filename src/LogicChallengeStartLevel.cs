@@ -145,10 +145,11 @@ public class LogicChallengeStartLevel : LogicStartLevel
 
 	virtual protected void StartBossLevel()
 	{
-		LogicLoadAllAssetOfModelSong.LoadAllAssetAsync(actorChallengeLogic.challengeBossSong, new Callback(OnBossLevelLoaded));
+		m_levelLoading = LogicLoadAllAssetOfModelSong.LoadAllAssetAsync(actorChallengeLogic.challengeBossSong, new Callback(OnBossLevelLoaded));
 	}
 	void OnBossLevelLoaded()
 	{
+		m_levelLoading = null;
 		initLevel(actorChallengeLogic.challengeBossSong);
 		playLevelIntro();
 	}
