@@ -60,6 +60,10 @@ public class LogicCheckForNewPlayer : ActorComponent
                     if (_controllerId != -1)
                     {
                         MetaPlayer newPlayer = PlayerManager.instance.assignControllerToNextPlayer(_controllerId);
+                        if (newPlayer == null)
+                        {
+                            break;
+                        }
                         modelPlayerAdded = newPlayer.modelPlayer;
                         addPlayer();
                     }
