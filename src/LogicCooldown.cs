@@ -49,8 +49,10 @@ internal class LogicCooldown : ActorComponent
         {
             return;
         }
-        // Called on every update once completed; the callback is not cleared.
-        this.callbackOnEnd.call();
+        // Called once on completion; the callback is cleared before it runs.
+        Callback callback = this.callbackOnEnd;
+        this.callbackOnEnd = null;
+        callback.call();
     }
 
     public void startCooldown(Callback pCallback)
