@@ -81,6 +81,8 @@ public class LogicDestroyOutsideOfCamBounds : ActorComponent
 		{
 			logicDestroyOutsideOfCamBounds = new LogicDestroyOutsideOfCamBounds();
 		}
+		logicDestroyOutsideOfCamBounds.offset = 100f;
+		logicDestroyOutsideOfCamBounds.callbackOnOutsideOfScreen = null;
 		actor.addComponent(logicDestroyOutsideOfCamBounds);
 		return logicDestroyOutsideOfCamBounds;
 	}
