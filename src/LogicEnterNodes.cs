@@ -79,6 +79,8 @@ public class LogicEnterNodes
             if (t_logic.isMyNode(node))
             {
                 t_logic.callbackOnReached.call();
+                if (i >= enterNodes.length || enterNodes[i] != t_logic)
+                    i--;
             }
         }
     }
