@@ -32,7 +32,7 @@ public class LogicGoto : ActorComponent
         v.x = pos.x - actor.px;
         v.y = pos.y - actor.py;
         if (v.Length > speed)
-            v.normalize((int)speed);
+            v.normalize(speed);
         move();
     }
     public void move()
