@@ -75,6 +75,9 @@ public class LogicGotoEaseIn : ActorComponent
 		}
 		// Cleared so the callback fires only once even if onReached runs again.
 		callbackOnReach = null;
-		actor.destroy();
+		if (destroyOnReach)
+		{
+			actor.destroy();
+		}
 	}
 }
