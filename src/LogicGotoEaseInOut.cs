@@ -38,20 +38,20 @@ public class LogicGotoEaseInOut : LogicGoto
         {
             if (speed <= 1)
             {
-
+                speed = 1;
             }
             else
             {
                 // Deceleration stops once speed is at or below 1, so the actor keeps creeping in
                 // rather than stalling.
-                speed -= thrust * 0.75f;
+                speed = Mathf.Max(1, speed - thrust * 0.75f);
             }
         }
         else
         {
             speed += thrust;
         }
-        if (dist > speed) v.normalize((int)speed);
+        if (dist > speed) v.normalize(speed);
         speed = Utils.minMax(speed, 0, speedMax);
         move();
     }
