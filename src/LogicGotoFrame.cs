@@ -4,7 +4,7 @@ using UnityEngine;
 /// </summary>
 public class LogicGotoFrame : ActorComponent
 {
-	private const float ONE_FRAME_IN_MS = 1f / 60f;
+	private const float ONE_FRAME_IN_MS = 1000f / 60f;
 
 	public bool autoSetVisible = true;
 
@@ -41,21 +41,21 @@ public class LogicGotoFrame : ActorComponent
 		{
 			float num3 = FlashUtils.myGetDeltaTimeInMs();
 			// Scales steps by elapsed time over one 60 fps frame; at 33 ms and spd 1 that gives
-			// about 2000 steps.
+			// about 2 steps.
 			num2 *= num3 / ONE_FRAME_IN_MS;
 			Debug.Log("mod : " + num2 + "/" + num3);
 		}
 		if (visualMc.currentFrame < frame)
 		{
-			// Steps can go past frame; the next update walks back.
-			for (num = 0; (float)num < num2; num++)
+			// Steps stop once frame is reached.
+			for (num = 0; (float)num < num2 && visualMc.currentFrame < frame; num++)
 			{
 				visualMc.nextFrame();
 			}
 		}
 		else if (visualMc.currentFrame > frame)
 		{
-			for (num = 0; (float)num < num2; num++)
+			for (num = 0; (float)num < num2 && visualMc.currentFrame > frame; num++)
 			{
 				visualMc.prevFrame();
 			}
