@@ -6,6 +6,7 @@ class LogicLoadAllAssetOfMap {
 
     float timeAtStart;
     public Callback callbackOnEnd;
+    bool isEndCalled;
 
     ModelMap modelMap;
 
@@ -16,6 +17,7 @@ class LogicLoadAllAssetOfMap {
 
     public void startLoading() {
         timeAtStart = UnityEngine.Time.time;
+        isEndCalled = false;
         loadAllFla();
     }
 
@@ -41,11 +43,12 @@ class LogicLoadAllAssetOfMap {
     }
 
     private void onSongLoaded() {
-        // Each song reports separately; only the call that sees everything loaded goes on, but
-        // more than one such call can still invoke callbackOnEnd again.
-        if (!isAllAssetLoaded()) {
+        // Each song reports separately; only the first call that sees everything loaded goes on,
+        // so callbackOnEnd is invoked once.
+        if (isEndCalled || !isAllAssetLoaded()) {
             return;
         }
+        isEndCalled = true;
         if (this.callbackOnEnd != null) {
             this.callbackOnEnd.call();
         }
