@@ -171,6 +171,7 @@ public class LogicMapCavernFirstTriangleCage : GameEffect
 		// Applied both at the end of the cutscene and from refresh, so it must leave the same
 		// state on both paths.
 		this.linkToActivate.isEnabled = true;
+		this.cageHit = 3;
 		this.renderComponent.animView.visual.visible = false;
 		this.GetFriendRenderer.animView.visual.visible = true;
 		this.GetFriendRenderer.animView.gotoAndStopLastFrame();
