@@ -118,7 +118,7 @@ public class LogicMapCavernFriendHelpYou : GameEffect
 		// canJump and the idle animation both depend only on CAVERN_5 being completed, and refresh
 		// resets them each time it runs.
 		this.canJump = nodeOfSong.metaSongProgress.isCompleted();
-		this.parent.visible = false;
+		this.parent.visible = this.canJump;
 		if (nodeOfSong.metaSongProgress.isCompleted())
 		{
 			this.GetFriendCompleted();
