@@ -47,6 +47,10 @@ public class LogicMapIndustry_CollisionPart : ActorComponent
 		this.p.y = 0f;
 		this.p = this.visual.localToGlobal(this.p);
 		this.p = CameraFlash.mainCamera.getCoordInWorld(this.p.x, this.p.y);
+		if (this.hero == null)
+		{
+			this.hero = this.logic.logicMap.actorMapLogic.heroCursor;
+		}
 		float dx = this.p.x - this.hero.px;
 		float dy = this.p.y - this.hero.py;
 		if (dx * dx + dy * dy < this.dist)
