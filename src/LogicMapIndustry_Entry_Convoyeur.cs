@@ -200,6 +200,7 @@ public class LogicMapIndustry_Entry_Convoyeur : LogicCompleteNode
     private void AfterFriendAnim()
     {
         logicMapIndustry_Entry.logicNavigateInMap.enabled = true;
+        logicCam.enabled = false;
         logicMapIndustry_Entry.actorMapLogic.cameraLogic.followHero();
         logicMapIndustry_Entry.logicCamStatic.enabled = true;
         logicFrame_PlatformLong.frame = logicFrame_PlatformLong.visualMc.totalFrames;
