@@ -100,9 +100,8 @@ class BoatPushedWaterWithMovieClip : ActorComponent {
     void updatePos() {
         lastPos.x = crntPos.x;
         lastPos.y = crntPos.y;
-        // crntPos is reused as the local point to convert, so the previous world position is fed
-        // back in as a local offset.
-        crntPos = visual.localToGlobal(crntPos);
+        // The visual's local origin is converted to a global point, then to world coordinates.
+        crntPos = visual.localToGlobal(new Point());
         Point worldPos = CameraFlash.mainCamera.getCoordInWorld(crntPos.x, crntPos.y);
         crntPos.x = worldPos.x;
         crntPos.y = worldPos.y;
