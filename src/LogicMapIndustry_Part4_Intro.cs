@@ -280,6 +280,8 @@ public class LogicMapIndustry_Part4_Intro : ActorComponent {
         logicMap.logicNavigateInMap.enabled = true;
         logicMap.actorMapLogic.heroCursor.heroRenderer.Show(true);
         logicMap.logicCamStatic.enabled = true;
+        logicMap.actorMapLogic.cameraLogic.enabled = true;
+        logicMap.actorMapLogic.cameraLogic.follow.enabled = true;
 
         logicMap.logicMusic.fadeVolumeBackToNormal();
         logicMap.friendSwitch.ShowFriend();
