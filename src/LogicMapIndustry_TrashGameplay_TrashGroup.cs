@@ -84,7 +84,7 @@ public class LogicMapIndustry_TrashGameplay_TrashGroup : ActorComponent {
 		for (; i < nodeFx.length; i++)
 		{
 			// Every piece is tested even after a hit, since the check may also act on the piece.
-			ret = (ret || nodeFx[i].checkIfTouchSaw(saw));
+			ret = (nodeFx[i].checkIfTouchSaw(saw) || ret);
 		}
 		return ret;
 	}
