@@ -50,15 +50,15 @@ public class LogicMapParadise_Entry : LogicMap
         // while building.
         logicMusic = new LogicMap_ParadiseEntry_MusicSelect(this);
         buildGraph();
+        // Lets the camera follow climb up to 2000 while the intro plays; KillBoss.Complete resets
+        // it to 0.
+        actorMapLogic.cameraLogic.follow.maxY = 2000;
         // Needs the graph from buildGraph, since the wall link and the boss node come from trail
         // indices.
         buildAnimations();
         buildWater();
         colorEffectBG = false;
         tk2dCamera.Instance.ScreenCamera.backgroundColor = InitialColor;
-        // Lets the camera follow climb up to 2000 while the intro plays; KillBoss.Complete resets
-        // it to 0.
-        actorMapLogic.cameraLogic.follow.maxY = 2000;
 
     }
 
