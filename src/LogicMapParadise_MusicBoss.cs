@@ -64,6 +64,8 @@ public class LogicMapParadise_MusicBoss : ActorComponent
         
         float p = musicParadiseBoss.sfxViewDynamic.position;
 
+        checkForDeisgnByThisGlitch(p);
+
         if(logicBeatSfx.enabled == true && p >= 92563f)
         {
             logicBeatSfx.enabled = false;
