@@ -22,6 +22,7 @@ public class LogicMapVolcan_CollisionBoat : ActorComponent {
 		// Each child must be a MovieClip; parts are updated from here, not added as components.
 		for (int i = 0; i < visual.numChildren; i++) {
 			LogicMapVolcan_CollisionBoatPart newCol = new LogicMapVolcan_CollisionBoatPart (this, visual.getChildAt (i) as MovieClip);
+			newCol.start ();
 			allCols.push (newCol);
 		}
     }
