@@ -45,7 +45,7 @@ public class LogicMapVolcan_Elevator : LogicMap
     private Boolean InRewind = false;
     private Boolean InMidRewind;
 
-    private List<LogicMapVolcan_Elevator_LavaVerticalAttack> allLavaVerticalAttacks;
+    private List<LogicMapVolcan_Elevator_LavaVerticalAttack> allLavaVerticalAttacks = new List<LogicMapVolcan_Elevator_LavaVerticalAttack>();
 
     private LogicMapVolcan_Elevator_Music logicMusic;
     public LogicMapCavernCamBreath logicCamBreath;
