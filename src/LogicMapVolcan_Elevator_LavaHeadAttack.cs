@@ -80,6 +80,8 @@ class LogicMapVolcan_Elevator_LavaHeadAttack : ActorComponent
         if (LogicDestroyOutsideOfCamBounds.isOutsideOfScreen(fxHead, 100, 100))
         {
             destroyAndRemoveFromActor();
+            if (callback != null)
+                callback.call();
         }
     }
 }
