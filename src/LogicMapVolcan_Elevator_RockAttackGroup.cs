@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Chooses which elevator nodes to attack so that the same node is never targeted twice at once.
@@ -8,6 +9,7 @@ class LogicMapVolcan_Elevator_RockAttackGroup {
 	private VectorFlash<MetaMapNode> allNodes;
 	private int numAtk;
 	private bool inSpecialAttack;
+	private HashSet<MetaMapNode> busyNodes = new HashSet<MetaMapNode>();
 
 	public LogicMapVolcan_Elevator_RockAttackGroup(LogicMapVolcan_Elevator pLogicMapVolcan_Elevator) {
 		logicMap = pLogicMapVolcan_Elevator;
@@ -59,6 +61,7 @@ class LogicMapVolcan_Elevator_RockAttackGroup {
 		rockAtk.endCallback = new Callback<LogicMapVolcan_Elevator_RockAttack> (onEnd, rockAtk);
 		// Node is removed until its attack ends and onEnd puts it back.
 		allNodes.remove (node);
+		busyNodes.Add (node);
 	}
 
 	MetaMapNode pickUp()
@@ -85,14 +88,16 @@ class LogicMapVolcan_Elevator_RockAttackGroup {
 	private void AfterAttack()
     {
 		inSpecialAttack = false;
-		// Rebuilding the list also drops any nodes still held by rocks in flight.
+		// The list is rebuilt without the nodes still held by rocks in flight.
 		reset ();
+		foreach (MetaMapNode busy in busyNodes) allNodes.remove (busy);
 	}
 
 	VectorFlash<MetaMapNode> temp = new VectorFlash<MetaMapNode>();
 
 	void onEnd (LogicMapVolcan_Elevator_RockAttack attack)
     {
+		busyNodes.Remove (attack.nodeToAttack);
 		allNodes.addIfNotIn(attack.nodeToAttack);
 	}
 
@@ -105,6 +110,7 @@ class LogicMapVolcan_Elevator_RockAttackGroup {
 	public void destroyAllRemainingRocks()
     {
 		logicMap.actor.destroyAndRemoveAllComponent (typeof(LogicMapVolcan_Elevator_RockAttack));
+		busyNodes.Clear ();
 		logicMap.actor.destroyAndRemoveAllComponent (typeof(LogicMapVolcan_Elevator_LavaHeadAttack));
 		logicMap.actor.destroyAndRemoveAllComponent (typeof(LogicMapVolcan_Elevator_LavaVerticalAttack));
 	}
