@@ -198,9 +198,9 @@ public class LogicMapVolcan_Part2_PlatformPath03 : ActorComponent {
 			tempPoint.x = mc.x;
 			tempPoint.y = mc.y;
 			tempPoint = mc.GetDepthPos(tempPoint, 2);
-			// Any depth y of -1950 or more counts as falling. That threshold is far lower than
-			// PlatformPath02's 350.
-			if (tempPoint.y >= -1950) {
+			// Any depth y of 350 or more counts as falling, the same threshold as
+			// PlatformPath02.
+			if (tempPoint.y >= 350) {
 				platformRow.goUpLink.isEnabled = true;
 				platformRow.Fall();
 				if (platformRow.exitLink != null) {
