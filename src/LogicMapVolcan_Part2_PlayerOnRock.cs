@@ -176,6 +176,7 @@ public class LogicMapVolcan_Part2_PlayerOnRock : ActorComponent {
         logicMapVolcan_Part2.actorMapLogic.cameraLogic.enabled = true;
         logicMapVolcan_Part2.actorMapLogic.cameraLogic.follow.enabled = true;
         logicMapVolcan_Part2.logicCamStatic.enabled = true;
+        logicCam.enabled = false;
 
     }
 }
