@@ -37,6 +37,12 @@ public class LogicMapWorld : LogicMap
         metaMapGraph.startingNode = createAndAddNode("lvl0");
         MetaMapNode helicoStation = createAndAddHeliport("lvl_heliport0", helico);
         MetaMapNode boatStation = createAndAddBoat("lvl_boat0", boat);
+        createAndAddNode("lvl1");
+        createAndAddNode("lvl2");
+        createAndAddNode("lvl3");
+        createAndAddNode("lvl4");
+        createAndAddNode("lvl5");
+        createAndAddNode("lvl6");
 
         // Links use node names, so every name here must match a node already in the graph.
         metaMapGraph.createAndAddLink_DEPRECATED("lvl0", "lvl1");
