@@ -186,9 +186,9 @@ public class LogicMap_Music : ActorComponent
 		{
 			return;
 		}
-		// Integer division runs first, so any frame count under 60 adds nothing; 90 frames gives
-		// 90 / 60 = 1, times 1000 = 1000, not 1500.
-		int num = frame / 60 * 1000;
+		// Frames are converted at 60 per second without truncation; 90 frames gives
+		// 90 / 60 = 1.5, times 1000 = 1500.
+		float num = frame / 60f * 1000f;
 		this.musicComponent.sfxViewDynamic.position += num;
 	}
 
@@ -258,6 +258,10 @@ public class LogicMap_Music : ActorComponent
 
 	internal void fadeVolumeBackToNormal(int frame)
 	{
+		if (this.musicComponent == null)
+		{
+			return;
+		}
 		this.musicComponent.fadeTo(1f, frame);
 	}
 
