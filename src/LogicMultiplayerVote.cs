@@ -239,6 +239,13 @@ public class LogicMultiplayerVote : LogicChallengeVote {
             serverTimeout = null;
         }
 
+        if(serverVotes == null) {
+            serverVotes = new Hashtable();
+        }
+        if(votedPlayerList == null) {
+            votedPlayerList = new List<ulong>();
+        }
+
         int winnerVotes = 0;
         List<string> winnerCandidates = new List<string>();
         string winnerResult = "";
@@ -253,6 +260,12 @@ public class LogicMultiplayerVote : LogicChallengeVote {
             else if (numVotes == winnerVotes) {
                 winnerCandidates.Add((string) entry.Key);
             }
+        }
+
+        if(winnerCandidates.Count == 0) {
+            winnerCandidates.Add(CurrentSongVote1.id);
+            winnerCandidates.Add(CurrentSongVote2.id);
+            winnerCandidates.Add(CurrentSongVote3.id);
         }
 
         if(winnerCandidates.Count > 1) {
