@@ -81,7 +81,7 @@ public class LogicRewind_Volcan : ActorComponent {
         }
         else if (phase == 1)
         {
-            if (this.rowsToMove != null && this.totalMove < this.rewindDistance)
+            if (this.totalMove < this.rewindDistance)
             {
                 // Speed grows by 10% per frame from 1. After 50 frames it is about 117 units per
                 // second, so the rewind picks up speed sharply.
@@ -92,7 +92,7 @@ public class LogicRewind_Volcan : ActorComponent {
                 {
                     move = this.rewindDistance - this.totalMove;
                 }
-                for (int i = 0; i < this.rowsToMove.Count; ++i)
+                for (int i = 0; this.rowsToMove != null && i < this.rowsToMove.Count; ++i)
                 {
                     this.rowsToMove[i].rowVisual.y -= move;
                 }
