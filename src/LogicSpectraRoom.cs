@@ -12,6 +12,8 @@ public class LogicSpectraRoom : ActorComponent
 
     private int index;
 
+    private bool started;
+
     public LogicSpectraRoom(Spawn pFxSpectraStage, MovieClip pVisual, int i)
     {
         index = i;
@@ -48,9 +50,9 @@ public class LogicSpectraRoom : ActorComponent
     private int getRandomFrame()
     {
         float rd = MyMath.randomFromMetaSpawn(fxSpectraStage.metaSpawn, index);
-        // Maps rd in [0,1) to frames 1..totalFrames; with 6 frames and rd 0.5, floor(2) + 1 gives
-        // frame 3.
-        int frame = (int)(MathFlash.floor(rd * visual.totalFrames - 1f) + 1f);
+        // Maps rd in [0,1) to frames 1..totalFrames; with 6 frames and rd 0.5, floor(3) + 1 gives
+        // frame 4.
+        int frame = (int)(MathFlash.floor(rd * visual.totalFrames) + 1f);
         return frame;
     }
 
@@ -68,12 +70,17 @@ public class LogicSpectraRoom : ActorComponent
         if (null != warningHitMc)
         {
             logicRoomHit = new LogicSpectraRoomHit(warningHitMc);
+            if (started)
+            {
+                actor.addComponent(logicRoomHit);
+            }
         }
     }
 
     public override void start()
     {
         base.start();
+        started = true;
         actor.addComponent(logicGoto);
         if (null != logicRoomHit)
         {
