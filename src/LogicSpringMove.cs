@@ -45,7 +45,10 @@ public class LogicSpringMove : ActorComponent
 		}
 		prct = 1f;
 		actor.py = getY();
-		actor.physicComponent.vy = 0f;
+		if (actor.physicComponent != null)
+		{
+			actor.physicComponent.vy = 0f;
+		}
 		actor.renderComponent.animView.rotation = 0f;
 		if (callbackOnEnd != null)
 		{
