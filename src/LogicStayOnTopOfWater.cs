@@ -35,8 +35,7 @@ class LogicStayOnTopOfWater : ActorComponent {
 	void calculatePos() {
 		posInWorld.x = 0;
 		posInWorld.y = 0;
-		// World position is used to test against the water, while the correction below uses local
-		// visual.x and visual.y.
+		// World position is used both to test against the water and to compute the correction below.
 		posInWorld = FlashUtils.localToGlobal( visual, posInWorld );
 	}
 	void checkIfLowerThanWater() {
@@ -44,8 +43,8 @@ class LogicStayOnTopOfWater : ActorComponent {
 		if( fxWater == null ) return;
 
 		if( isLowerThanWater() ) { 
-			float waterAtX = fxWater.getHeightAt( visual.x );
-			visual.y += (waterAtX - visual.y) * 0.9f;
+			float waterAtX = fxWater.getHeightAt( posInWorld.x );
+			visual.y += (waterAtX - posInWorld.y) * 0.9f;
 		}
 	}
 
