@@ -81,9 +81,9 @@ public class LogicTriangleBunch : ActorComponent
     {
         int i = -1;
         bool gotShooting = false;
-        while (!gotShooting)
+        while (!gotShooting && triangleList.Length > 0)
         {
-            // Loops until shootAt succeeds, which with no triangles never happens. numFall rises
+            // Loops until shootAt succeeds; with no triangles it does not loop. numFall rises
             // on each try, so the seed changes.
             i = Utils.pickIntBetween(MyMath.randomFromMetaSpawn((actor as Spawn).metaSpawn, numFall), 0f, triangleList.length - 1);
             gotShooting = shootAt(i);
