@@ -49,11 +49,11 @@ public class LogicUnitTest_SomehowIntelligent : ActorComponent {
             if(mp == null)continue;
             
             HeroAI_SomehowIntelligent hai = h.getComponent<HeroAI_SomehowIntelligent>();
-            // return, not continue: the first hero that may not have AI stops the scan, so later
-            // heroes in the list are not checked during this update.
+            // continue, not return: a hero that may not have AI is skipped, so later
+            // heroes in the list are still checked during this update.
             if (!this.canPlayerPlayerAI(mp)) {
                 removeAIIfHasit(h);
-                return;
+                continue;
             }
             if (hai == null) {
                 h.addComponent(new HeroAI_SomehowIntelligent());
