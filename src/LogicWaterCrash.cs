@@ -77,8 +77,12 @@ internal class LogicWaterCrash : ActorComponent
 		this.simpleTimer.update();
 		if (this.simpleTimer.isCompleted())
 		{
-			// The last frame may stop just short of the originals, since the component is removed
-			// before progress reaches 1.
+			// The last eased frame may stop just short of the originals, so they are written
+			// exactly before the component is removed.
+			this.fxWater.revolutionWidth = this.revolutionWidth;
+			this.fxWater.revolutionHeight = this.revolutionHeight;
+			this.fxWater.waveRotate.speedRotY = this.waveRotateSpeedRotY;
+			this.fxWater.waterRotate.speedRotY = this.waterRotateSpeedRotY;
 			base.destroyAndRemoveFromActor();
 			return;
 		}
