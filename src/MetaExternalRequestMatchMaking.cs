@@ -35,9 +35,16 @@ public class MetaExternalRequestMatchMaking : MetaExternalRequest
             m_MatchMaker.UnregisterErrorCallback(m_ErrorCallback);
             m_ErrorCallback = null;
         }
-        // Since m_ErrorCallback is nulled above and never recreated, a cleared instance no longer
-        // receives matchmaker errors.
+        // m_ErrorCallback is nulled above and is recreated when the next matchmaking call starts.
         base.clear();
+    }
+
+    private void ensureErrorCallback()
+    {
+        if (m_ErrorCallback != null)
+            return;
+        m_ErrorCallback = new Callback<bool, int>(OnMatchmakerError);
+        m_MatchMaker.RegisterErrorCallback(m_ErrorCallback);
     }
 
     private void OnMatchmakerError(bool critical, int errorCode)
@@ -52,6 +59,7 @@ public class MetaExternalRequestMatchMaking : MetaExternalRequest
     {
         if (m_MatchMaker == null)
             return;
+        ensureErrorCallback();
         m_MatchMaker.GetRoomList(new Callback<List<MultiplayerRoomData>>(OnRoomListToJoin));
     }
 
@@ -88,6 +96,7 @@ public class MetaExternalRequestMatchMaking : MetaExternalRequest
     {
         if (m_MatchMaker == null)
             return;
+        ensureErrorCallback();
         m_MatchMaker.JoinRandomRoom(GenerateSeed(), PlayerManager.instance.getNumLocalPlayers(), new Callback<MultiplayerRoomData>(OnRoomJoined));
     }
 
@@ -95,6 +104,7 @@ public class MetaExternalRequestMatchMaking : MetaExternalRequest
     {
         if (m_MatchMaker == null)
             return;
+        ensureErrorCallback();
         this.startTimer();
         m_MatchMaker.GetRoomList(numPlayers, new Callback<List<MultiplayerRoomData>>(OnListRooms));
     }
@@ -135,6 +145,7 @@ public class MetaExternalRequestMatchMaking : MetaExternalRequest
     {
         if (m_MatchMaker == null)
             return;
+        ensureErrorCallback();
         m_MatchMaker.CreateRoom(1, GenerateSeed(), privateRoom, new Callback<MultiplayerRoomData>(OnRoomCreated));
     }
 
@@ -142,6 +153,7 @@ public class MetaExternalRequestMatchMaking : MetaExternalRequest
     {
         if (m_MatchMaker == null)
             return;
+        ensureErrorCallback();
         m_MatchMaker.CreateCommunityRoom(1, GenerateSeed(), roomName, password, new Callback<MultiplayerRoomData>(this.OnRoomCreated));
     }
 
@@ -149,6 +161,7 @@ public class MetaExternalRequestMatchMaking : MetaExternalRequest
     {
         if (m_MatchMaker == null)
             return;
+        ensureErrorCallback();
         this.startTimer();
         if (validate)
         {
@@ -168,6 +181,7 @@ public class MetaExternalRequestMatchMaking : MetaExternalRequest
     {
         if (m_MatchMaker == null)
             return;
+        ensureErrorCallback();
         m_MatchMaker.GetUserRoom(userId, new Callback<List<MultiplayerRoomData>>(OnUserRoom));
     }
 
@@ -175,6 +189,7 @@ public class MetaExternalRequestMatchMaking : MetaExternalRequest
     {
         if (m_MatchMaker == null)
             return;
+        ensureErrorCallback();
         m_MatchMaker.GetRoomList(new Callback<List<MultiplayerRoomData>>(OnRoomList));
     }
 
@@ -182,6 +197,7 @@ public class MetaExternalRequestMatchMaking : MetaExternalRequest
     {
         if (m_MatchMaker == null)
             return;
+        ensureErrorCallback();
         m_MatchMaker.GetFriendsRoomList(new Callback<List<MultiplayerRoomData>>(OnRoomList));
     }
 
@@ -189,6 +205,7 @@ public class MetaExternalRequestMatchMaking : MetaExternalRequest
     {
         if (m_MatchMaker == null)
             return;
+        ensureErrorCallback();
         m_MatchMaker.GetCommunityRoomList(searchString, new Callback<List<MultiplayerRoomData>>(OnRoomList));
     }
 
