@@ -18,8 +18,7 @@ public class MetaMapNodeProgress {
 	}
 
 	/// <summary>
-	/// Writes hasBeenActivated under the key "newlyCompleted", but decode reads "hasBeenActivated",
-	/// so the flag does not round-trip through this pair.
+	/// Writes hasBeenActivated under the key "newlyCompleted", which decode reads back.
 	/// </summary>
 	public Hashtable encode() {
 		saveData["hasBeenReached"] = hasBeenReached;
@@ -36,6 +35,6 @@ public class MetaMapNodeProgress {
 		}
 
 		hasBeenReached = FlashUtils.myParseBool(loadData["hasBeenReached"]);
-		hasBeenActivated = FlashUtils.myParseBool(loadData["hasBeenActivated"]);
+		hasBeenActivated = FlashUtils.myParseBool(loadData["newlyCompleted"]);
 	}
 }
