@@ -14,6 +14,8 @@ public class MetaPlayList{
 
 	private MetaPlayList metaPlayListToCompare;
 
+	private Dictionary<ModelStoryCheckpoint, double> randomKeys = new Dictionary<ModelStoryCheckpoint, double>();
+
 	public MetaPlayList(){
 
 	}
@@ -95,9 +97,8 @@ public class MetaPlayList{
 	}
 
 	int sortRandom(ModelStoryCheckpoint a, ModelStoryCheckpoint b){
-		// Returns a random order, which breaks comparer consistency, so the resulting shuffle
-		// depends on how the sort uses it.
-		return MathFlash.random() < .5 ? 1 : -1;
+		// Orders by the random keys drawn in randomizeOrder, so answers stay consistent during a sort.
+		return randomKeys[a].CompareTo (randomKeys[b]);
 	}
 
 	internal static MetaPlayList DEBUG_createDummy(int numSong)
@@ -194,6 +195,9 @@ public class MetaPlayList{
 	}
 
 	public void randomizeOrder(){
+		randomKeys.Clear ();
+		for (int i = 0; i < modelSongList.Length; i++)
+			randomKeys[modelSongList[i]] = MathFlash.random();
 		modelSongList.sort (sortRandom);
 	}
 
