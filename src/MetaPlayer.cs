@@ -311,8 +311,8 @@ public class MetaPlayer
         {
             return true;
         }
-        // An axis inactive time of 0 on both move axes counts as moving.
-        if (this.rewiredPlayer.GetAxisTimeInactive(ModelControlActionEnum.AXIS_MOVE_X.id) == 0f && this.rewiredPlayer.GetAxisTimeInactive(ModelControlActionEnum.AXIS_MOVE_Y.id) == 0f)
+        // An axis inactive time of 0 on either move axis counts as moving.
+        if (this.rewiredPlayer.GetAxisTimeInactive(ModelControlActionEnum.AXIS_MOVE_X.id) == 0f || this.rewiredPlayer.GetAxisTimeInactive(ModelControlActionEnum.AXIS_MOVE_Y.id) == 0f)
         {
             return true;
         }
