@@ -78,11 +78,11 @@ if (modelPlayerFirework.isNull) { modelPlayerFirework = ModelPlayerFireworkEnum.
 }
 
 /// <summary>
-/// This returns the model's default skin, not the selected modelPlayerShape.
+/// This returns the selected modelPlayerShape.
 /// </summary>
 public ModelPlayerShape GetShape()
 {
-return modelPlayer.defaultSkin;
+return modelPlayerShape;
 }
 
 public void SelectNextShape()
@@ -113,7 +113,7 @@ modelPlayerShape = ModelPlayerShapeEnum.ALL[selectedShapeIndex];
 }
 public ModelPlayerTrail GetTrail()
 {
-return modelPlayer.defaultTrail;
+return modelPlayerTrail;
 }
 
 public void SelectNextTrail()
