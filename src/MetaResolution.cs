@@ -100,6 +100,7 @@ public class MetaResolution  {
 		MetaResolution testMetaRes = new MetaResolution();
 		testMetaRes.width       = width;
 		testMetaRes.height      = height;
+		testMetaRes.showRefreshRatesToo = showRefreshRatesToo;
 		testMetaRes.refreshRate = 60; 
 		
 		if(testMetaRes.isResolutionValid())
