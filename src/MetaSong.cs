@@ -87,6 +87,8 @@ public class MetaSong : ScriptableObject
                 i--;
             }
         }
+        sortByTimeAndSetIndex();
+        feedCheckPointList();
     }
 
     public float getPrctInSong(int ms)
