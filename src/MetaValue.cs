@@ -105,6 +105,7 @@ public class MetaValue
 		bakedBool = false;
 		bakedNumber = 0;
 		canBeBaked = true;
+		bake();
 	}
 
 	public void setValueAsNumber(float n)
