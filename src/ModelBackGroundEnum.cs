@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ModelBackGroundEnum {
     /// <summary>
-    /// Never incremented here, so getNum returns 0 rather than ALL's length.
+    /// Never incremented here; getNum returns ALL's length instead.
     /// </summary>
     private static int _id = 0;
     public static VectorFlash<ModelBase> ALL= new VectorFlash<ModelBase>();
@@ -139,6 +139,6 @@ public class ModelBackGroundEnum {
     }
 
     public static int getNum() {
-        return _id;
+        return ALL.length;
     }
 }
