@@ -143,9 +143,9 @@ public class ModelControllerMapEnum
     public static ModelControllerButton RIGHT_THUMB = create("rightThumb", ModelControllerButtonTypeEnum.BUTTON, ModelControllerMap.RIGHT_THUMB);
 
     // ------> ANALÓGICO ESQUERDO
-    public static ModelControllerButton LEFT_THUMB_UP = create("leftThumbUp", ModelControllerButtonTypeEnum.AXIS_NEGATIVE, 0);
+    public static ModelControllerButton LEFT_THUMB_UP = create("leftThumbUp", ModelControllerButtonTypeEnum.AXIS_NEGATIVE, 1);
     public static ModelControllerButton LEFT_THUMB_RIGHT = create("leftThumbRight", ModelControllerButtonTypeEnum.AXIS_POSITIVE, 0);
-    public static ModelControllerButton LEFT_THUMB_DOWN = create("leftThumbDown", ModelControllerButtonTypeEnum.AXIS_POSITIVE, 0);
+    public static ModelControllerButton LEFT_THUMB_DOWN = create("leftThumbDown", ModelControllerButtonTypeEnum.AXIS_POSITIVE, 1);
     public static ModelControllerButton LEFT_THUMB_LEFT = create("leftThumbLeft", ModelControllerButtonTypeEnum.AXIS_NEGATIVE, 0);
 
     public ModelControllerMapEnum() { }
