@@ -144,6 +144,6 @@ public class ModelParamEnum
 
 	public static int getNum()
 	{
-		return _id;
+		return ALL.length;
 	}
 }
