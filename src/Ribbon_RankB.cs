@@ -13,7 +13,8 @@ class Ribbon_RankB : RibbonBase
 
     public override void Clear()
     {
-        // numDeath is not reset here, so deaths carry over across Clear calls.
+        // numDeath is reset here, so each run starts with no deaths counted.
+        numDeath = 0;
         isCompleted = true;
     }
 
