@@ -54,7 +54,7 @@ public class Shockwave : Spawn
 
         // The hit circle is offset from the actor position along the side angle minus 90, scaled
         // by the current size, so it follows the visible front as the wave grows.
-        float cX = px + 100f + MyMath.myCos(logicSides.angle - 90) * 50 * size;
+        float cX = px + MyMath.myCos(logicSides.angle - 90) * 50 * size;
         float cY = py + MyMath.mySin(logicSides.angle - 90) * 25 * size;
 
         float vx = MyMath.myCos(logicSides.angle + 90) * 50 * size;
