@@ -70,7 +70,7 @@ private void finishAnim()
 	shakeLine.destroyAndRemoveFromActor();
 	music.sfxViewDynamic.playbackSpeed = 1;
 	GameSpeed.speed = 1;
-	if(fxBackground.fake3d != null)
+	if(fxBackground != null && fxBackground.fake3d != null)
 		fxBackground.fake3d.physicComponent.vx = music.sfxViewDynamic.playbackSpeed * ParallaxFake3d.speed;
 	if (callbackOnBack != null)
 		callbackOnBack.call();
