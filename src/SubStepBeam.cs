@@ -26,7 +26,9 @@ public class SubStepBeam : BeamOnCamEdge
     {
         base.onWarningTimeComplete();
 
-        // Horizontal beams skip the wave, the particles and enabling damage.
+        this.canDoDamage = true;
+
+        // Horizontal beams skip the wave and the particles.
         if (modelSide.isHorizontal)
         {
             return;
