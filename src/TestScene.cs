@@ -54,7 +54,7 @@ public class TestScene : GameScene {
 		base.destroy();
 		// Iterating backwards keeps RemoveAt from shifting the items that are still waiting to be
 		// visited.
-		for (int i = allBG.Count - 1; i >= 0; i--) {
+		for (int i = (allBG != null ? allBG.Count : 0) - 1; i >= 0; i--) {
 			GameEffect fx = allBG[i];
 			fx.destroy();
 			allBG.RemoveAt(i);
