@@ -12,10 +12,10 @@ using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 public class UI_Options_Controls : UIOption_Panel
 {
   private ViewOptionControlMap viewOptionControlMap;
-  public ButtonSelectGroup buttonSelectGroup;
+  public ButtonSelectGroup buttonSelectGroup = new ButtonSelectGroup();
   public float scrollSpeed;
   private EffectGotoEaseOutUI logicGoto;
-  private VectorFlash<ViewOptionControlTypePlayer> viewsControlPlayer;
+  private VectorFlash<ViewOptionControlTypePlayer> viewsControlPlayer = new VectorFlash<ViewOptionControlTypePlayer>();
   private ViewOptionContent optionContent;
 
 
