@@ -157,9 +157,11 @@ public class UI_Options_Settings : UIOption_Panel
         if (buttonSelect.selectedButton == musicBtn)
         {
             metaGameSettings.setMusicVolume(prct);
+            anySettingChanged = true;
         }else if (buttonSelect.selectedButton == sfxBtn)
         {
             metaGameSettings.setSfxVolume(prct);
+            anySettingChanged = true;
         }
         refresh();
     }
@@ -233,9 +235,11 @@ public class UI_Options_Settings : UIOption_Panel
         if (buttonSelect.selectedButton == musicBtn)
         {
             metaGameSettings.setMusicVolume(prct);
+            anySettingChanged = true;
         }else if (buttonSelect.selectedButton == sfxBtn)
         {
             metaGameSettings.setSfxVolume(prct);
+            anySettingChanged = true;
         }else
         {
             checkToToggleSettings(settingMod);
