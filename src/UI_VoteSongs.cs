@@ -54,6 +54,7 @@ public class UI_VoteSongs:UIBase{
 
 	private int previewTime = 2000;
 	private bool hasSelectYourBeatFxFinished;
+	private bool hasStoppedVotes;
 	private UI_SelectYourBeat m_selectBeatUI;
 
 
@@ -164,10 +165,9 @@ public class UI_VoteSongs:UIBase{
 
 	public override void update () {
 		base.update ();
-		// stopVotes runs on every update after completion, so each step in it is repeated each
-		// frame.
+		// stopVotes runs once after completion; later updates skip it.
 		if (viewSongVoteTimer.isTimerCompleted ()) {
-			stopVotes ();
+			if (!hasStoppedVotes) stopVotes ();
 		} else if(viewSongVoteTimer.isTimerRunning ()){
 			checkToPlayWinningSong ();
 		} else {
@@ -247,6 +247,7 @@ public class UI_VoteSongs:UIBase{
 	}
 		
 	private void stopVotes () {
+		hasStoppedVotes = true;
 		viewSongVoteTimer.simpleTimer.enabled = false;
 		actorLogicChallenge.logicChallengeVote.registerVotes();
 		viewSongVote1.stopVoting();
