@@ -89,8 +89,9 @@ class ViewChapterPreviewGroup : ViewBase {
 
     public void setModelChapterTo(ModelChapter modelChapter) {
         // Only the preview of the chapter's own group changes. If that group has no preview,
-        // getFromModelGroup() returns null and the next line would throw.
+        // getFromModelGroup() returns null and nothing changes.
         ViewChapterPreview preview = getFromModelGroup(modelChapter.modelGroup);
+        if (preview == null) return;
         preview.modelChapter = modelChapter;
         preview.refresh();      
     }
