@@ -39,7 +39,7 @@ public class ViewCheckpointProgress : ViewBase {
 	}
 
 	public void quickGotoEnd() {
-		logicGoto.frame = progressCheckPointMc.totalFrames;
+		logicGoto.frame = progressIntroMc.totalFrames;
 		logicGoto.quickGoto();
 		progressCheckPointMc.visible = true;
 	}
