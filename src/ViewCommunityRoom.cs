@@ -82,7 +82,7 @@ public class ViewCommunityRoom : ViewBase {
     }
 
     private void OnCriticalNetworkError() {
-        ui.closeRoomSelector(false);
+        ui.closeCommunityRoomSelector(false);
     }
 
     internal bool isOpen()
