@@ -49,6 +49,7 @@ class ViewMainMenuProgressDJ:ViewBase {
     public override void update() {
         base.update();
         flashAnim.update();
+        checkToChangeAnim();
     }
 
     void changeAnimOnLastFrame() {
