@@ -100,6 +100,7 @@ public class ViewOptionContent : ViewBase {
 
 		if (crntPanel != null) {
 			crntPanel.destroy();
+			crntPanel = null;
 		}
 	}
 
