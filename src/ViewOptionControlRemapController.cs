@@ -140,6 +140,10 @@ public class ViewOptionControlRemapController : ViewBase
     {
 
         ViewOptionControlController view = getViewControlOfBtn(this.optionsControl.buttonSelectGroup.selectedButton);
+        if(view == null)
+        {
+            return this.optionsControl.buttonSelectGroup.selectedButton;
+        }
 
         if(mod<0  
             && this.optionsControl.buttonSelectGroup.selectedButton == view.key2Btn)
