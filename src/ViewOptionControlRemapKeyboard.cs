@@ -138,6 +138,10 @@ public class ViewOptionControlRemapKeyboard : ViewBase
     {
 
         ViewOptionControlKey view = getViewControlOfBtn(this.optionsControl.buttonSelectGroup.selectedButton);
+        if(view == null)
+        {
+            return this.optionsControl.buttonSelectGroup.selectedButton;
+        }
 
         if(mod<0  
             && this.optionsControl.buttonSelectGroup.selectedButton == view.key2Btn)
