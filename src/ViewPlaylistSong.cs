@@ -198,9 +198,12 @@ public class ViewPlaylistSong : ViewBase
 
         // The tick mark and the order number are never shown together, and locked songs never show
         // the tick.
-        songSelected.visible = !orderMc.visible && !isLocked();
+        if (songSelected != null)
+        {
+            songSelected.visible = !orderMc.visible && !isLocked();
 
-        songSelected.gotoAndStop(isSongSelected()?2:1);
+            songSelected.gotoAndStop(isSongSelected()?2:1);
+        }
     }
 
     /// <summary>
