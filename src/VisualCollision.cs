@@ -40,7 +40,7 @@ public class VisualLinkCollision : VisualCollision
             MovieClip m = allMc[i];
 
             // The clip's local origin is converted to global and then to world coordinates.
-            p = m.localToGlobal(p);
+            p = m.localToGlobal(new Point());
             p = CameraFlash.mainCamera.getCoordInWorld(p.x, p.y);
 
             // The radius is half the scaled width: width 30 at scale 2 gives 30.
