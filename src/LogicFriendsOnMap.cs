@@ -121,7 +121,7 @@ public class LogicFriendsOnMap : ActorComponent
         if (num != -1)
         {
             MetaPlayer metaPlayer = PlayerManager.instance.assignControllerToNextPlayer(num);
-            if (!metaPlayer.modelPlayer.isFirstPlayer())
+            if (metaPlayer != null && !metaPlayer.modelPlayer.isFirstPlayer())
             {
                 addFriend(metaPlayer.modelPlayer);
             }
