@@ -93,9 +93,8 @@ public class LogicMusicVolcan_Exit : ActorComponent
 
 	internal void pushMusicByFrame(int frame)
 	{
-		// Integer division runs first, so the result is whole seconds: 1600 frames gives 26 * 1000
-		// = 26000, not about 26667. Anything under 60 frames gives 0.
-		int num = frame / 60 * 1000;
+		// Frames are converted at 60 per second without truncation: 1600 frames gives about 26667.
+		float num = frame / 60f * 1000f;
 		this.viewSfx.sfxViewDynamic.position += (float)num;
 	}
 }
