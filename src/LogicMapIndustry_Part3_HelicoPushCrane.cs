@@ -341,7 +341,7 @@ public class LogicMapIndustry_Part3_HelicoPushCrane : LogicCompleteNode
 		int num = this.friendGlitchMc.currentFrame;
 		while (num == this.friendGlitchMc.currentFrame)
 		{
-			num = MathFlash.floorInt(MathFlash.random() * (float)this.friendGlitchMc.totalFrames - 1f) + 1;
+			num = MathFlash.floorInt(MathFlash.random() * (float)this.friendGlitchMc.totalFrames) + 1;
 		}
 		this.friendGlitchMc.gotoAndStop(num);
 	}
