@@ -9,18 +9,14 @@ public class DemoSceneSongSelector {
 
     static private VectorFlash<ModelStoryCheckpoint> initSongs() {
         VectorFlash<ModelStoryCheckpoint> allSongs = ModelStoryCheckpointEnum.getSongForDemo();
-        allSongs.sort(sortRandom);
+        for (int s = allSongs.length - 1; s > 0; s--) {
+            int j = Utils.pickIntBetween(MathFlash.random(), 0, s);
+            ModelStoryCheckpoint tmp = allSongs[s];
+            allSongs[s] = allSongs[j];
+            allSongs[j] = tmp;
+        }
 
         return allSongs;
-    }
-
-    /// <summary>
-    /// A random comparator gives an uneven shuffle, because results are not consistent across
-    /// comparisons.
-    /// </summary>
-    static int sortRandom(ModelStoryCheckpoint a,ModelStoryCheckpoint b) {
-        float r = MathFlash.random();
-        return r < 0.5f ? -1 : 1;
     }
 
     /// <summary>
