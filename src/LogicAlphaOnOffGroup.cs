@@ -39,18 +39,17 @@ public class LogicAlphaOnOffGroup : ActorComponent
         }
     }
 
-    private int sortRandom(LogicAlphaOnOff a, LogicAlphaOnOff b)
-    {
-        // Comparison returns a random order for the sort; the result is a shuffle, not a stable
-        // order.
-        return MathFlash.random() > 0.5f ? -1 : 1;
-    }
-
     public void randomlyPutOnWithDelay(int delay)
     {
         // Shuffles, hides everything instantly, then switches each visual on i*delay later: with
         // delay 25, the fourth comes on at 75.
-        logics.sort(sortRandom);
+        for (int s = logics.length - 1; s > 0; s--)
+        {
+            int j = Utils.pickIntBetween(MathFlash.random(), 0, s);
+            LogicAlphaOnOff tmp = logics[s];
+            logics[s] = logics[j];
+            logics[j] = tmp;
+        }
         setAllOn(false);
         quickGotoAll();
         for (int i = 0; i < logics.length; i++)
