@@ -92,14 +92,15 @@ public class LogicBoss2OutroRain : ActorComponent
        }
     }    
 
-    private int sortRandom(Actor a, Actor b)
-    {
-        return MathFlash.random() > 0.5f ? -1 : 1;
-    }
-
     public void mergeCenter()
     {
-        triangleList.sort(sortRandom);
+        for (int s = triangleList.length - 1; s > 0; s--)
+        {
+            int j = Utils.pickIntBetween(MathFlash.random(), 0, s);
+            FxBoss2TriangleBlue tmp = triangleList[s];
+            triangleList[s] = triangleList[j];
+            triangleList[j] = tmp;
+        }
         for (int i = 0; i < triangleList.length; i++)
         {
             var t = triangleList[i];
