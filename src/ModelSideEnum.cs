@@ -104,11 +104,8 @@ public class ModelSideEnum{
 		}		
 		return NULL;
 	}
-	/// <summary>
-	/// _id is never incremented, so this always returns 0.
-	/// </summary>
 	public static int getNum()
 	{
-		return _id;
+		return ALL.length;
 	}
 }
