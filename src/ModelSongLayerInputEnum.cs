@@ -34,11 +34,8 @@ public class ModelSongLayerInputEnum{
 		}
 		return NULL;		
 	}
-	/// <summary>
-	/// _id is never incremented, so this returns 0 and not the number of entries in ALL.
-	/// </summary>
 	public static int getNum()
 	{
-		return _id;
+		return ALL.length;
 	}	
 }
