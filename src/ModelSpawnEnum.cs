@@ -336,9 +336,6 @@ public class ModelSpawnEnum
     public static ModelSpawn LASER_4 = create("Laser4", 95, () => Laser4.create(), 2000f, 1000f, new ModelParam[] { ModelParamEnum.POSITION, ModelParamEnum.ROTATION_OFFSET, ModelParamEnum.SIZE.cloneWithDefaultValue("100"), ModelParamEnum.AUTO_SHAKE_CAM.cloneWithDefaultValue("true"), ModelParamEnum.ROTRATE_ITSELF_SPEED.cloneWithDefaultValue("0") }, true);
     public static ModelSpawn SAW_ON_RAIL = create("SawOnRail", 97, () => SawOnRail.create(), 0f, 0f, new ModelParam[] { ModelParamEnum.POSITION, ModelParamEnum.SIZE.cloneWithDefaultValue("100"), ModelParamEnum.DIRECTION.cloneWithDefaultValue("0"), ModelParamEnum.SPEED.cloneWithDefaultValue("5"), ModelParamEnum.SHOW_WARNING.cloneWithDefaultValue("true"), ModelParamEnum.ROTATION_OFFSET, ModelParamEnum.SPEED_ROTATE.cloneWithDefaultValue("3"), ModelParamEnum.WIDTH_ROTATE.cloneWithDefaultValue("100"), ModelParamEnum.ROTRATE_ITSELF_SPEED.cloneWithDefaultValue("0"), ModelParamEnum.WARNING_DO_DMG.cloneWithDefaultValue("false") }, true);
 
-    /// <summary>
-    /// Returned by getNum. Nothing shown in this class changes it.
-    /// </summary>
     private static int _id = 0;
     /// <summary>
     /// Registers a new entry and returns it. The index comes from ALL.length before the push, so an
@@ -420,6 +417,6 @@ public class ModelSpawnEnum
 
     public static int getNum()
     {
-        return ModelSpawnEnum._id;
+        return ModelSpawnEnum.ALL.length;
     }
 }
