@@ -120,7 +120,7 @@ internal class LogicMapStorySelect : LogicMap
     public void animSelect()
     {
         ViewChapterPreview a = viewChapterGroup.getFromModelGroup(modelChapter.modelGroup);
-        a.animSelect();
+        if (a != null) a.animSelect();
         EffectShake.addToActor(CameraFlash.mainCamera, 15, 15); 
         GameEffectPlayOnce.createStaticFx(CameraFlashContainers.instance.fore2FxVisual, ModelFlashAnimationEnum.FX_RIPPLE_ANIM, actorMapLogic.heroCursor.px, actorMapLogic.heroCursor.py);
     }
