@@ -7,6 +7,7 @@ public class Boss1HeadEldemex : Spawn
 
     Boss1Lazer lazer;
     int particleCreated = 0;
+    int explosionNum = 0;
     public Boss1HeadEldemex()
     {
         GameScene.instance.enemyManager.add(this);
@@ -257,8 +258,9 @@ public class Boss1HeadEldemex : Spawn
     void explosion()
     {
         RenderComponent r = RenderComponent.addToActorAndRemoveOnEnd(this, CameraFlashContainers.instance.enemyVisual, Assets.Plugins.jalvelix.jalvelixEngine.animation.ModelFlashAnimationEnum.HERO_DASH_ANIM);
-        r.xVisualOffset = MyMath.randomFromMetaSpawn(metaSpawn, 0) * 100 - 50 + (MyMath.randomFromMetaSpawn(metaSpawn, 1) < 0.5 ? -100 : 100);
-        r.yVisualOffset = MyMath.randomFromMetaSpawn(metaSpawn, 2) * 100 - 50 + (MyMath.randomFromMetaSpawn(metaSpawn, 3) < 0.5 ? -100 : 100);
+        int k = explosionNum++ * 4;
+        r.xVisualOffset = MyMath.randomFromMetaSpawn(metaSpawn, k) * 100 - 50 + (MyMath.randomFromMetaSpawn(metaSpawn, k + 1) < 0.5 ? -100 : 100);
+        r.yVisualOffset = MyMath.randomFromMetaSpawn(metaSpawn, k + 2) * 100 - 50 + (MyMath.randomFromMetaSpawn(metaSpawn, k + 3) < 0.5 ? -100 : 100);
         r.animView.fps = 30;
     }
 
