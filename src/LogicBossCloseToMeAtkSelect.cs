@@ -97,13 +97,13 @@ public class LogicBossCloseToMeAtkSelect : ActorComponent {
     }
 
     void randomizeArray() {
-        allAtks.sort(sortAtk);
-    }
-
-    int sortAtk(object a, object b) {
-        // Each comparison reads a fresh random index, so numAtk grows with every sort.
-        float ran = MyMath.randomFromMetaSpawn(boss.metaSpawn, numAtk);
-        numAtk++;
-        return ran < 0.5f ? 1 : -1;
+        // Each swap reads a fresh random index, so numAtk grows with every shuffle.
+        for (int s = allAtks.length - 1; s > 0; s--) {
+            int j = (int)(MyMath.randomFromMetaSpawn(boss.metaSpawn, numAtk++) * (s + 1));
+            if (j > s) j = s;
+            LogicBossCloseToMeAtk tmp = allAtks[s];
+            allAtks[s] = allAtks[j];
+            allAtks[j] = tmp;
+        }
     }
 }
