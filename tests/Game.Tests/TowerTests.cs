@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
@@ -92,6 +93,22 @@ namespace Game.Tests {
 			run = HostRun.Start("JSB_DebugBedInit", 9000, "9000", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			Assert.Contains("MAP_INDUSTRY_PART5 [FlashAnimation]", run.Screen(9000));
+		}
+
+		[Fact]
+		public void ViewFollowsTheHeroAfterTheTowerMapsIntro() {
+			List<string> keys = new List<string>(toTowerGroup);
+			press(keys, 4100, "Return");
+			// After the map's intro cutscene, three nodes right along the trail, out of the start's camera spot.
+			for (int f = 9430; f < 10100; f += 300) press(keys, f, "RightArrow");
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 10400, "10400", keys.ToArray());
+			Assert.Equal(0, run.exitCode);
+			string map = run.Screen(10400);
+			Assert.Contains("anim_PlantUpTunnel [MovieClip] frame 225/225", map);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 899,-1", map);
+			// The view has moved with the hero: the hero near the middle of the 1280-wide screen.
+			Match view = Regex.Match(map, "gameVisualContainer \\[FlashAnimation\\] frame \\S+ at (-?[0-9.]+),");
+			Assert.InRange(float.Parse(view.Groups[1].Value), -300f, -200f);
 		}
 	}
 }
