@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -107,6 +108,25 @@ namespace Game.Tests {
 				Assert.Equal(0, run.exitCode);
 				Assert.Contains(map + " [FlashAnimation]", run.Screen(4800));
 				Assert.Equal(hero, Hero(run.Screen(4800)));
+			}
+		}
+
+		[Fact]
+		public void AfterTheRockIntroTheViewFollowsTheHero() {
+			// The third chapter's second part plays the hero's jump onto the rock (its 520 frames); once it ends the hero walks
+			// between the part's two nodes, and the view keeps the hero on the 1280x720 screen, no longer pinned to the clip.
+			List<string> keys = ToChapter(2);
+			Press(keys, "RightArrow", 5500, 5900);
+			Press(keys, "LeftArrow", 5700);
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 6050, "5450,5650,5850,6050", keys.ToArray());
+			Assert.Equal(0, run.exitCode);
+			Assert.Contains("anim_PlayerJumpOnRock [MovieClip] frame 520/520", run.Screen(5450));
+			foreach (var (frame, heroX) in new[] { (5450, 699), (5650, 899), (5850, 699), (6050, 899) }) {
+				string screen = run.Screen(frame);
+				Assert.Equal(heroX + ",399", Hero(screen));
+				Match view = Regex.Match(screen, @"gameVisualContainer [^\n]* at (-?[\d.]+),(-?[\d.]+)");
+				float x = heroX + float.Parse(view.Groups[1].Value, CultureInfo.InvariantCulture), y = 399 + float.Parse(view.Groups[2].Value, CultureInfo.InvariantCulture);
+				Assert.True(x >= 0 && x <= 1280 && y >= 0 && y <= 720, "hero off screen at " + x + "," + y + " (frame " + frame + ")");
 			}
 		}
 	}
