@@ -70,5 +70,25 @@ namespace Game.Tests {
 			Assert.DoesNotContain("MAP_CAVERN [", elevator);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 300,0", run.Screen(13200));
 		}
+
+		[Fact]
+		public void FarewellOnMiddleNode12PlaysOnlyOnce() {
+			List<string> keys = ChallengeTests.collectTriangle(700, 1300);
+			// The same way up to middle node 12, then back left off it: the farewell plays, then the hero is walked on
+			// through node 12 and up its spring to node 15; then one node left.
+			string[] middle = { "DownArrow", "RightArrow", "Return", "RightArrow", "RightArrow", "UpArrow", "RightArrow", "RightArrow", "RightArrow", "UpArrow",
+				"RightArrow", "RightArrow", "RightArrow", "LeftArrow", "LeftArrow" };
+			int[] middleAt = { 1950, 2050, 2700, 2800, 2860, 2920, 3020, 3080, 3140, 3200, 3300, 3360, 3420, 3480, 4000 };
+			for (int i = 0; i < middle.Length; i++) press(keys, middleAt[i], middle[i]);
+			HostRun run = HostRun.Start("JSB_MapDevInit", 4100, "3600,4000,4100", keys.ToArray());
+
+			Assert.Equal(0, run.exitCode);
+			Assert.Contains("FX_FRIENDSECTION_LOVE_TRANSITION", run.Screen(3600));
+			// Leaving node 12 again neither replays the farewell and its dark hole nor takes the hero's control away.
+			string after = run.Screen(4000);
+			Assert.DoesNotContain("FX_FRIENDSECTION_LOVE_TRANSITION", after);
+			Assert.DoesNotContain("FX_DARK_HOLE_TRANSITION_ITS_OVER", after);
+			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -1051,249", run.Screen(4100));
+		}
 	}
 }
