@@ -3,8 +3,8 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Issue 21: the view after a restart in a playlist level, the chosen language on the screens, and the map-loading start.</summary>
-	public class JoinsTests {
+	/// <summary>The view after a restart in a playlist level, the chosen language on the screens, and the map-loading start.</summary>
+	public class RestartLanguageAndMapLoaderTests {
 		static Match View(string screen) {
 			Match m = Regex.Match(screen, "gameVisualContainer \\[FlashAnimation\\] frame \\S+ at (-?[0-9.]+),(-?[0-9.]+)");
 			Assert.True(m.Success, "no game view in:\n" + screen);
