@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests {
 	/// <summary>
-	/// Job 11: achievements go through the game's AchievementManager to Steam's user stats. Steam refuses the
+	/// Achievements go through the game's AchievementManager to Steam's user stats. Steam refuses the
 	/// licence here, so the debug start skips clearing them and an unlock reaches Steam, which stores nothing.
 	/// </summary>
 	public class AchievementTests {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 2, bosses: each boss track's chart brings its boss; the boss shows, its attacks spawn and the level ends as
+	/// <summary>Bosses: each boss track's chart brings its boss; the boss shows, its attacks spawn and the level ends as
 	/// its code says (the tutorial boss from the tutorial map, the last one from its chapter, the others from the playlist).</summary>
 	public class BossTests {
 		// The hero stays still: each boss is played key-less up to its level's end.

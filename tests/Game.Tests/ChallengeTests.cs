@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 4: challenge mode from the main menu: the local challenge, the song vote, the level, its triangle and the results with ribbons.</summary>
+	/// <summary>Challenge mode from the main menu: the local challenge, the song vote, the level, its triangle and the results with ribbons.</summary>
 	public class ChallengeTests {
 		// The release start to the main menu, then down to challengeModeBtn and confirm.
 		internal static readonly string[] toChallengeMenu = {

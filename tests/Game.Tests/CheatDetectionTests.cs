@@ -1,7 +1,7 @@
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 15: the beat points live in a secure number; the debug start's F4 brings up the cheat-detected screen.</summary>
+	/// <summary>The beat points live in a secure number; the debug start's F4 brings up the cheat-detected screen.</summary>
 	public class CheatDetectionTests {
 		[Fact]
 		public void SecureBeatPointsReadBack_F4ShowsCheatScreen() {

@@ -1,7 +1,7 @@
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 7, controls: the options' controls panel is the control picture (the remap panel is built by nothing); its picture follows the kind of input used last, keys or the pad.</summary>
+	/// <summary>Controls: the options' controls panel is the control picture (the remap panel is built by nothing); its picture follows the kind of input used last, keys or the pad.</summary>
 	public class ControlsTests {
 		[Fact]
 		public void ControlPictureFollowsTheLastInputKind() {

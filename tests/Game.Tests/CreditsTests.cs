@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 2: the ending chapter, chosen from the chapter select: the ending video, then the credits party; it holds while the credits roll, back leaves it for the title.</summary>
+	/// <summary>The ending chapter, chosen from the chapter select: the ending video, then the credits party; it holds while the credits roll, back leaves it for the title.</summary>
 	public class CreditsTests {
 		[Fact]
 		public void EndingChapterPlaysTheCreditsPartyAndBackLeavesIt() {

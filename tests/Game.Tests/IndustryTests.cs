@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 2, the industry chapters: the boat, the entry map's wheel and level, the conveyor to part 1 and its three
+	/// <summary>The industry chapters: the boat, the entry map's wheel and level, the conveyor to part 1 and its three
 	/// levels, the trash run and the helicopter of part 2, part 3's landing and its boss node; each chapter opens its map, and
 	/// the last leads on to the tower (part 4).</summary>
 	public class IndustryTests {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 2: the island chapters, chosen from the chapter select, open the island map (its layout as data): the first plays its intro and jumps into the first level; the hero walks its nodes, springs, jumps the lava plants, plays and wins a level, builds the boat and sails to the volcano, plays the boss and goes on to the volcano's first map.</summary>
+	/// <summary>The island chapters, chosen from the chapter select, open the island map (its layout as data): the first plays its intro and jumps into the first level; the hero walks its nodes, springs, jumps the lava plants, plays and wins a level, builds the boat and sails to the volcano, plays the boss and goes on to the volcano's first map.</summary>
 	public class IslandTests {
 		// Title, the complete-game popup, story mode: the chapter select; on to the island group (its first chapter), then
 		// right to the chapter asked for.
@@ -125,7 +125,7 @@ namespace Game.Tests {
 			Assert.Contains("initLevel : volcanEntryBoss", run.output);
 			Assert.Contains("anim_BrokeThePilone [MovieClip] frame 296/296", run.Screen(8600));
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at -5701,-101", run.Screen(9650));
-			// Up to there no frame threw (the volcano map's own layout is not part of this job).
+			// Up to there no frame threw (the volcano map's own layout is not checked here).
 			Assert.DoesNotContain("Exception", run.output.Substring(0, run.output.IndexOf("--- screen at frame 9650")));
 			Assert.Contains("MAP_VOLCAN_PART1 [FlashAnimation]", run.Screen(10000));
 		}

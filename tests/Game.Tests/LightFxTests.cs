@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests {
 	/// <summary>
-	/// Job 14: the lighting devices. The stand-in finds no device, so LightFXManager stays unavailable:
+	/// The lighting devices. The stand-in finds no device, so LightFXManager stays unavailable:
 	/// its per-frame update, colour and hit calls do nothing and the game runs on as before.
 	/// </summary>
 	public class LightFxTests {

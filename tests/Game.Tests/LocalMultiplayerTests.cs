@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 9: a second player joins with the pad played on the keypad, on the main menu and in a level, plays with it, and leaves by holding disconnect.</summary>
+	/// <summary>A second player joins with the pad played on the keypad, on the main menu and in a level, plays with it, and leaves by holding disconnect.</summary>
 	public class LocalMultiplayerTests {
 		[Fact]
 		public void SecondPlayerJoinsNavigatesAndLeavesOnTheMainMenu() {

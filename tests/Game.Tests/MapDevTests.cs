@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 17: the map-development start plays cavern_3; the cavern map opens after it and is walked up to its elevator.</summary>
+	/// <summary>The map-development start plays cavern_3; the cavern map opens after it and is walked up to its elevator.</summary>
 	public class MapDevTests {
 		static void press(List<string> keys, int frame, string key) {
 			keys.Add(frame + " down " + key);

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests {
 	/// <summary>
-	/// Job 10 behind the licence check: the game's own room classes (SteamMatchmaker, MultiplayerRoom,
+	/// Behind the licence check: the game's own room classes (SteamMatchmaker, MultiplayerRoom,
 	/// MultiplayerRoomState, SteamNetwork, the packets) run in this process over the Steamworks stand-in's
 	/// lobbies and packets, two users played through SteamUser.ActAs, each with its own matchmaker.
 	/// </summary>

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests {
 	/// <summary>
-	/// Job 10: Steam refuses the licence (SteamAPI.Init is false), so choosing an online mode shows the
+	/// Steam refuses the licence (SteamAPI.Init is false), so choosing an online mode shows the
 	/// pirated-game screen, whose back button leads to the challenge menu again.
 	/// </summary>
 	public class OnlineTests {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 7: the options screen from the main menu (settings, controls, casual mode, credits) and the debug panel of the debug start.</summary>
+	/// <summary>The options screen from the main menu (settings, controls, casual mode, credits) and the debug panel of the debug start.</summary>
 	public class OptionsTests {
 		// The keys that reach the main menu of the release start (shown by frame 2000).
 		public static readonly string[] toMainMenu = { "1100 down Return", "1104 up Return", "1700 down Return", "1704 up Return" };

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests {
 	/// <summary>Charts: the first paradise chapter, chosen from the chapter select, loads its map's song (a level's chart) and opens the map.
-	/// Job 2: the paradise boss, chosen with the arrows, woken from its node; its end opens the new-game map, whose boss node starts
+	/// The paradise boss, chosen with the arrows, woken from its node; its end opens the new-game map, whose boss node starts
 	/// paradise_Boss, and winning that opens the volcano entry map.</summary>
 	public class ParadiseTests {
 		[Fact]

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 5: the playlist (songs chosen on the practice screen, played, results with beat points) and party mode from the main menu.</summary>
+	/// <summary>The playlist (songs chosen on the practice screen, played, results with beat points) and party mode from the main menu.</summary>
 	public class PartyTests {
 		// The release start to the main menu, then down to playlistBtn and confirm: the practice screen.
 		internal static readonly string[] toPracticeScreen = {

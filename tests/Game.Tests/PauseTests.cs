@@ -1,7 +1,7 @@
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 8: the pause menu in the tutorial level (story, new game): its settings, resume, and leave through the popup back to the title's menu.</summary>
+	/// <summary>The pause menu in the tutorial level (story, new game): its settings, resume, and leave through the popup back to the title's menu.</summary>
 	public class PauseTests {
 		[Fact]
 		public void PauseInTheTutorialResumesChangesSettingsAndLeaves() {

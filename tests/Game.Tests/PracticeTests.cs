@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 6: practice: a song chosen on the song list, the party difficulty chosen in the popup, the song played.</summary>
+	/// <summary>Practice: a song chosen on the song list, the party difficulty chosen in the popup, the song played.</summary>
 	public class PracticeTests {
 		[Fact]
 		public void ChosenSongIsPlayedAtTheChosenDifficulty() {

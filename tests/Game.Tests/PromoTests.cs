@@ -1,7 +1,7 @@
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 13: the promo-event starts. Demo (attract) mode is reached only in builds no start makes (PREVIEW, DEMO, STORE_WEB).</summary>
+	/// <summary>The promo-event starts. Demo (attract) mode is reached only in builds no start makes (PREVIEW, DEMO, STORE_WEB).</summary>
 	public class PromoTests {
 		[Fact]
 		public void PromoMenuOffersOnlyOnlineChallenge_EventBuildGoesStraightToTutorialChapter() {

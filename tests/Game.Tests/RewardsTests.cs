@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 5, rewards: the beat points of a playlist result unlock a song, shown by the unlock popup back on the song list.</summary>
+	/// <summary>Rewards: the beat points of a playlist result unlock a song, shown by the unlock popup back on the song list.</summary>
 	public class RewardsTests {
 		[Fact]
 		public void PlaylistResultBeatPointsUnlockASongWithItsPopup() {

@@ -2,7 +2,7 @@ using System.Reflection;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Rules the jobs rest on, called in process: save/load, secure points, formulas, ranks, story progress.</summary>
+	/// <summary>Game rules, called in process: save/load, secure points, formulas, ranks, story progress.</summary>
 	public class RulesTests {
 		static ModelStoryCheckpoint FirstSong(System.Func<ModelStoryCheckpoint, bool> match) {
 			for (int i = 0; i < ModelStoryCheckpointEnum.ALL.length; i++) {

@@ -3,7 +3,7 @@ using System.IO;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 12: options changed in one run are back in the next run from the same home.</summary>
+	/// <summary>Options changed in one run are back in the next run from the same home.</summary>
 	public class SaveLoadTests {
 		[Fact]
 		public void OptionsChangedInOneRunAreBackInTheNext() {

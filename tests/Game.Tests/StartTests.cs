@@ -1,7 +1,7 @@
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 1: the release start goes through the save, warning, splash and title to the main menu.</summary>
+	/// <summary>The release start goes through the save, warning, splash and title to the main menu.</summary>
 	public class StartTests {
 		[Fact]
 		public void ReleaseStartReachesMainMenuAndKeysMoveSelection() {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 2: after the tutorial, the story map: walking node to node, entering a level, playing it to its end, back on the map with the level completed.</summary>
+	/// <summary>After the tutorial, the story map: walking node to node, entering a level, playing it to its end, back on the map with the level completed.</summary>
 	public class StoryMapTests {
 		[Fact]
 		public void MapWalkEnterAndCompleteALevel() {

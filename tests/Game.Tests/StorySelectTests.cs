@@ -1,7 +1,7 @@
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 2: with story mode complete (the debug bed start), story mode opens the chapter select; a chapter chosen there starts its level.</summary>
+	/// <summary>With story mode complete (the debug bed start), story mode opens the chapter select; a chapter chosen there starts its level.</summary>
 	public class StorySelectTests {
 		[Fact]
 		public void StorySelectOpensAndStartsTheChosenChapter() {

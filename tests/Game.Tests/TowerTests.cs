@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 2, the tower chapters: the first one's map (its three levels behind their gates, the trail to the first
+	/// <summary>The tower chapters: the first one's map (its three levels behind their gates, the trail to the first
 	/// tower boss), played through its levels and bosses to the next map, the second tower boss, its fake game over and the
 	/// last boss; the third tower chapter opens that next map.</summary>
 	public class TowerTests {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 2: the tutorial map's boss level, chosen from the chapter select, played to its end; then the map goes on to the next map, paradise, whose opening plays before the hero walks.</summary>
+	/// <summary>The tutorial map's boss level, chosen from the chapter select, played to its end; then the map goes on to the next map, paradise, whose opening plays before the hero walks.</summary>
 	public class TutorialBossTests {
 		[Fact]
 		public void BossLevelPlaysToItsEndAndTheNextMapOpens() {

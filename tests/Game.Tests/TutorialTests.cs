@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 3: a new game from the main menu plays the tutorial level (song clock, hazards, triangles) to its end, then opens the map.</summary>
+	/// <summary>A new game from the main menu plays the tutorial level (song clock, hazards, triangles) to its end, then opens the map.</summary>
 	public class TutorialTests {
 		// Main menu, story mode; the hero walks to the first triangle and then stays on the right edge, where each next
 		// triangle slides in; at the end it goes to the path of the last triangle.

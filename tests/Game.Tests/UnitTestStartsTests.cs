@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 16: the in-game unit-test starts drive the game by themselves.</summary>
+	/// <summary>The in-game unit-test starts drive the game by themselves.</summary>
 	public class UnitTestStartsTests {
 		static int Count(string text, string what) {
 			return Regex.Matches(text, Regex.Escape(what)).Count;

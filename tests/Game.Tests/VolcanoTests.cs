@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests {
-	/// <summary>Job 2, the volcano: each volcano chapter opens its map; the hero walks node to node, plays and wins the first
+	/// <summary>The volcano: each volcano chapter opens its map; the hero walks node to node, plays and wins the first
 	/// level (the next node opens, the progress is saved); the second part's level, the elevator down and back up, the boss
 	/// node's level; the exit, once the boss is beaten, leads on to the industry map.</summary>
 	public class VolcanoTests {

@@ -1,4 +1,4 @@
-// Lets the files that use the display types without importing their namespaces reach them (see PLAN.md: global using alias).
+// Lets the files that use the display types without importing their namespaces reach them.
 global using DisplayObject = flash.display.DisplayObject;
 global using DisplayObjectContainer = flash.display.DisplayObjectContainer;
 global using MovieClip = flash.display.MovieClip;

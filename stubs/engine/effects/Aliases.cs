@@ -1,2 +1,2 @@
-// Lets the files that use CallbackWaitEffect without importing its namespace reach it (see PLAN.md: global using alias).
+// Lets the files that use CallbackWaitEffect without importing its namespace reach it.
 global using CallbackWaitEffect = Assets.src.com.galdetra.effect.CallbackWaitEffect;
