@@ -63,7 +63,7 @@ public class ViewOptionContent : ViewBase {
 
 		this.crntPanel.refresh();
         // Every panel but credits gets a kick-back slide.
-        if (crntPanelId != 4)
+        if (crntPanelId != PANEL_CREDITS)
         {
             EffectKickBack.addToActor(this.crntPanel, -15, 0);
         }
@@ -106,11 +106,11 @@ public class ViewOptionContent : ViewBase {
 
 	UIOption_Panel createPanel(int i) {
 		switch (i) {
-		case 1: return this.createSettings();
-		case 5: return this.createDebug();
-		case 2: return this.createControls();
-		case 3: return this.createCasualMode();
-		case 4: return new UI_Options_Credits();
+		case PANEL_SETTINGS: return this.createSettings();
+		case PANEL_DEBUG: return this.createDebug();
+		case PANEL_CONTROLS: return this.createControls();
+		case PANEL_CASUALMODE: return this.createCasualMode();
+		case PANEL_CREDITS: return new UI_Options_Credits();
 		default:
 			return null;
 		}
