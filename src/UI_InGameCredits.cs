@@ -85,7 +85,7 @@ public class UI_InGameCredits : UIBase
 			if (delayTextChange <= 0)
 			{
 				// A new description every 3 frames, so the 100-frame spin shows about 34 of them.
-				delayTextChange = 3;
+				delayTextChange = DELAY_BETWEEN_TEXTSWITCH;
 				int index = Random.Range(0, possibleRibbons.Count);
 				challengeTxt.text = possibleRibbons[index];
 				// Drawing without replacement avoids immediate repeats; the pool is refilled once
@@ -96,7 +96,7 @@ public class UI_InGameCredits : UIBase
 					FeedStringList();
 				}
 			}
-			if ((float)totalCasinoTime <= 0f)
+			if (totalCasinoTime <= 0)
 			{
 				CasinoEffect = false;
 				// The spin always lands on the actual ribbon's text.
