@@ -165,18 +165,18 @@ public class MetaRewardAnimationToShow
 	{
 		// Levels 0 to 10 map to fixed frames, and any other level falls back to frame 1.
 		switch (lastPartyLevel) {
-			case 0:  return (int) 1;
-			case 1:  return (int) 105;
-			case 2:  return (int) 155;
-			case 3:  return (int) 240;
-			case 4:  return (int) 335;
-			case 5:  return (int) 440;
-			case 6:  return (int) 530;
-			case 7:  return (int) 595;
-			case 8:  return (int) 680;
-			case 9:  return (int) 820;
-			case 10:  return (int) 930;
-			default: return (int) 1;
+			case 0:  return 1;
+			case 1:  return 105;
+			case 2:  return 155;
+			case 3:  return 240;
+			case 4:  return 335;
+			case 5:  return 440;
+			case 6:  return 530;
+			case 7:  return 595;
+			case 8:  return 680;
+			case 9:  return 820;
+			case 10:  return 930;
+			default: return 1;
 		}
 	}
 
