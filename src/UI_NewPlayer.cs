@@ -42,7 +42,7 @@ public class UI_NewPlayer : UIBase
         this.speedMod = 0f;
         // Music playback speed -1 while the join animation plays; from frame 130 it ramps back up
         // from 0.
-        this.music.sfxViewDynamic.playbackSpeed = (float)-1;
+        this.music.sfxViewDynamic.playbackSpeed = -1f;
         this.refresh();
     }
 
@@ -60,7 +60,7 @@ public class UI_NewPlayer : UIBase
         {
             this.callbackOnAddedNewPlayer.call();
         }
-        this.music.sfxViewDynamic.playbackSpeed = (float)0;
+        this.music.sfxViewDynamic.playbackSpeed = 0f;
         this.music.sfxViewDynamic.volume = 1f;
         // From frame 130, update adds 0.005 per frame until playback reaches 1, which takes 200
         // frames. Heroes ignore game speed meanwhile and are invincible.
@@ -156,20 +156,20 @@ public class UI_NewPlayer : UIBase
         }
         if (this.speedMod > 0f)
         {
-            if (this.music.sfxViewDynamic.playbackSpeed >= (float)1)
+            if (this.music.sfxViewDynamic.playbackSpeed >= 1f)
             {
                 this.speedMod = 0f;
-                this.music.sfxViewDynamic.playbackSpeed = (float)1;
+                this.music.sfxViewDynamic.playbackSpeed = 1f;
                 GameSpeed.speed = 1f;
                 this.onEnd();
             }
             else
             {
-                float v3 = this.music.sfxViewDynamic.playbackSpeed + this.speedMod;
-                this.music.sfxViewDynamic.playbackSpeed = v3;
+                float playbackSpeed = this.music.sfxViewDynamic.playbackSpeed + this.speedMod;
+                this.music.sfxViewDynamic.playbackSpeed = playbackSpeed;
                 // Game speed is the square of playback speed: at 0.5 playback the game runs at
                 // 0.25, rising to 1.
-                GameSpeed.speed = v3 * v3;
+                GameSpeed.speed = playbackSpeed * playbackSpeed;
             }
         }
     }
