@@ -37,9 +37,9 @@ public class LogicMultiplayerReceiveReliablePacket : ActorComponent
     void OnPacketReceived(byte[] packetData, uint packetSize)
     {
         NetworkReader packet = new NetworkReader(packetData);
-        ushort messageTyoe = packet.ReadUInt16();
+        ushort messageType = packet.ReadUInt16();
 
-        switch (messageTyoe)
+        switch (messageType)
         {
 
             case MultiplayerPacketType.SendVotes:
@@ -175,10 +175,10 @@ public class LogicMultiplayerReceiveReliablePacket : ActorComponent
     {
         if (actorMultiplayerLevelLogic.logicMultiplayerLobby.InLobby)
             return;
-        MetaMultiplayerPacketRibbonsAwarded googall = new MetaMultiplayerPacketRibbonsAwarded();
-        googall.fromByteArray(netReader);
+        MetaMultiplayerPacketRibbonsAwarded ribbons = new MetaMultiplayerPacketRibbonsAwarded();
+        ribbons.fromByteArray(netReader);
         actorMultiplayerLevelLogic.metaChallengeLevelResult.manageModelPlayerOnly();
-        actorMultiplayerLevelLogic.metaChallengeLevelResult.injectRibbonsFromOnline(googall.awardedRibbons, googall.awardedRanks, actorMultiplayerLevelLogic);
+        actorMultiplayerLevelLogic.metaChallengeLevelResult.injectRibbonsFromOnline(ribbons.awardedRibbons, ribbons.awardedRanks, actorMultiplayerLevelLogic);
     }
 
     /// <summary>
