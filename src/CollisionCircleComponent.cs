@@ -115,9 +115,9 @@ public class CollisionCircleComponent : CollisionComponent
 			Circle circle = circles[i];
 			// This compares against (r1+r2)². For example, radii 3 and 4 give a limit
 			// of 49.
-			float num2 = (circle.radius + radius) * (circle.radius + radius);
-			float num3 = MyMath.distSquared(x, y, actor.px + circle.x, actor.py + circle.y);
-			if (num3 < num2)
+			float limitSq = (circle.radius + radius) * (circle.radius + radius);
+			float distSq = MyMath.distSquared(x, y, actor.px + circle.x, actor.py + circle.y);
+			if (distSq < limitSq)
 			{
 				if (result.isNull)
 				{
@@ -153,8 +153,8 @@ public class CollisionCircleComponent : CollisionComponent
 	public CollisionInfo isCollidingWithRectangle(float x, float y, float scaleX, float scaleY, float rot)
 	{
 		float f = rot * ((float)Math.PI / 180f);
-		float num = Mathf.Cos(f);
-		float num2 = Mathf.Sin(f);
+		float cos = Mathf.Cos(f);
+		float sin = Mathf.Sin(f);
 		m_sharedAABB.xMin = -25f * scaleX + x;
 		m_sharedAABB.xMax = 25f * scaleX + x;
 		m_sharedAABB.yMin = -25f * scaleY + y;
@@ -163,16 +163,16 @@ public class CollisionCircleComponent : CollisionComponent
 		for (int i = 0; i < circles.length; i++)
 		{
 			Circle circle = circles[i];
-			float num3 = circle.radius * circle.radius;
-			float num4 = actor.px + circle.x;
-			float num5 = actor.py + circle.y;
-			float num6 = (num4 - x) * num - (num5 - y) * num2;
-			float num7 = (num5 - y) * num + (num4 - x) * num2;
-			num6 += x;
-			num7 += y;
-			float num8 = num6 - Mathf.Max(m_sharedAABB.xMin, Mathf.Min(num6, m_sharedAABB.xMax));
-			float num9 = num7 - Mathf.Max(m_sharedAABB.yMin, Mathf.Min(num7, m_sharedAABB.yMax));
-			if (num8 * num8 + num9 * num9 < num3)
+			float radiusSq = circle.radius * circle.radius;
+			float circleX = actor.px + circle.x;
+			float circleY = actor.py + circle.y;
+			float localX = (circleX - x) * cos - (circleY - y) * sin;
+			float localY = (circleY - y) * cos + (circleX - x) * sin;
+			localX += x;
+			localY += y;
+			float dx = localX - Mathf.Max(m_sharedAABB.xMin, Mathf.Min(localX, m_sharedAABB.xMax));
+			float dy = localY - Mathf.Max(m_sharedAABB.yMin, Mathf.Min(localY, m_sharedAABB.yMax));
+			if (dx * dx + dy * dy < radiusSq)
 			{
 				if (result.isNull)
 				{
@@ -186,20 +186,20 @@ public class CollisionCircleComponent : CollisionComponent
 
 	public VectorFlash<CollisionInfo> attack(float x, float y, float radius, float vx, float vy)
 	{
-		VectorFlash<CollisionInfo> vectorFlash = attackTargets(actor, targets, x, y, radius, vx, vy);
-		for (int i = 0; i < vectorFlash.length; i++)
+		VectorFlash<CollisionInfo> hits = attackTargets(actor, targets, x, y, radius, vx, vy);
+		for (int i = 0; i < hits.length; i++)
 		{
-			CollisionInfo item = vectorFlash[i];
+			CollisionInfo item = hits[i];
 			onHitByTarget(item.collisionComponent.actor);
 		}
-		return vectorFlash;
+		return hits;
 	}
 
 	public static VectorFlash<CollisionInfo> attackTargets(Actor attacker, VectorFlash<CollisionCircleComponent> targets, float x, float y, float radius, float vx, float vy)
 	{
 		// EMPTY_LIST is shared and never written to. A new list is made only on the first hit, so
 		// callers must not push into the result.
-		VectorFlash<CollisionInfo> vectorFlash = EMPTY_LIST;
+		VectorFlash<CollisionInfo> hits = EMPTY_LIST;
 		for (int i = 0; i < targets.length; i++)
 		{
 			CollisionCircleComponent collisionCircleComponent = targets[i];
@@ -210,11 +210,11 @@ public class CollisionCircleComponent : CollisionComponent
 			CollisionInfo collisionInfo = collisionCircleComponent.isCollidingWithCircle(x, y, radius, vx, vy);
 			if (!collisionInfo.isNull)
 			{
-				if (vectorFlash == EMPTY_LIST)
+				if (hits == EMPTY_LIST)
 				{
-					vectorFlash = new VectorFlash<CollisionInfo>();
+					hits = new VectorFlash<CollisionInfo>();
 				}
-				vectorFlash.push(collisionInfo);
+				hits.push(collisionInfo);
 				// Each target is told it was hit here, and attack then tells the attacker as well,
 				// so both sides get onHitByTarget.
 				collisionInfo.collisionComponent.onHitByTarget(attacker);
@@ -224,20 +224,20 @@ public class CollisionCircleComponent : CollisionComponent
 		{
 			drawCircleWithVelocity(Circle.toCircleTemp(x, y, radius), vx, vy);
 		}
-		return vectorFlash;
+		return hits;
 	}
 
 	public static void drawCircle(Circle c)
 	{
-		float num = CameraFlash.mainCamera.px - CameraFlash.mainCamera.actorForTransform.px;
-		num *= 2f;
+		float cameraOffsetX = CameraFlash.mainCamera.px - CameraFlash.mainCamera.actorForTransform.px;
+		cameraOffsetX *= 2f;
 		// The coordinates are offset by 640 and 360 before conversion to world space. The camera
 		// offset is doubled and subtracted from x to match the view.
 		Point coordInWorld = CameraFlash.mainCamera.getCoordInWorld(c.x + 640f, c.y + 360f);
-		Debug.DrawLine(new Vector3(coordInWorld.x - c.radius - num, coordInWorld.y - c.radius), new Vector3(coordInWorld.x + c.radius - num, coordInWorld.y - c.radius), Color.yellow, 0f, false);
-		Debug.DrawLine(new Vector3(coordInWorld.x - c.radius - num, coordInWorld.y - c.radius), new Vector3(coordInWorld.x - c.radius - num, coordInWorld.y + c.radius), Color.yellow, 0f, false);
-		Debug.DrawLine(new Vector3(coordInWorld.x + c.radius - num, coordInWorld.y - c.radius), new Vector3(coordInWorld.x + c.radius - num, coordInWorld.y + c.radius), Color.yellow, 0f, false);
-		Debug.DrawLine(new Vector3(coordInWorld.x - c.radius - num, coordInWorld.y + c.radius), new Vector3(coordInWorld.x + c.radius - num, coordInWorld.y + c.radius), Color.yellow, 0f, false);
+		Debug.DrawLine(new Vector3(coordInWorld.x - c.radius - cameraOffsetX, coordInWorld.y - c.radius), new Vector3(coordInWorld.x + c.radius - cameraOffsetX, coordInWorld.y - c.radius), Color.yellow, 0f, false);
+		Debug.DrawLine(new Vector3(coordInWorld.x - c.radius - cameraOffsetX, coordInWorld.y - c.radius), new Vector3(coordInWorld.x - c.radius - cameraOffsetX, coordInWorld.y + c.radius), Color.yellow, 0f, false);
+		Debug.DrawLine(new Vector3(coordInWorld.x + c.radius - cameraOffsetX, coordInWorld.y - c.radius), new Vector3(coordInWorld.x + c.radius - cameraOffsetX, coordInWorld.y + c.radius), Color.yellow, 0f, false);
+		Debug.DrawLine(new Vector3(coordInWorld.x - c.radius - cameraOffsetX, coordInWorld.y + c.radius), new Vector3(coordInWorld.x + c.radius - cameraOffsetX, coordInWorld.y + c.radius), Color.yellow, 0f, false);
 	}
 
 	/// <summary>
@@ -255,19 +255,19 @@ public class CollisionCircleComponent : CollisionComponent
 		}
 		Point coordInWorld = CameraFlash.mainCamera.getCoordInWorld(c.x + 640f, c.y + 360f);
 		Point point = new Point(coordInWorld.x, coordInWorld.y);
-		float num = CameraFlash.mainCamera.px - CameraFlash.mainCamera.actorForTransform.px;
-		num *= 2f;
-		Debug.DrawLine(new Vector3(point.x - c.radius - num, point.y - c.radius), new Vector3(point.x + c.radius - num, point.y - c.radius), Color.yellow, 0f, false);
-		Debug.DrawLine(new Vector3(point.x - c.radius - num, point.y - c.radius), new Vector3(point.x - c.radius - num, point.y + c.radius), Color.yellow, 0f, false);
-		Debug.DrawLine(new Vector3(point.x + c.radius - num, point.y - c.radius), new Vector3(point.x + c.radius - num, point.y + c.radius), Color.yellow, 0f, false);
-		Debug.DrawLine(new Vector3(point.x - c.radius - num, point.y + c.radius), new Vector3(point.x + c.radius - num, point.y + c.radius), Color.yellow, 0f, false);
+		float cameraOffsetX = CameraFlash.mainCamera.px - CameraFlash.mainCamera.actorForTransform.px;
+		cameraOffsetX *= 2f;
+		Debug.DrawLine(new Vector3(point.x - c.radius - cameraOffsetX, point.y - c.radius), new Vector3(point.x + c.radius - cameraOffsetX, point.y - c.radius), Color.yellow, 0f, false);
+		Debug.DrawLine(new Vector3(point.x - c.radius - cameraOffsetX, point.y - c.radius), new Vector3(point.x - c.radius - cameraOffsetX, point.y + c.radius), Color.yellow, 0f, false);
+		Debug.DrawLine(new Vector3(point.x + c.radius - cameraOffsetX, point.y - c.radius), new Vector3(point.x + c.radius - cameraOffsetX, point.y + c.radius), Color.yellow, 0f, false);
+		Debug.DrawLine(new Vector3(point.x - c.radius - cameraOffsetX, point.y + c.radius), new Vector3(point.x + c.radius - cameraOffsetX, point.y + c.radius), Color.yellow, 0f, false);
 		coordInWorld = CameraFlash.mainCamera.getCoordInWorld(c.x + vx + 640f, c.y + vy + 360f);
-		Point point2 = new Point(coordInWorld.x, coordInWorld.y);
-		Debug.DrawLine(new Vector3(point2.x - c.radius - num, point2.y - c.radius), new Vector3(point2.x + c.radius - num, point2.y - c.radius), Color.yellow, 0f, false);
-		Debug.DrawLine(new Vector3(point2.x - c.radius - num, point2.y - c.radius), new Vector3(point2.x - c.radius - num, point2.y + c.radius), Color.yellow, 0f, false);
-		Debug.DrawLine(new Vector3(point2.x + c.radius - num, point2.y - c.radius), new Vector3(point2.x + c.radius - num, point2.y + c.radius), Color.yellow, 0f, false);
-		Debug.DrawLine(new Vector3(point2.x - c.radius - num, point2.y + c.radius), new Vector3(point2.x + c.radius - num, point2.y + c.radius), Color.yellow, 0f, false);
-		Debug.DrawLine(new Vector3(point.x - num, point.y), new Vector3(point2.x - num, point2.y), Color.yellow, 0f, false);
+		Point endPoint = new Point(coordInWorld.x, coordInWorld.y);
+		Debug.DrawLine(new Vector3(endPoint.x - c.radius - cameraOffsetX, endPoint.y - c.radius), new Vector3(endPoint.x + c.radius - cameraOffsetX, endPoint.y - c.radius), Color.yellow, 0f, false);
+		Debug.DrawLine(new Vector3(endPoint.x - c.radius - cameraOffsetX, endPoint.y - c.radius), new Vector3(endPoint.x - c.radius - cameraOffsetX, endPoint.y + c.radius), Color.yellow, 0f, false);
+		Debug.DrawLine(new Vector3(endPoint.x + c.radius - cameraOffsetX, endPoint.y - c.radius), new Vector3(endPoint.x + c.radius - cameraOffsetX, endPoint.y + c.radius), Color.yellow, 0f, false);
+		Debug.DrawLine(new Vector3(endPoint.x - c.radius - cameraOffsetX, endPoint.y + c.radius), new Vector3(endPoint.x + c.radius - cameraOffsetX, endPoint.y + c.radius), Color.yellow, 0f, false);
+		Debug.DrawLine(new Vector3(point.x - cameraOffsetX, point.y), new Vector3(endPoint.x - cameraOffsetX, endPoint.y), Color.yellow, 0f, false);
 	}
 
 	public static CollisionCircleComponent addToActor(Actor actor)
