@@ -55,7 +55,7 @@ public class Boat : Actor {
 		boatControl.enabled = false;
 		// Blinks for 60 while control returns after 30.
 		EffectBlinking.addToActor(this, 60, 0xFF0000);
-		CallbackWaitEffect.addWaitCallFctToActor(this, new System.Action(getCOntrolBack), 30);
+		CallbackWaitEffect.addWaitCallFctToActor(this, getCOntrolBack, 30);
 		ModelSoundEnum.playRandomHit();
 		PlayerManager.instance.SetHitVibrationToPlayer(ModelPlayerEnum.PLAYER_1);
 	}

@@ -55,7 +55,7 @@ public class BossFinal2SlugParticle : GameEffect
 	public override void start()
 	{
 		base.start();
-		this.renderComponent.animView.addCallbackOnFrame(new Callback(new Action(this.startFalling)), 61);
+		this.renderComponent.animView.addCallbackOnFrame(new Callback(this.startFalling), 61);
 	}
 
 	private void startFalling()

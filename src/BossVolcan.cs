@@ -96,7 +96,7 @@ public class BossVolcan : Spawn
 			this.renderComponent.animView.gotoAndPlay(1);
 			this.renderComponent.animView.isLooping = false;
 			this.logicStayOnStop.fakeWaveMedium();
-			this.renderComponent.animView.addCallbackOnFrame(new Callback(new Action(this.onIntro)), 10);
+			this.renderComponent.animView.addCallbackOnFrame(new Callback(this.onIntro), 10);
 			this.physicComponent.vx = 0f;
 			this.renderComponent.animView.setScale(1.25f);
 			this.px = 0f;
@@ -132,8 +132,8 @@ public class BossVolcan : Spawn
 			this.renderComponent.animView.isLooping = false;
 			// Wave at the jump (frame 30) and landing at frame 83. The landing queues a round
 			// attack.
-			this.renderComponent.animView.addCallbackOnFrame(new Callback(new Action(this.onJump)), 30);
-			this.renderComponent.animView.addCallbackOnFrame(new Callback(new Action(this.onLandInWater)), 83);
+			this.renderComponent.animView.addCallbackOnFrame(new Callback(this.onJump), 30);
+			this.renderComponent.animView.addCallbackOnFrame(new Callback(this.onLandInWater), 83);
 			this.physicComponent.vx = 0f;
 			this.logicWiggle.enabled = false;
 			break;
@@ -152,7 +152,7 @@ public class BossVolcan : Spawn
 			this.renderComponent.animView.setScale(2f);
 			this.renderComponent.animView.isLooping = false;
 			this.logicStayOnStop.fakeWaveMedium();
-			this.renderComponent.animView.addCallbackOnFrame(new Callback(new Action(this.onIntro)), 10);
+			this.renderComponent.animView.addCallbackOnFrame(new Callback(this.onIntro), 10);
 			this.physicComponent.vx = 0f;
 			this.px = 0f;
 			this.py = 300f;
@@ -207,8 +207,8 @@ public class BossVolcan : Spawn
 			this.renderComponent.animView.setAnim(ModelFlashAnimationEnum.FX_BOSS_VOLCAN_JUMP_BURST_WATER_BOSS_ANIM);
 			this.renderComponent.animView.gotoAndPlay(1);
 			this.renderComponent.animView.isLooping = false;
-			this.renderComponent.animView.addCallbackOnFrame(new Callback(new Action(this.onJump)), 30);
-			this.renderComponent.animView.addCallbackOnFrame(new Callback(new Action(this.onLandInWaterBoss)), 83);
+			this.renderComponent.animView.addCallbackOnFrame(new Callback(this.onJump), 30);
+			this.renderComponent.animView.addCallbackOnFrame(new Callback(this.onLandInWaterBoss), 83);
 			this.physicComponent.vx = 0f;
 			this.logicWiggle.enabled = false;
 			break;
@@ -216,8 +216,8 @@ public class BossVolcan : Spawn
 			this.renderComponent.animView.setAnim(ModelFlashAnimationEnum.FX_BOSS_VOLCAN_JUMP_BURST_WATER_BOSS_FROM_WATER_ANIM);
 			this.renderComponent.animView.gotoAndPlay(1);
 			this.renderComponent.animView.isLooping = false;
-			this.renderComponent.animView.addCallbackOnFrame(new Callback(new Action(this.onJump)), 30);
-			this.renderComponent.animView.addCallbackOnFrame(new Callback(new Action(this.onLandInWaterBoss)), 83);
+			this.renderComponent.animView.addCallbackOnFrame(new Callback(this.onJump), 30);
+			this.renderComponent.animView.addCallbackOnFrame(new Callback(this.onLandInWaterBoss), 83);
 			this.physicComponent.vx = 0f;
 			this.logicWiggle.enabled = false;
 			break;
@@ -229,7 +229,7 @@ public class BossVolcan : Spawn
 			this.renderComponent.animView.isLooping = false;
 			// Fires two frames before the clip ends, so the big intro replaces the non-looping
 			// fall before it stops.
-			this.renderComponent.animView.addCallbackOnFrame(new Callback(new Action(this.onFallBig)), this.renderComponent.animView.anim.totalFrames - 2);
+			this.renderComponent.animView.addCallbackOnFrame(new Callback(this.onFallBig), this.renderComponent.animView.anim.totalFrames - 2);
 			this.physicComponent.vx = 0f;
 			this.logicWiggle.enabled = false;
 			this.refresh();
@@ -245,7 +245,7 @@ public class BossVolcan : Spawn
 		this.renderComponent.animView.isLooping = false;
 		this.logicStayOnStop.fakeWaveBig();
 		this.logicStayOnStop.fakeWaveBig();
-		this.renderComponent.animView.addCallbackOnFrame(new Callback(new Action(this.onIntro)), 10);
+		this.renderComponent.animView.addCallbackOnFrame(new Callback(this.onIntro), 10);
 		// White screen flash lasting 5.
 		EffectFlashColor.create(16777215u, 5);
 		this.physicComponent.vx = 0f;
@@ -278,7 +278,7 @@ public class BossVolcan : Spawn
 	{
 		this.logicStayOnStop.landInWater();
 		// Round attack 20 after landing, at the boss's x and the bottom edge of the camera view.
-		CallbackWaitEffect.addWaitCallbackToActor(this, new CallbackWithReturn<BossVolcanRoundAtk>(new Func<BossVolcanRoundAtk>(this.creatRound)), 20f);
+		CallbackWaitEffect.addWaitCallbackToActor(this, new CallbackWithReturn<BossVolcanRoundAtk>(this.creatRound), 20f);
 	}
 
 	private void onLandInWaterBoss()

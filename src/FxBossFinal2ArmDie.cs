@@ -14,8 +14,8 @@ public class FxBossFinal2ArmDie : GameEffect
 		this.visual = pVisual;
 		this.renderComponent = RenderComponent.addToActor(this, CameraFlashContainers.instance.foreFxVisual, ModelFlashAnimationEnum.FX_BOSS_PART_DIE_ANIM);
 		// Burst at frame 2. The effect destroys itself when its animation ends.
-		this.renderComponent.animView.addCallbackOnFrame(new Callback(new Action(this.explode)), 2);
-		this.renderComponent.animView.addEndCallback(new Callback(new Action(this.destroy)));
+		this.renderComponent.animView.addCallbackOnFrame(new Callback(this.explode), 2);
+		this.renderComponent.animView.addEndCallback(new Callback(this.destroy));
 		this.renderComponent.animView.setScale(this.visual.scaleX);
 		this.px = this.visual.x;
 		this.py = this.visual.y;

@@ -37,7 +37,7 @@ public class LogicMapCavernFirstTriangleCage : GameEffect
 
 
 		// Entering node1 of the link calls HitCage, so each arrival at the cage counts as one hit.
-		LogicEnterNodeGeneric i_enterNode = new LogicEnterNodeGeneric(i_Link.getNode1(), null, null, null, new Action(this.HitCage), null, null, null);
+		LogicEnterNodeGeneric i_enterNode = new LogicEnterNodeGeneric(i_Link.getNode1(), null, null, null, this.HitCage, null, null, null);
 		i_LogicMapCavern.logicEnterNodes.addLogicEnternode(i_enterNode);
 
 		this.cageHit = 0;

@@ -22,7 +22,7 @@ public class LogicMapCavernTopCage02 : GameEffect
 		this.renderComponent.animView.y = this.py;
 		this.linkToActivate = i_Link;
 		this.linkToActivate.isEnabled = false;
-		LogicEnterNodeGeneric logicEnterNodeGeneric = new LogicEnterNodeGeneric(i_Link.getNode1(), null, null, null, null, new System.Action(this.HitCage), null, null);
+		LogicEnterNodeGeneric logicEnterNodeGeneric = new LogicEnterNodeGeneric(i_Link.getNode1(), null, null, null, null, this.HitCage, null, null);
 		this.logicMapCavern.logicEnterNodes.addLogicEnternode(logicEnterNodeGeneric);
 		this.cageHit = 0;
 	}
@@ -32,7 +32,7 @@ public class LogicMapCavernTopCage02 : GameEffect
 		if (this.cageHit < 2)
 		{
 			this.renderComponent.animView.setAnim(ModelFlashAnimationEnum.FX_TOPCAGE_02_SHAKE);
-			this.renderComponent.animView.addEndCallback(new Callback(new System.Action(this.AfterShake)));
+			this.renderComponent.animView.addEndCallback(new Callback(this.AfterShake));
 			this.logicMapCavern.logicNavigateInMap.enabled = false;
 			this.logicMapCavern.actorMapLogic.heroCursor.heroRenderer.Show(false);
 			this.cageHit++;
@@ -41,7 +41,7 @@ public class LogicMapCavernTopCage02 : GameEffect
 		if (this.cageHit == 2)
 		{
 			this.renderComponent.animView.setAnim(ModelFlashAnimationEnum.FX_TOPCAGE_02_FALL);
-			this.renderComponent.animView.addEndCallback(new Callback(new System.Action(this.AfterFall)));
+			this.renderComponent.animView.addEndCallback(new Callback(this.AfterFall));
 			this.logicMapCavern.logicNavigateInMap.enabled = false;
 			this.logicMapCavern.actorMapLogic.heroCursor.heroRenderer.Show(false);
 			this.cageHit++;
@@ -56,7 +56,7 @@ public class LogicMapCavernTopCage02 : GameEffect
 	private void AfterFall()
 	{
 		this.renderComponent.animView.setAnim(ModelFlashAnimationEnum.FX_TOPCAGE_02_BREAK);
-		this.renderComponent.animView.addEndCallback(new Callback(new System.Action(this.AfterBreak)));
+		this.renderComponent.animView.addEndCallback(new Callback(this.AfterBreak));
 		this.logicMapCavern.actorMapLogic.heroCursor.heroRenderer.Show(true);
 		this.logicMapCavern.logicNavigateInMap.enabled = true;
 		// Link becomes usable once the fall completes; the break animation keeps playing after.

@@ -24,7 +24,7 @@ public class LogicMapCavernTopCage03 : GameEffect
 		this.py = 0f;
 		this.renderComponent.animView.x = this.px;
 		this.renderComponent.animView.y = this.py;
-		LogicEnterNodeGeneric logicEnterNodeGeneric = new LogicEnterNodeGeneric(i_Node, null, null, null, new System.Action(this.HitCage), null, null, null);
+		LogicEnterNodeGeneric logicEnterNodeGeneric = new LogicEnterNodeGeneric(i_Node, null, null, null, this.HitCage, null, null, null);
 		this.logicMapCavern.logicEnterNodes.addLogicEnternode(logicEnterNodeGeneric);
 		this.cageHit = 0;
 		// Created disabled, and only the third hit switches the camera to follow the animation.
@@ -36,7 +36,7 @@ public class LogicMapCavernTopCage03 : GameEffect
 		if (this.cageHit < 2)
 		{
 			this.renderComponent.animView.setAnim(ModelFlashAnimationEnum.FX_TOPCAGE_03_SHAKE);
-			this.renderComponent.animView.addEndCallback(new Callback(new System.Action(this.AfterShake)));
+			this.renderComponent.animView.addEndCallback(new Callback(this.AfterShake));
 			this.logicMapCavern.logicNavigateInMap.enabled = false;
 			this.logicMapCavern.actorMapLogic.heroCursor.heroRenderer.Show(false);
 			this.cageHit++;
@@ -47,7 +47,7 @@ public class LogicMapCavernTopCage03 : GameEffect
 			// Ambience fades to 0 over 120 frames while the fall plays.
 			this.logicMapCavern.logicMusic.logicMusicAmbience.fadeTo(0f, 120);
 			this.renderComponent.animView.setAnim(ModelFlashAnimationEnum.FX_TOPCAGE_03_FALL);
-			this.renderComponent.animView.addEndCallback(new Callback(new System.Action(this.switchToBossOut)));
+			this.renderComponent.animView.addEndCallback(new Callback(this.switchToBossOut));
 			// Frame based here, so the frame callbacks that follow line up with frames, not time.
 			this.renderComponent.animView.timeBased = false;
 			this.logicMapCavern.logicNavigateInMap.enabled = false;
@@ -77,19 +77,19 @@ public class LogicMapCavernTopCage03 : GameEffect
 		this.bossOut = GameEffect.createFx(CameraFlashContainers.instance.foreFxVisual, ModelFlashAnimationEnum.FX_BOSS_OUT, 0f, 0f);
 		// Fade starts 120 frames before the end and itself lasts 120 frames, so it finishes right
 		// at the last frame.
-		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback(new System.Action(this.fadeOutToElevator)), this.bossOut.renderComponent.animView.anim.totalFrames - 120);
+		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback(this.fadeOutToElevator), this.bossOut.renderComponent.animView.anim.totalFrames - 120);
 		// The constant shake from frame 250 is removed at 1260 by stopShake, so showGorogoa has to
 		// run first.
-		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback(new System.Action(this.showGorogoa)), 250);
-		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback<int>(new System.Action<int>(this.shakeCam), 40), 235);
-		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback<int>(new System.Action<int>(this.shakeCam), 40), 360);
-		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback<int>(new System.Action<int>(this.shakeCam), 40), 760);
-		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback<int>(new System.Action<int>(this.shakeCam), 40), 837);
-		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback<int>(new System.Action<int>(this.shakeCam), 20), 940);
-		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback(new System.Action(this.gorogoaOut)), 700);
-		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback(new System.Action(this.startShake)), 1203);
-		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback(new System.Action(this.stopShake)), 1260);
-		this.bossOut.renderComponent.animView.addEndCallback(new Callback(new System.Action(this.AfterBossOut)));
+		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback(this.showGorogoa), 250);
+		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback<int>(this.shakeCam, 40), 235);
+		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback<int>(this.shakeCam, 40), 360);
+		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback<int>(this.shakeCam, 40), 760);
+		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback<int>(this.shakeCam, 40), 837);
+		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback<int>(this.shakeCam, 20), 940);
+		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback(this.gorogoaOut), 700);
+		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback(this.startShake), 1203);
+		this.bossOut.renderComponent.animView.addCallbackOnFrame(new Callback(this.stopShake), 1260);
+		this.bossOut.renderComponent.animView.addEndCallback(new Callback(this.AfterBossOut));
 		// The camera now follows the boss animation's own camFollowMc.
 		this.logicCam.visual = (this.bossOut.renderComponent.animView.anim.getChildByName("camFollowMc") as MovieClip);
 		JukeBox.playSound(ModelSoundEnum.SFX_CHALLENGE_BOSS_GLITCH);
@@ -128,7 +128,7 @@ public class LogicMapCavernTopCage03 : GameEffect
 	}
 	private void fadeOutToElevator()
 	{
-		EffectFlashColorFadeIn.create(0u, 120, new Callback(new System.Action(this.LoadParadiseMap)));
+		EffectFlashColorFadeIn.create(0u, 120, new Callback(this.LoadParadiseMap));
 	}
 	private void AfterBossOut()
 	{

@@ -62,7 +62,7 @@ public class LogicMapIndustry_Part3_HelicoPushCrane : LogicCompleteNode
 			this.logicGoto.setFrameToLast();
 			this.logicGoto.quickGoto();
 			this.musicGlitched = this.logicMap.logicMusicSelect.setGlitchedMusic();
-			this.musicGlitched.callbackOnBeat = new Callback(new System.Action(this.onBeatGlitched));
+			this.musicGlitched.callbackOnBeat = new Callback(this.onBeatGlitched);
 			this.setRandomGlitchFrame();
 			this.logicMap.actorMapLogic.cameraLogic.follow.actorToFollow = this.logicMap.actorMapLogic.heroCursor;
 			this.logicMap.actorMapLogic.cameraLogic.follow.enabled = true;
@@ -96,22 +96,22 @@ public class LogicMapIndustry_Part3_HelicoPushCrane : LogicCompleteNode
 		LogicCallbackOnFrame.addSoundCallback(this.logicMap.actor, ModelSoundEnum.SFX_HEX_INDUSTRY_PLAYER_HIT_METAL, 115, this.logicGoto.visualMc);
 		LogicCallbackOnFrame.addSoundCallback(this.logicMap.actor, ModelSoundEnum.SFX_HEX_INDUSTRY_CLAW_BREAKING, 239, this.logicGoto.visualMc);
 		LogicCallbackOnFrame.addSoundCallback(this.logicMap.actor, ModelSoundEnum.SFX_HEX_INDUSTRY_PLAYER_HIT_METAL, 873, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.hideHelico)), 100, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.setPlayerOnFirstNode)), 101, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.stopMusic)), 378, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.startIntenseMusic)), 426, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback<bool>(new System.Action<bool>(this.logicMap.logicIntro.playConvoyeur), true), 888, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback<bool>(new System.Action<bool>(this.logicMap.logicIntro.playConvoyeur), false), 940, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.logicMap.triangleSqueeze.animSqueeze)), 979, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.glitchMusic)), 1057, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.setRandomGlitchFrame)), 1125, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.setRandomGlitchFrame)), 1195, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.setRandomGlitchFrame)), 1240, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.setRandomGlitchFrame)), 1253, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.setRandomGlitchFrame)), 1370, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.hideHelico), 100, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.setPlayerOnFirstNode), 101, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.stopMusic), 378, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.startIntenseMusic), 426, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback<bool>(this.logicMap.logicIntro.playConvoyeur, true), 888, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback<bool>(this.logicMap.logicIntro.playConvoyeur, false), 940, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.logicMap.triangleSqueeze.animSqueeze), 979, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.glitchMusic), 1057, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.setRandomGlitchFrame), 1125, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.setRandomGlitchFrame), 1195, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.setRandomGlitchFrame), 1240, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.setRandomGlitchFrame), 1253, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.setRandomGlitchFrame), 1370, this.logicGoto.visualMc);
 		// totalFrames - 1 so EndHelicoRescue fires before the target frame, which the callback may
 		// not reach.
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.EndHelicoRescue)), this.logicGoto.visualMc.totalFrames - 1, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.EndHelicoRescue), this.logicGoto.visualMc.totalFrames - 1, this.logicGoto.visualMc);
 		// The target is cut back to 1130; onBeatGlitched then advances it beat by beat through
 		// getNextBeatFrame.
 		this.logicGoto.frame = 1130;
@@ -123,7 +123,7 @@ public class LogicMapIndustry_Part3_HelicoPushCrane : LogicCompleteNode
 		this.logicMap.logicCamStatic.enabled = false;
 		this.logicMap.logicNavigateInMap.enabled = false;
 		this.musicIntense = LogicMap_Music.create(ModelStoryCheckpointEnum.FAKE_SONG_INDUSTRY_GAMEPLAY_INTENSE, null);
-		this.musicGlitched = LogicMap_Music.create(ModelStoryCheckpointEnum.INDUSTRY_PART3_2, new Callback(new System.Action(this.onBeatGlitched)));
+		this.musicGlitched = LogicMap_Music.create(ModelStoryCheckpointEnum.INDUSTRY_PART3_2, new Callback(this.onBeatGlitched));
 		this.setRandomGlitchFrame();
 		if (LogicMapIndustry_Part3.DEBUG_SKIP_HELICO_PUSH_CRANE)
 		{

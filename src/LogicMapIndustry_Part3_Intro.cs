@@ -35,7 +35,7 @@ public class LogicMapIndustry_Part3_Intro : ActorComponent
 		this.logicPlantGroup = new LogicIndustryEntryPlantGroup(this.logicMap.plantContainerMc);
 		this.logicPlantGroup.modelAnim = ModelFlashAnimationEnum.FX_INDUSTRY_PLANTS_PART3;
 		this.logicPlantGroup.everyStepOf = 2;
-		this.logicPlantGroup.onCreatePlant = new Callback(new System.Action(this.onCreatePlant));
+		this.logicPlantGroup.onCreatePlant = new Callback(this.onCreatePlant);
 		this.logicMap.actor.addComponent(this.logicPlantGroup);
 		this.logicGoto = new LogicGotoFrame(1, i_Anim_Intro);
 		this.logicMap.actor.addComponent(this.logicGoto);
@@ -105,9 +105,9 @@ public class LogicMapIndustry_Part3_Intro : ActorComponent
 
 	private void applyCallback(Actor fx)
 	{
-		LogicCallbackOnFrame.addCallbackOnFrame(fx, new Callback<bool>(new System.Action<bool>(this.playConvoyeur), true), 502, fx.renderComponent.animView.anim);
-		LogicCallbackOnFrame.addCallbackOnFrame(fx, new Callback(new System.Action(this.logicMap.triangleSqueeze.animSqueeze)), 534, fx.renderComponent.animView.anim);
-		LogicCallbackOnFrame.addCallbackOnFrame(fx, new Callback<bool>(new System.Action<bool>(this.playConvoyeur), false), 545, fx.renderComponent.animView.anim);
+		LogicCallbackOnFrame.addCallbackOnFrame(fx, new Callback<bool>(this.playConvoyeur, true), 502, fx.renderComponent.animView.anim);
+		LogicCallbackOnFrame.addCallbackOnFrame(fx, new Callback(this.logicMap.triangleSqueeze.animSqueeze), 534, fx.renderComponent.animView.anim);
+		LogicCallbackOnFrame.addCallbackOnFrame(fx, new Callback<bool>(this.playConvoyeur, false), 545, fx.renderComponent.animView.anim);
 	}
 
 	public void playConvoyeur(bool b)
@@ -172,9 +172,9 @@ public class LogicMapIndustry_Part3_Intro : ActorComponent
 			this.logicGoto.frame = this.logicGoto.visualMc.totalFrames - 1;
 			// The helicopter is driven down at 70 frames from the end and handed back to input at
 			// 10 frames from the end.
-			LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback(new System.Action(this.helicoDown)), this.logicGoto.visualMc.totalFrames - 70, this.logicGoto.visualMc);
-			LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback(new System.Action(this.helicoStay)), this.logicGoto.visualMc.totalFrames - 10, this.logicGoto.visualMc);
-			this.logicGoto.callbackOnReach = new Callback(new System.Action(this.EndIntro));
+			LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback(this.helicoDown), this.logicGoto.visualMc.totalFrames - 70, this.logicGoto.visualMc);
+			LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback(this.helicoStay), this.logicGoto.visualMc.totalFrames - 10, this.logicGoto.visualMc);
+			this.logicGoto.callbackOnReach = new Callback(this.EndIntro);
 			this.logicMap.logicNavigateInMap.enabled = false;
 		}
 	}

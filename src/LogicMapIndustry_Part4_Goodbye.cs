@@ -20,7 +20,7 @@ public class LogicMapIndustry_Part4_Goodbye : ActorComponent
 		// does not stay in place.
 		if (this.hasToPlayGoodbye())
 		{
-			this.logicMap.logicEnterLastBoss.SetSpecialEnterLevel(new Callback(new Action(this.playAnim)));
+			this.logicMap.logicEnterLastBoss.SetSpecialEnterLevel(new Callback(this.playAnim));
 		}
 		else
 		{
@@ -59,12 +59,12 @@ public class LogicMapIndustry_Part4_Goodbye : ActorComponent
 		LogicCallbackOnFrame.addSoundCallback(this.logicMap.actor, ModelSoundEnum.SFX_HEX_INDUSTRY_PART4_SELECT_FINAL_BOSS_2, 142, this.logicGoto.visualMc);
 		// Callbacks are keyed to frames of the goodbye clip: music starts at 550, fades out at
 		// 2170, the hero returns at 2330.
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new Action(this.fadeOutMusic)), 2170, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new Action(this.onPlayerBack)), 2330, this.logicGoto.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new Action(this.startMusic)), 550, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.fadeOutMusic), 2170, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.onPlayerBack), 2330, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.startMusic), 550, this.logicGoto.visualMc);
 		// Uses totalFrames - 1 because setFrameToLast plays toward the last frame and the callback
 		// has to fire within the clip.
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new Action(this.onEndAnim)), this.logicGoto.visualMc.totalFrames - 1, this.logicGoto.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.onEndAnim), this.logicGoto.visualMc.totalFrames - 1, this.logicGoto.visualMc);
 		// Cleared right away so entering the boss level again does not replay the scene.
 		this.logicMap.logicEnterLastBoss.SetSpecialEnterLevel(null);
 		this.logicMusic = LogicMap_Music.create(ModelStoryCheckpointEnum.MUSIC_STORY_AMBIANCE_FRIEND_GOODBYE, null);
@@ -87,7 +87,7 @@ public class LogicMapIndustry_Part4_Goodbye : ActorComponent
 		LogicMap_Music.fadeMusicInstanceToDestroy();
 		EffectFadeIn.addToActor(this.logicMap.actor, 300, 0u);
 		// Waits 60 before placing the hero so the move happens during the fade.
-		CallbackWaitEffect.addWaitCallFctToActor(this.logicMap.actor, new Action(this.playHeroArrive), 60f);
+		CallbackWaitEffect.addWaitCallFctToActor(this.logicMap.actor, this.playHeroArrive, 60f);
 	}
 
 	private void playHeroArrive()
@@ -98,7 +98,7 @@ public class LogicMapIndustry_Part4_Goodbye : ActorComponent
 		this.logicMap.logicNavigateInMap.enabled = true;
 		this.logicMap.actorMapLogic.controlFromMap.speedNormal = 5f;
 		// One-step wait before showing the hero, after the placement has been applied.
-		CallbackWaitEffect.addWaitCallFctToActor(this.logicMap.actor, new Action(this.after1Frame), 1f);
+		CallbackWaitEffect.addWaitCallFctToActor(this.logicMap.actor, this.after1Frame, 1f);
 	}
 
 	private void after1Frame()

@@ -56,7 +56,7 @@ public class LogicMapIndustry_Part5_FinalBossWobble : ActorComponent
     /// </summary>
     public void animStart(Callback callbackEnd)
     {
-        CallbackWaitEffect.addWaitCallFctToActor(this.logicMap.actor, new System.Action(this.PlayBossTransformSound), 175);
+        CallbackWaitEffect.addWaitCallFctToActor(this.logicMap.actor, this.PlayBossTransformSound, 175);
         this.logicHead.animIntro();
         // Indexes 0 to 8 are used on both sides, so each side needs at least nine numbered parts
         // or this throws.

@@ -105,7 +105,7 @@ public class LogicMapParadise_BossBreakTree : ActorComponent
 		this.logicMapParadise.fxWater.destroy();
 		JukeBox.playSound(ModelSoundEnum.SFX_HEX_PARADISE_OUTRO_TRANSITION);
 		// The final white flash is scheduled via the dummy actor with a wait value of 2.
-		CallbackWaitEffect.addWaitCallFctToActor(MainGame.dummyActor, new Action(this.after1FrameStopShake), 2f);
+		CallbackWaitEffect.addWaitCallFctToActor(MainGame.dummyActor, this.after1FrameStopShake, 2f);
 	}
 
 	private void after1FrameStopShake()
@@ -141,8 +141,8 @@ public class LogicMapParadise_BossBreakTree : ActorComponent
 		// 100 rounds of two explosions each, 50 apart: 200 effects spread from 0 to 4950.
 		for (int i = 0; i < 100; i++)
 		{
-			CallbackTimerEffect.addWaitCallFctToActor(this.actor, new Action(this.explosion), (float)(50 * i), true);
-			CallbackTimerEffect.addWaitCallFctToActor(this.actor, new Action(this.explosion), (float)(50 * i), true);
+			CallbackTimerEffect.addWaitCallFctToActor(this.actor, this.explosion, (float)(50 * i), true);
+			CallbackTimerEffect.addWaitCallFctToActor(this.actor, this.explosion, (float)(50 * i), true);
 		}
 	}
 

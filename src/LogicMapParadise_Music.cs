@@ -266,7 +266,7 @@ public class LogicMapParadise_Music : ActorComponent
         // Nothing is loaded yet, so it retries every 30 frames until it is.
         if(logicMusicBossLoop == null && musicParadise == null)
         {
-            CallbackWaitEffect.addWaitCallFctToActor(this.actor, new System.Action(onCrashBridge), 30);
+            CallbackWaitEffect.addWaitCallFctToActor(this.actor, onCrashBridge, 30);
             return;
         }
 

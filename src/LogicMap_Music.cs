@@ -323,7 +323,7 @@ public class LogicMap_Music : ActorComponent
 		}
 		this.musicComponent.fadeTo(0f, frames);
 		// Removal waits the same number of frames as the fade, so the track reaches silence first.
-		CallbackWaitEffect.addWaitCallFctToActor(this.actor, new System.Action(this.destroyAndRemoveFromActor), (float)frames);
+		CallbackWaitEffect.addWaitCallFctToActor(this.actor, this.destroyAndRemoveFromActor, (float)frames);
 	}
 
 	public virtual void smallBeat()

@@ -22,7 +22,7 @@ public class TriangleToCollect : Item
         this.posToGo.x = CameraFlash.mainCamera.boundsFOV.right - 80f;
         this.posToGo.y = CameraFlash.mainCamera.py;
         // Appears after a 3000 unit delay.
-        CallbackTimerEffect.addWaitCallFctToActor(this, new System.Action(this.showUp), 3000f, true);
+        CallbackTimerEffect.addWaitCallFctToActor(this, this.showUp, 3000f, true);
         this.refresh();
     }
 

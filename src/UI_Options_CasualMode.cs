@@ -61,8 +61,8 @@ internal class UI_Options_CasualMode : UIOption_Panel
         for (int i = 0; i < buttonSelect.Length; i++)
         {
             ButtonSelect b = buttonSelect.getButton(i);
-            registerClick(b, new Action(onMouseClick));
-            b.addEventListener(MouseEvent.MOUSE_OVER, new Action<FlashEvent>(onOver));
+            registerClick(b, onMouseClick);
+            b.addEventListener(MouseEvent.MOUSE_OVER, onOver);
         }
     }
 
