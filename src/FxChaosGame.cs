@@ -85,12 +85,12 @@ public class FxChaosGame : Spawn
 		randomPoints = new VectorFlash<Point>();
 		// Corners are spread evenly around the circle, e.g. 4 points gives 90 degrees apart,
 		// starting at rotationOffset.
-		float num = 360f / (float)numPoints;
-		float num2 = 0f;
+		float angleStep = 360f / (float)numPoints;
+		float angle = 0f;
 		for (int i = 0; i < numPoints; i++)
 		{
-			num2 = (float)i * num + rotationOffset;
-			Point point = new Point(MyMath.myCos(num2), MyMath.mySin(num2));
+			angle = (float)i * angleStep + rotationOffset;
+			Point point = new Point(MyMath.myCos(angle), MyMath.mySin(angle));
 			point.x *= size;
 			point.y *= size;
 			point.x += px;
@@ -126,19 +126,19 @@ public class FxChaosGame : Spawn
 	}
 	private void gotoHalfWayTo(Point destination)
 	{
-		float num = destination.x - nextPoint.x;
-		float num2 = destination.y - nextPoint.y;
+		float dx = destination.x - nextPoint.x;
+		float dy = destination.y - nextPoint.y;
 		// With the default 0.5 this is the classic halfway step that gives a Sierpinski pattern
 		// for three corners.
-		nextPoint.x += num * moveScalePrct;
-		nextPoint.y += num2 * moveScalePrct;
+		nextPoint.x += dx * moveScalePrct;
+		nextPoint.y += dy * moveScalePrct;
 	}
 	private Point selectRandomDot()
 	{
-		float num = MathFlash.random();
+		float rand = MathFlash.random();
 		// MathFlash.random is not seeded from the meta spawn, so the pattern differs from one run
 		// to the next.
-		return randomPoints[Mathf.FloorToInt(num * (float)randomPoints.Length)];
+		return randomPoints[Mathf.FloorToInt(rand * (float)randomPoints.Length)];
 	}
 	public static FxChaosGame create()
 	{

@@ -68,28 +68,28 @@ public class LogicFxWaterWave : ActorComponent
 
     private float getWaterSliceToAdjust(FxWaterSlice fxWaterSlice)
     {
-        float num = fxWaterSlice.px - xMiddleWave;
-        if (MathFlash.abs(num) > waveWidth)
+        float dx = fxWaterSlice.px - xMiddleWave;
+        if (MathFlash.abs(dx) > waveWidth)
         {
             return 0f;
         }
         // Maps a distance of -waveWidth..waveWidth to 0..180 degrees. For example, a slice at the
         // centre gives sin 90 = full height, and at the edges sin 0 or 180 = 0.
-        float num2 = num / waveWidth;
-        float num3 = num2 * 90f + 90f;
-        return MyMath.mySin(num3) * waveHeight;
+        float ratio = dx / waveWidth;
+        float angle = ratio * 90f + 90f;
+        return MyMath.mySin(angle) * waveHeight;
     }
 
     private float getWaterSliceToAdjustPos(FxWaterSlice fxWaterSlice)
     {
-        float num = fxWaterSlice.px - xMiddleWave;
-        if (MathFlash.abs(num) > waveWidth)
+        float dx = fxWaterSlice.px - xMiddleWave;
+        if (MathFlash.abs(dx) > waveWidth)
         {
             return 0f;
         }
-        float num2 = num / waveWidth;
-        float num3 = num2 * 90f + 90f;
-        return MyMath.mySin(num3) * offHeight;
+        float ratio = dx / waveWidth;
+        float angle = ratio * 90f + 90f;
+        return MyMath.mySin(angle) * offHeight;
     }
 
     private void move()

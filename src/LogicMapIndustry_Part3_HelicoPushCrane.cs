@@ -242,9 +242,9 @@ public class LogicMapIndustry_Part3_HelicoPushCrane : LogicCompleteNode
 		{
 			return;
 		}
-		int num = MathFlash.floorInt(this.musicGlitched.getVolume() * 50f);
-		CameraFlash.mainCamera.kickback(90f, (float)num);
-		EffectShake.addToActor(CameraFlash.mainCamera.actorForTransform, (float)num, (float)num);
+		int shakeForce = MathFlash.floorInt(this.musicGlitched.getVolume() * 50f);
+		CameraFlash.mainCamera.kickback(90f, (float)shakeForce);
+		EffectShake.addToActor(CameraFlash.mainCamera.actorForTransform, (float)shakeForce, (float)shakeForce);
 		EffectFadeOut.addToActorWithSpecificMc(this.actor, this.logicGoto.visualMc, 60, 16777215u);
 		// The animation moves on only once it has reached its current target, so beats arriving
 		// mid-move are ignored apart from the shake.
@@ -338,12 +338,12 @@ public class LogicMapIndustry_Part3_HelicoPushCrane : LogicCompleteNode
 	/// </summary>
 	private void setRandomGlitchFrame()
 	{
-		int num = this.friendGlitchMc.currentFrame;
-		while (num == this.friendGlitchMc.currentFrame)
+		int frame = this.friendGlitchMc.currentFrame;
+		while (frame == this.friendGlitchMc.currentFrame)
 		{
-			num = MathFlash.floorInt(MathFlash.random() * (float)this.friendGlitchMc.totalFrames) + 1;
+			frame = MathFlash.floorInt(MathFlash.random() * (float)this.friendGlitchMc.totalFrames) + 1;
 		}
-		this.friendGlitchMc.gotoAndStop(num);
+		this.friendGlitchMc.gotoAndStop(frame);
 	}
 
 	private void hideHelico()

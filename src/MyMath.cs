@@ -23,11 +23,11 @@ public class MyMath
 		{
 			isInit = true;
 			// The tables have 720 entries at half-degree steps, so index i is i/2 degrees.
-			float num = MathFlash.PI / 360f;
+			float halfDegreeRad = MathFlash.PI / 360f;
 			for (int i = 0; i < 720; i++)
 			{
-				tabCos.push(MathFlash.cos((float)i * num));
-				tabSin.push(MathFlash.sin((float)i * num));
+				tabCos.push(MathFlash.cos((float)i * halfDegreeRad));
+				tabSin.push(MathFlash.sin((float)i * halfDegreeRad));
 			}
 			// Forces sin(180°) to exactly 0 instead of the small float remainder.
 			tabSin[360] = 0f;
@@ -63,9 +63,9 @@ public class MyMath
 
 	public static float distSquared(float x1, float y1, float x2, float y2)
 	{
-		float num = x1 - x2;
-		float num2 = y1 - y2;
-		return num * num + num2 * num2;
+		float dx = x1 - x2;
+		float dy = y1 - y2;
+		return dx * dx + dy * dy;
 	}
 
 	public static float distSquaredPoint(Point p1, Point p2)
@@ -75,16 +75,16 @@ public class MyMath
 
 	public static float GetRotation(float x1, float x2, float y1, float y2)
 	{
-		float x3 = x1 - x2;
-		float y3 = y1 - y2;
-		return GetRotationFromVelocity(x3, y3);
+		float dx = x1 - x2;
+		float dy = y1 - y2;
+		return GetRotationFromVelocity(dx, dy);
 	}
 
 	public static float GetRotationFromVelocity(float vx, float vy)
 	{
-		float num = MathFlash.atan2(vy, vx);
+		float angleRad = MathFlash.atan2(vy, vx);
 		// This converts atan2 radians to degrees in the range (−180, 180].
-		return num / MathFlash.PI * 180f;
+		return angleRad / MathFlash.PI * 180f;
 	}
 
 	/// <summary>
@@ -93,8 +93,7 @@ public class MyMath
 	/// </summary>
 	public static float randomFromNumPlayed(int numPlayed)
 	{
-		int num = roomSeed + numPlayed;
-		UnityEngine.Random.InitState(num);
+		UnityEngine.Random.InitState(roomSeed + numPlayed);
 		float value = UnityEngine.Random.value;
 		FlashUtils.SetParserRandom(value);
 		return value;
@@ -113,22 +112,22 @@ public class MyMath
 		}
 		// This mixes the room seed, the spawn's id in the song, the offset and randomOffset, so
 		// each spawn gets a repeatable value shared by all players in the room.
-		int num = Mathf.RoundToInt(roomSeed + metaSpawn.idInSong * 161803398);
+		int seed = Mathf.RoundToInt(roomSeed + metaSpawn.idInSong * 161803398);
 		if (offset > 0)
 		{
-			num += 100000 + offset;
+			seed += 100000 + offset;
 		}
 		else
 		{
 			// Negative offsets are scaled by −10 so they do not collide with positive ones.
-			num += 100000 + offset * -10;
+			seed += 100000 + offset * -10;
 		}
 		if (metaSpawn.randomOffset > 0)
 		{
-			num += 500000 + metaSpawn.randomOffset;
+			seed += 500000 + metaSpawn.randomOffset;
 		}
-		num %= int.MaxValue;
-		UnityEngine.Random.InitState(num);
+		seed %= int.MaxValue;
+		UnityEngine.Random.InitState(seed);
 		float value = UnityEngine.Random.value;
 		FlashUtils.SetParserRandom(value);
 		return value;

@@ -261,18 +261,18 @@ public class UI_GameOver_FakeTillItsOver : UIBase
     private void createNO()
     {
         UIEffect uIEffect = UIEffect.createStaticUiFx(ModelFlashAnimationEnum.UI_GAMEOVERNO_ANIM, (int)(ResolutionManager.getGameWidth() * 0.5f), (int)(ResolutionManager.getGameHeight() * 0.5f));
-        float num = 35 + 10 * numHit;
-        if (num >= 50f)
+        float shakeForce = 35 + 10 * numHit;
+        if (shakeForce >= 50f)
         {
-            num = 50f;
+            shakeForce = 50f;
         }
 
-        EffectShake.addToActor(uIEffect, num, num);
-        EffectShake.addToActor(this, num, num);
+        EffectShake.addToActor(uIEffect, shakeForce, shakeForce);
+        EffectShake.addToActor(this, shakeForce, shakeForce);
         // Quieter than UI_GameOver: 0.1, 0.15, 0.2...
-        float num2 = 0.1f + (float)numHit * 0.05f;
+        float volume = 0.1f + (float)numHit * 0.05f;
         JukeboxSfxComponent jukeboxSfxComponent = ModelSoundEnum.playRandomGlitches();
-        jukeboxSfxComponent.sfxView.volume = num2;
+        jukeboxSfxComponent.sfxView.volume = volume;
         jukeboxSfxComponent.sfxView.refresh();
         uIEffect.renderComponent.animView.addEndCallback(new Callback(backToIdle));
         DisplayObject childByName = (uIEffect.renderComponent.animView.anim).getChildByName("noMc");
@@ -282,9 +282,9 @@ public class UI_GameOver_FakeTillItsOver : UIBase
 
     private void rewindAnimABIT()
     {
-        int num = visual.currentFrame - 30 - numHit * 4;
-        num = (int)MathFlash.max(num, 230f);
-        logicGotoFrame.frame = num;
+        int frame = visual.currentFrame - 30 - numHit * 4;
+        frame = (int)MathFlash.max(frame, 230f);
+        logicGotoFrame.frame = frame;
         logicGotoFrame.spd = (int)MathFlash.floor((numHit + 1) * 0.25f);
         visual.gotoAndStop(logicGotoFrame.frame + 20);
     }
