@@ -88,11 +88,11 @@ public class BossFinal2SlugParticle : GameEffect
 
 	private void refreshPosition()
 	{
-		float num = this.mcAttached.x + MyMath.myCos(this.rotation) * this.distance;
-		float num2 = this.mcAttached.y + MyMath.mySin(this.rotation) * this.distance;
-		this.vx = num - this.px;
-		this.vy = num2 - this.py;
-		this.px = num;
-		this.py = num2;
+		float targetX = this.mcAttached.x + MyMath.myCos(this.rotation) * this.distance;
+		float targetY = this.mcAttached.y + MyMath.mySin(this.rotation) * this.distance;
+		this.vx = targetX - this.px;
+		this.vy = targetY - this.py;
+		this.px = targetX;
+		this.py = targetY;
 	}
 }

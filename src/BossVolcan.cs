@@ -82,13 +82,13 @@ public class BossVolcan : Spawn
 
 	public override void receiveMessage(string str)
 	{
-		// Unknown commands fall through and do nothing. Only "move" reads array[1], so it needs a
+		// Unknown commands fall through and do nothing. Only "move" reads parts[1], so it needs a
 		// number after the underscore, as in "move_8".
-		string[] array = str.Split(new char[]
+		string[] parts = str.Split(new char[]
 		{
 			'_'
 		});
-		string command = array[0];
+		string command = parts[0];
 		switch (command)
 		{
 		case "intro":
@@ -113,7 +113,7 @@ public class BossVolcan : Spawn
 			break;
 		case "move":
 		{
-			float value = FlashUtils.myParseFloat(array[1]);
+			float value = FlashUtils.myParseFloat(parts[1]);
 			// Keeps the current direction and replaces only the magnitude. vx -3 with "move_8"
 			// gives -8. vx 0 counts as rightward.
 			if (this.physicComponent.vx < 0f)

@@ -50,21 +50,21 @@ public class FxAvalanche : Enemy
 	{
 		RoundSpikes roundSpikes = new RoundSpikes();
 		// Spray direction is the rotation plus or minus 15 degrees.
-		float num = rotation + MyMath.randomFromMetaSpawn(metaSpawn, 0) * 30f - 15f;
-		if (num >= 360f)
+		float angle = rotation + MyMath.randomFromMetaSpawn(metaSpawn, 0) * 30f - 15f;
+		if (angle >= 360f)
 		{
-			num -= 360f;
+			angle -= 360f;
 		}
-		if (num < 360f)
+		if (angle < 360f)
 		{
-			num += 360f;
+			angle += 360f;
 		}
 		// The emission line runs at right angles to the spray direction and is width units long,
 		// centred on the emitter.
-		p.x = MyMath.myCos(num + 90f) * width;
-		p.y = MyMath.mySin(num + 90f) * width;
-		roundSpikes.physicComponent.vx = MyMath.myCos(num) * speed;
-		roundSpikes.physicComponent.vy = MyMath.mySin(num) * speed;
+		p.x = MyMath.myCos(angle + 90f) * width;
+		p.y = MyMath.mySin(angle + 90f) * width;
+		roundSpikes.physicComponent.vx = MyMath.myCos(angle) * speed;
+		roundSpikes.physicComponent.vy = MyMath.mySin(angle) * speed;
 		roundSpikes.physicComponent.gravY = 0.1f + MyMath.randomFromMetaSpawn(metaSpawn, numParticle) * 0.1f;
 		// numParticle moves on for each random draw so every particle gets new values, while
 		// staying repeatable for the same meta spawn.

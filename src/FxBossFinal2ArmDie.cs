@@ -51,16 +51,16 @@ public class FxBossFinal2ArmDie : GameEffect
 	private ModelFlashAnimation getRandomAnim()
 	{
 		// Each of the four arm pieces has an equal 25% chance.
-		float num = MathFlash.random();
-		if (num < 0.25f)
+		float rand = MathFlash.random();
+		if (rand < 0.25f)
 		{
 			return ModelFlashAnimationEnum.FX_BROKEN_ARM_1_ANIM;
 		}
-		if (num < 0.5f)
+		if (rand < 0.5f)
 		{
 			return ModelFlashAnimationEnum.FX_BROKEN_ARM_2_ANIM;
 		}
-		if (num < 0.75f)
+		if (rand < 0.75f)
 		{
 			return ModelFlashAnimationEnum.FX_BROKEN_ARM_3_ANIM;
 		}

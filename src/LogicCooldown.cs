@@ -35,12 +35,12 @@ internal class LogicCooldown : ActorComponent
 
     private void refreshCooldown()
     {
-        int num = this.cooldownMc.totalFrames - 1;
+        int frameSpan = this.cooldownMc.totalFrames - 1;
         // Maps progress 0..1 onto frames 1..totalFrames; e.g. 11 frames at 50% gives
         // floor(10*0.5)+1 = frame 6.
-        int num2 = MathFlash.floorInt((float)num * this.simpleTimer.getPrctCompleted()) + 1;
-        num2 = (int)Utils.minMax(num2, 1, this.cooldownMc.totalFrames);
-        this.cooldownMc.gotoAndStop(num2);
+        int frame = MathFlash.floorInt((float)frameSpan * this.simpleTimer.getPrctCompleted()) + 1;
+        frame = (int)Utils.minMax(frame, 1, this.cooldownMc.totalFrames);
+        this.cooldownMc.gotoAndStop(frame);
     }
 
     private void triggerEnd()

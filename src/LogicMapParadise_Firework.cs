@@ -7,7 +7,7 @@ public class LogicMapParadise_Firework : ActorComponent
 
 	private SimpleTimer nextFirework;
 
-	private int num;
+	private int fireworkCount;
 
 	public float scaleStart = 1f;
 
@@ -36,27 +36,26 @@ public class LogicMapParadise_Firework : ActorComponent
 		}
 		this.createFirework();
 		this.nextFirework.reset();
-		this.num++;
-		if (this.num == 1)
+		this.fireworkCount++;
+		if (this.fireworkCount == 1)
 		{
 			this.nextFirework.waitMax = 10f;
 		}
-		if (this.num == 2)
+		if (this.fireworkCount == 2)
 		{
 			this.nextFirework.waitMax = 25f;
 		}
-		if (this.num == 3)
+		if (this.fireworkCount == 3)
 		{
 			this.nextFirework.waitMax = 75f;
-			// After the third firework num goes back to 0, so the waits repeat as 10, 25, 75.
-			this.num = 0;
+			// After the third firework fireworkCount goes back to 0, so the waits repeat as 10, 25, 75.
+			this.fireworkCount = 0;
 		}
 	}
 
 	public FxParadiseFirework createFirework()
 	{
-		// Uses num as it stands after the update: 1, 2, 0, which maps to false, true, true.
-		FxParadiseFirework fxParadiseFirework = new FxParadiseFirework(this.num % 2 == 0, this.scaleStart, this.container);
-		return fxParadiseFirework;
+		// Uses fireworkCount as it stands after the update: 1, 2, 0, which maps to false, true, true.
+		return new FxParadiseFirework(this.fireworkCount % 2 == 0, this.scaleStart, this.container);
 	}
 }

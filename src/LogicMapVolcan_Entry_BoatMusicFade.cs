@@ -24,19 +24,19 @@ public class LogicMapVolcan_Entry_BoatMusicFade : ActorComponent
     }
 
     /// <summary>
-    /// Volume rises from 0.25 near the plant at x3 to 1.0 at the exclamation x2. For example, with
-    /// x2=1000, x3=200 and the boat at 600: 400/800=0.5, and 0.5*0.75+0.25=0.625.
+    /// Volume rises from 0.25 near the plant (plantX) to 1.0 at the exclamation (exclamationX). For
+    /// example, with exclamationX=1000, plantX=200 and the boat at 600: 400/800=0.5, and 0.5*0.75+0.25=0.625.
     /// </summary>
     private float getPrct()
     {
         float x = logicMapVolcan.boat.px;
-        float x2 = logicMapVolcan.anim_Boat_Exclamation.x;
-        float x3 = logicMapVolcan.lavaPlantMountain_03.x;
+        float exclamationX = logicMapVolcan.anim_Boat_Exclamation.x;
+        float plantX = logicMapVolcan.lavaPlantMountain_03.x;
         // Gives a division by zero if both clips share the same x.
-        float num = x2 - x3;
-        float num2 = x2 - x;
-        float num3 = num2 / num;
-        return Utils.minMax(num3, 0f, 1f) * 0.75f + 0.25f;
+        float span = exclamationX - plantX;
+        float distToExclamation = exclamationX - x;
+        float ratio = distToExclamation / span;
+        return Utils.minMax(ratio, 0f, 1f) * 0.75f + 0.25f;
     }
 
     /// <summary>

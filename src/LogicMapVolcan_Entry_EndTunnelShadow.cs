@@ -45,20 +45,20 @@ public class LogicMapVolcan_Entry_EndTunnelShadow : ActorComponent
             Hero heroCursor = logicMapVolcan_Entry.actorMapLogic.heroCursor;
             darkHole.px = heroCursor.px;
             darkHole.py = heroCursor.py;
-            float num = darkHole.renderComponent.animView.anim.alpha;
+            float alpha = darkHole.renderComponent.animView.anim.alpha;
             // Alpha moves towards gotoAlpha at 0.5 per second, so a full fade from 0 to 1 takes 2
             // seconds; the clamp keeps it from passing the target.
-            if (num > gotoAlpha)
+            if (alpha > gotoAlpha)
             {
-                num -= fadeSpeed * Time.deltaTime;
-                num = Mathf.Clamp(num, gotoAlpha, 1f);
+                alpha -= fadeSpeed * Time.deltaTime;
+                alpha = Mathf.Clamp(alpha, gotoAlpha, 1f);
             }
-            else if (num < gotoAlpha)
+            else if (alpha < gotoAlpha)
             {
-                num += fadeSpeed * Time.deltaTime;
-                num = Mathf.Clamp(num, 0f, gotoAlpha);
+                alpha += fadeSpeed * Time.deltaTime;
+                alpha = Mathf.Clamp(alpha, 0f, gotoAlpha);
             }
-            darkHole.renderComponent.animView.anim.alpha = num;
+            darkHole.renderComponent.animView.anim.alpha = alpha;
         }
     }
 

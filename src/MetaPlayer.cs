@@ -198,7 +198,7 @@ public class MetaPlayer
     {
         if (MetaGameProgress.instance.metaOptions.metaOptionsSettings.rumbleEnabled && this.hasAController() && !VersionInfo.DEBUG_DisableRumble)
         {
-            float num = Mathf.Clamp01(strength);
+            float power = Mathf.Clamp01(strength);
             int joystickCount = this.rewiredPlayer.controllers.joystickCount;
             for (int i = 0; i < joystickCount; i++)
             {
@@ -209,13 +209,13 @@ public class MetaPlayer
                     // strength 0.8 with left 0.5 gives 0.4. A single motor gets the full strength.
                     if (joystick.vibrationMotorCount > 1)
                     {
-                        float num2 = num * Mathf.Clamp01(leftRatio);
-                        float num3 = num * Mathf.Clamp01(rightRatio);
-                        joystick.SetVibration(num2, num3, timeInSeconds, timeInSeconds);
+                        float leftPower = power * Mathf.Clamp01(leftRatio);
+                        float rightPower = power * Mathf.Clamp01(rightRatio);
+                        joystick.SetVibration(leftPower, rightPower, timeInSeconds, timeInSeconds);
                     }
                     else
                     {
-                        joystick.SetVibration(0, num, timeInSeconds);
+                        joystick.SetVibration(0, power, timeInSeconds);
                     }
                 }
             }
@@ -322,8 +322,7 @@ public class MetaPlayer
     public bool isActionDone(ModelControlAction model)
     {
         // In debug builds an action injected this frame counts as pressed.
-        bool flag = this.DEBUG_checkForByPass(model);
-        if (flag)
+        if (this.DEBUG_checkForByPass(model))
         {
             return true;
         }
@@ -379,8 +378,8 @@ public class MetaPlayer
             if (lastActiveController != null)
             {
                 // True only when the last active controller was used at the current Rewired time.
-                float num = ReInput.time.unscaledTime - lastActiveController.GetLastTimeActive();
-                if (num <= 0f)
+                float timeSinceActive = ReInput.time.unscaledTime - lastActiveController.GetLastTimeActive();
+                if (timeSinceActive <= 0f)
                 {
                     return true;
                 }                

@@ -51,9 +51,9 @@ internal class PhysicComponentTimed : ActorComponent
 
 	private float distSquared(float x1, float y1, float x2, float y2)
 	{
-		float num = x1 - x2;
-		float num2 = y1 - y2;
-		return num * num + num2 * num2;
+		float dx = x1 - x2;
+		float dy = y1 - y2;
+		return dx * dx + dy * dy;
 	}
 
 	public void normalize(float speed)
