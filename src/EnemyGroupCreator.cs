@@ -72,7 +72,7 @@ public class EnemyGroupCreator : Spawn
         float r = UnityEngine.Random.value;
         FlashUtils.SetParserRandom(r);
 
-        int num = (int) UnityEngine.Mathf.RoundToInt(metaSpawnEnemyGroup.metaParams.getNumber(ModelParamEnum.NUM));
+        int count = UnityEngine.Mathf.RoundToInt(metaSpawnEnemyGroup.metaParams.getNumber(ModelParamEnum.NUM));
         bool limitToOutro = metaSpawnEnemyGroup.metaParams.getBool(ModelParamEnum.LIMIT_TO_OUTRO);
         string toSpawnStr = metaSpawnEnemyGroup.metaParams.getMetaParam(ModelParamEnum.ENEMY_SELECT).getSimpleValue();
         float x = metaSpawnEnemyGroup.metaParams.getPosition().xAsNumber();
@@ -90,7 +90,7 @@ public class EnemyGroupCreator : Spawn
         float timeEnemyGroupHasToHaveFinished = metaSpawnEnemyGroup.getTimeline().outroAsNumber();
 
         int i;
-        for (i = 0; i < num; i++)
+        for (i = 0; i < count; i++)
         {
             MetaSpawn metaSpawnToCreate = new MetaSpawn(ModelSpawnEnum.NULL);
             // Create the toSpawn 

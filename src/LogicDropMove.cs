@@ -51,13 +51,11 @@ public class LogicDropMove : ActorComponent
 
 	private float getX()
 	{
-		float num = (landX - startX) * prct;
-		return startX + num;
+		return startX + (landX - startX) * prct;
 	}
 
 	private float getY()
 	{
-		float num = (landY - startY) * prct;
-		return startY + num;
+		return startY + (landY - startY) * prct;
 	}
 }

@@ -117,10 +117,10 @@ public class LogicFriendsOnMap : ActorComponent
     private void checkForNewPLayers()
     {
         // -1 means no new player pressed join this frame.
-        int num = InputManager.newPlayerWantsToJoinWithStartOrAButton();
-        if (num != -1)
+        int controllerId = InputManager.newPlayerWantsToJoinWithStartOrAButton();
+        if (controllerId != -1)
         {
-            MetaPlayer metaPlayer = PlayerManager.instance.assignControllerToNextPlayer(num);
+            MetaPlayer metaPlayer = PlayerManager.instance.assignControllerToNextPlayer(controllerId);
             if (metaPlayer != null && !metaPlayer.modelPlayer.isFirstPlayer())
             {
                 addFriend(metaPlayer.modelPlayer);

@@ -7,7 +7,7 @@ internal class  LogicMapCavernDiamondGroup
 	private MovieClip visual;
 	private int beatNum;
 
-	private VectorFlash<LogicMapCavernDiamond> list = new VectorFlash<LogicMapCavernDiamond>();
+	private VectorFlash<LogicMapCavernDiamond> diamonds = new VectorFlash<LogicMapCavernDiamond>();
 
 	public LogicMapCavernDiamondGroup (LogicMapCavern logicMapCavern)
 	{
@@ -20,12 +20,12 @@ internal class  LogicMapCavernDiamondGroup
 	{
 		// Diamonds are found as diamond0, diamond1, ... until the first missing name; any diamond
 		// after a gap is never created.
-		int num = 0;
-		MovieClip diamondVisual = this.getDiamondVisual(num);
+		int index = 0;
+		MovieClip diamondVisual = this.getDiamondVisual(index);
 		while (diamondVisual != null) {
 			this.initDiamond(diamondVisual);
-			num++;
-			diamondVisual = this.getDiamondVisual(num);
+			index++;
+			diamondVisual = this.getDiamondVisual(index);
 		}
 	}
 
@@ -35,7 +35,7 @@ internal class  LogicMapCavernDiamondGroup
 		// Unlike crystals, diamonds are added to the actor so their update rotates them every
 		// frame.
 		this.logicMapCavern.actor.addComponent(logicMapCavernDiamond);
-		this.list.push(logicMapCavernDiamond);
+		this.diamonds.push(logicMapCavernDiamond);
 		return logicMapCavernDiamond;
 	}
 	
@@ -46,16 +46,16 @@ internal class  LogicMapCavernDiamondGroup
 		}
 		// Same four-beat rotation as the crystals, but driven by EXPLODING_SPIKES beats; with 6
 		// diamonds, beat 0 hits 0 and 4, beat 2 hits 2 only.
-		for (int i = this.beatNum % 4; i < this.list.length; i += 4) {
-			this.list[i].onBeat(lastMetaSpawn);
+		for (int i = this.beatNum % 4; i < this.diamonds.length; i += 4) {
+			this.diamonds[i].onBeat(lastMetaSpawn);
 		}
 		this.beatNum++;
 	}
 
 	public void show (bool b)
 	{
-		for (int i = 0; i < this.list.length; i++) {
-			this.list[i].show(b);
+		for (int i = 0; i < this.diamonds.length; i++) {
+			this.diamonds[i].show(b);
 		}
 	}
 

@@ -188,8 +188,8 @@ public class LogicMap_Music : ActorComponent
 		}
 		// Frames are converted at 60 per second without truncation; 90 frames gives
 		// 90 / 60 = 1.5, times 1000 = 1500.
-		float num = frame / 60f * 1000f;
-		this.musicComponent.sfxViewDynamic.position += num;
+		float offsetMs = frame / 60f * 1000f;
+		this.musicComponent.sfxViewDynamic.position += offsetMs;
 	}
 
 	private void onMetaSpawn()

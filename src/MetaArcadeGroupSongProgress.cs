@@ -82,14 +82,14 @@ public class MetaArcadeGroupSongProgress
 	{
 		// The divisor assumes three points per song, but getPrctCompletion gives at most 1, so the
 		// result caps near 33 (e.g. 10 songs all ranked: 10 / 30 * 100 = 33.3).
-		float num = this.songProgress.length * 3;
-		float num2 = 0;
+		float maxPoints = this.songProgress.length * 3;
+		float points = 0;
 		for (int i = 0; i < this.songProgress.length; ++i)
 		{
 			MetaArcadeSongProgress arcadeCompl = this.songProgress[i];
-			num2 += arcadeCompl.getPrctCompletion();
+			points += arcadeCompl.getPrctCompletion();
 		}
-		return num2 / num * 100;
+		return points / maxPoints * 100;
 	}
 	internal int getNumRankEqualOrHigher(ModelRank modelRank)
 	{

@@ -100,9 +100,9 @@ public class MetaMultiplayerHeroGroup {
 
 
     public MetaMultiplayerHero pickRandom(float r) {
-        int num = (int)(r * metas.length);
-        num = (int)Utils.minMax(num,0, metas.length - 1);
+        int index = (int)(r * metas.length);
+        index = (int)Utils.minMax(index,0, metas.length - 1);
 
-        return metas[num];
+        return metas[index];
     }
 }

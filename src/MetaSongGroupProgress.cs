@@ -70,16 +70,16 @@ metaLevel.decode((Hashtable)obj["metaLevel" + i]);
 
 public int getNumComplete()
 {
-int num = 0;
+int count = 0;
 for (int i = 0; i < metaLevels.length; i++) 
 {
 	MetaSongProgress metaSong = metaLevels[i];
 	if(metaSong.isCompleted())
 	{
-	num++;	
+	count++;	
 	}
 }
-return num;
+return count;
 }
 
 public MetaSongProgress getMetaLevelFromOnModel(ModelStoryCheckpoint model)
