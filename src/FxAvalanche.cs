@@ -33,8 +33,8 @@ public class FxAvalanche : Enemy
 		width = m.metaParams.getNumber(ModelParamEnum.WIDTH);
 		// The meta position is in screen space; subtracting half the game size turns it into an
 		// offset from the camera centre.
-		logicStickToCam.pos.x = m.metaParams.getPosition().xAsNumber() - (float)ResolutionManager.getGameWidth() * 0.5f;
-		logicStickToCam.pos.y = m.metaParams.getPosition().yAsNumber() - (float)ResolutionManager.getGameHeight() * 0.5f;
+		logicStickToCam.pos.x = m.metaParams.getPosition().xAsNumber() - ResolutionManager.getGameWidth() * 0.5f;
+		logicStickToCam.pos.y = m.metaParams.getPosition().yAsNumber() - ResolutionManager.getGameHeight() * 0.5f;
 		logicStickToCam.enabled = m.metaParams.getBool(ModelParamEnum.FOLLOW_CAM);
 	}
 	public override void update()

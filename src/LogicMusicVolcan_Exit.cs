@@ -94,7 +94,7 @@ public class LogicMusicVolcan_Exit : ActorComponent
 	internal void pushMusicByFrame(int frame)
 	{
 		// Frames are converted at 60 per second without truncation: 1600 frames gives about 26667.
-		float num = frame / 60f * 1000f;
-		this.viewSfx.sfxViewDynamic.position += (float)num;
+		float offsetMs = frame / 60f * 1000f;
+		this.viewSfx.sfxViewDynamic.position += offsetMs;
 	}
 }
