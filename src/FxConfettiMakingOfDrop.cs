@@ -62,8 +62,8 @@ public class FxConfettiMakingOfDrop : GameEffect {
 	/// <summary>
 	/// This creates plain FxConfetti, not emitters.
 	/// </summary>
-	public static void createBunch(int num) {
-		for (int i = 0; i < num; i++) {
+	public static void createBunch(int count) {
+		for (int i = 0; i < count; i++) {
 			new FxConfetti();
 		}
 	}

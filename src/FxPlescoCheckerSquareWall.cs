@@ -42,9 +42,9 @@ public class FxPlescoCheckerSquareWall : Spawn
     /// Advances position and count without making squares, so a wall can start partly grown and
     /// away from its origin.
     /// </summary>
-    public void iterateNoCreate(int num)
+    public void iterateNoCreate(int count)
     {
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < count; i++)
         {
             numSquare++;
             move();

@@ -140,8 +140,8 @@ public class LogicChallengeVote : ActorComponent {
         return votes;
     }
 
-    protected List<string> addIdInArray(string id, List<string> output, int num) {
-        for (int i = 0; i < num; i++) {
+    protected List<string> addIdInArray(string id, List<string> output, int count) {
+        for (int i = 0; i < count; i++) {
             output.Add(id);
         }
 

@@ -222,8 +222,8 @@ public class LogicMapIndustry_Entry : LogicMap
 			return;
 		}
 		// Shake scales with the fade value, e.g. 0.35 gives ceil(3.5) = 4 and 0 gives none.
-		int num = MathFlash.ceilInt(10f * this.logicMusicFade.prct);
-		CameraFlash.mainCamera.kickback(90f, num);
+		int shakeForce = MathFlash.ceilInt(10f * this.logicMusicFade.prct);
+		CameraFlash.mainCamera.kickback(90f, shakeForce);
 		this.logicDeco.onBeat();
 		this.introTunnel.onBeat(this.logicMusicFade.prct);
 		this.fxWater.bump();

@@ -71,8 +71,8 @@ public class LogicMapParadise_FriendIdleWater : GameEffect
 			{
 				// Rides 20 above the water surface, moving at most 1 per update to reach it.
 				this.gotoY = yat - 20f;
-				float num = Mathf.Abs(this.gotoY - this.py);
-				if (num > 1f)
+				float distY = Mathf.Abs(this.gotoY - this.py);
+				if (distY > 1f)
 				{
 					if (this.gotoY < this.py)
 					{

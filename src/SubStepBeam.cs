@@ -60,8 +60,8 @@ public class SubStepBeam : BeamOnCamEdge
     private void createParticleGroup1()
     {
         // Beams below scale 1 never reach this call; at scale 1 it makes 15 particle pairs.
-        int num = MathFlash.ceilInt(15 * this.scale);
-        for (int i = 0; i < num; i++)
+        int count = MathFlash.ceilInt(15 * this.scale);
+        for (int i = 0; i < count; i++)
         {
             // One pair each 5 music-timed ticks, one particle to each side.
             TimerBasedOnMusic.addWaitCallbackToNewActor(this, new Callback<int>(shootParticle1, 1), i * 5);

@@ -159,10 +159,10 @@ public class ViewBeatPointResults : ViewBase {
 		viewPlayer4.animBeat();
 	}
     public float getTimeOfAnimApprox() {
-		int num = metaBPResults.getMaxNumRibbonsAwardedToOnePlayer();
+		int maxRibbons = metaBPResults.getMaxNumRibbonsAwardedToOnePlayer();
         // Estimate from the player with the most ribbons: e.g. with 3 ribbons it is 3 ×
         // (TIME_BETWEEN_RIBBON + 750) + 5000.
-        return num * (ViewRibbonAnimNew.TIME_BETWEEN_RIBBON + 750) + 5000;
+        return maxRibbons * (ViewRibbonAnimNew.TIME_BETWEEN_RIBBON + 750) + 5000;
     }
 
 	//GEN GENERATED START
