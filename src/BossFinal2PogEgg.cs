@@ -18,7 +18,7 @@ public class BossFinal2PogEgg : Actor
 	/// Running index into the boss's metaSpawn random sequence. Every draw uses the next index, so
 	/// no two draws in this egg share one.
 	/// </summary>
-	private int num;
+	private int randomIndex;
 
 	private EffectShakeConstant effectShake;
 
@@ -103,7 +103,7 @@ public class BossFinal2PogEgg : Actor
 	{
 		// The caterpillar appears 25 units from the part's centre, toward the next
 		// counter-clockwise side.
-		float num = 25f;
+		float offset = 25f;
 		BossFinal2Caterpillar bossFinal2Caterpillar = BossFinal2Caterpillar.create();
 		bossFinal2Caterpillar.syncWithMusic(ModelSpawnEnum.BOSS_FINAL_BOSS_2_CATERPILLAR, this.boss);
 		bossFinal2Caterpillar.rotSpeed = 4f;
@@ -111,15 +111,15 @@ public class BossFinal2PogEgg : Actor
 		bossFinal2Caterpillar.wiggleAngle = 30f;
 		bossFinal2Caterpillar.rotationBase = this.modelSide.getAngle();
 		ModelSide nextCounterClockWise = this.modelSide.getNextCounterClockWise();
-		bossFinal2Caterpillar.px = this.logicPart.visual.x + MyMath.myCos(nextCounterClockWise.getAngle()) * num;
-		bossFinal2Caterpillar.py = this.logicPart.visual.y + MyMath.mySin(nextCounterClockWise.getAngle()) * num;
+		bossFinal2Caterpillar.px = this.logicPart.visual.x + MyMath.myCos(nextCounterClockWise.getAngle()) * offset;
+		bossFinal2Caterpillar.py = this.logicPart.visual.y + MyMath.mySin(nextCounterClockWise.getAngle()) * offset;
 		// Skips the warning so the caterpillar is live as soon as the egg opens.
 		bossFinal2Caterpillar.skipWarningTime();
 	}
 
 	public void createParticleGroup()
 	{
-		// Opening burst of 25 large pieces. Each uses two draws, which advances num by 50.
+		// Opening burst of 25 large pieces. Each uses two draws, which advances randomIndex by 50.
 		for (int i = 0; i < 25; i++)
 		{
 			this.createParticle();
@@ -167,58 +167,54 @@ public class BossFinal2PogEgg : Actor
 
 	private BossFinal2Ammo createParticle()
 	{
-		float num = MyMath.randomFromMetaSpawn(this.boss.metaSpawn, this.num++);
+		float draw = MyMath.randomFromMetaSpawn(this.boss.metaSpawn, this.randomIndex++);
 		// One draw sets speed, scale and side offset together. For a draw between 0 and 1: a draw
 		// of 0 gives speedParticle*0.5, scale 1 and offset -100. A draw of 1 gives +5 speed, scale
 		// 0.5 and offset +100.
-		float num2 = this.speedParticle * 0.5f + num * 5f;
-		float num3 = (1f - num) * 0.5f + 0.5f;
+		float speed = this.speedParticle * 0.5f + draw * 5f;
+		float scale = (1f - draw) * 0.5f + 0.5f;
 		BossFinal2Ammo bossFinal2Ammo = new BossFinal2Ammo();
 		bossFinal2Ammo.scaleUp = false;
 		bossFinal2Ammo.speedUpOnStart = false;
-		bossFinal2Ammo.renderComponent.animView.setScale(num3);
+		bossFinal2Ammo.renderComponent.animView.setScale(scale);
 		bossFinal2Ammo.renderComponent.animView.anim.rotation = MathFlash.random() * 360f;
 		bossFinal2Ammo.renderComponent.animView.addChildOnNewParent(CameraFlashContainers.instance.enemy2Visual);
 		bossFinal2Ammo.renderComponent.animView.sendToBack();
 		bossFinal2Ammo.physicComponent.gravY = 0.2f;
 		float angle = this.modelSide.getAngle();
-		MetaSpawn metaSpawn = this.boss.metaSpawn;
-		int num4 = this.num++;
 		// Direction falls within 30 degrees either side of the side's own angle.
-		float num5 = angle + MyMath.randomFromMetaSpawn(metaSpawn, num4) * 60f - 30f;
-		bossFinal2Ammo.physicComponent.vx = MyMath.myCos(num5) * num2;
-		bossFinal2Ammo.physicComponent.vy = MyMath.mySin(num5) * num2;
+		float direction = angle + MyMath.randomFromMetaSpawn(this.boss.metaSpawn, this.randomIndex++) * 60f - 30f;
+		bossFinal2Ammo.physicComponent.vx = MyMath.myCos(direction) * speed;
+		bossFinal2Ammo.physicComponent.vy = MyMath.mySin(direction) * speed;
 		ModelSide nextCounterClockWise = this.modelSide.getNextCounterClockWise();
-		bossFinal2Ammo.px = this.px + MyMath.myCos(nextCounterClockWise.getAngle()) * (num * 200f - 100f);
-		bossFinal2Ammo.py = this.py + MyMath.mySin(nextCounterClockWise.getAngle()) * (num * 200f - 100f);
+		bossFinal2Ammo.px = this.px + MyMath.myCos(nextCounterClockWise.getAngle()) * (draw * 200f - 100f);
+		bossFinal2Ammo.py = this.py + MyMath.mySin(nextCounterClockWise.getAngle()) * (draw * 200f - 100f);
 		return bossFinal2Ammo;
 	}
 
 	private void createParticleSmall()
 	{
-		float num = MyMath.randomFromMetaSpawn(this.boss.metaSpawn, this.num++);
+		float draw = MyMath.randomFromMetaSpawn(this.boss.metaSpawn, this.randomIndex++);
 		// Smaller variant: full speedParticle plus up to 5, scale 0.25 to 0.5, 15-degree spread,
 		// 50 offset and heavier gravity.
-		float num2 = this.speedParticle + num * 5f;
-		float num3 = (1f - num) * 0.25f + 0.25f;
+		float speed = this.speedParticle + draw * 5f;
+		float scale = (1f - draw) * 0.25f + 0.25f;
 		BossFinal2Ammo bossFinal2Ammo = new BossFinal2Ammo();
 		bossFinal2Ammo.scaleUp = false;
 		bossFinal2Ammo.speedUpOnStart = false;
 		bossFinal2Ammo.renderComponent.setAnim(ModelFlashAnimationEnum.BOSS_FINAL_BOSS_2_AMMO_ROUND_ANIM);
-		bossFinal2Ammo.renderComponent.animView.setScale(num3);
+		bossFinal2Ammo.renderComponent.animView.setScale(scale);
 		bossFinal2Ammo.renderComponent.animView.anim.rotation = MathFlash.random() * 360f;
 		bossFinal2Ammo.renderComponent.animView.addChildOnNewParent(CameraFlashContainers.instance.enemy2Visual);
 		bossFinal2Ammo.renderComponent.animView.sendToBack();
 		bossFinal2Ammo.physicComponent.gravY = 0.5f;
 		float angle = this.modelSide.getAngle();
-		MetaSpawn metaSpawn = this.boss.metaSpawn;
-		int num4 = this.num++;
-		float num5 = angle + MyMath.randomFromMetaSpawn(metaSpawn, num4) * 30f - 15f;
-		bossFinal2Ammo.physicComponent.vx = MyMath.myCos(num5) * num2;
-		bossFinal2Ammo.physicComponent.vy = MyMath.mySin(num5) * num2;
+		float direction = angle + MyMath.randomFromMetaSpawn(this.boss.metaSpawn, this.randomIndex++) * 30f - 15f;
+		bossFinal2Ammo.physicComponent.vx = MyMath.myCos(direction) * speed;
+		bossFinal2Ammo.physicComponent.vy = MyMath.mySin(direction) * speed;
 		ModelSide nextCounterClockWise = this.modelSide.getNextCounterClockWise();
-		bossFinal2Ammo.px = this.px + MyMath.myCos(nextCounterClockWise.getAngle()) * (num * 100f - 50f);
-		bossFinal2Ammo.py = this.py + MyMath.mySin(nextCounterClockWise.getAngle()) * (num * 100f - 50f);
+		bossFinal2Ammo.px = this.px + MyMath.myCos(nextCounterClockWise.getAngle()) * (draw * 100f - 50f);
+		bossFinal2Ammo.py = this.py + MyMath.mySin(nextCounterClockWise.getAngle()) * (draw * 100f - 50f);
 	}
 
 	public void fadeToDestroy()
