@@ -41,31 +41,31 @@ public class Line
 	/// </summary>
 	public static bool intersect(float x1, float y1, float x2, float y2, float x, float y, float radius)
 	{
-		float num = x1 - x;
-		float num2 = y1 - y;
-		float num3 = x2 - x1;
-		float num4 = y2 - y1;
-		float num5 = num3 * num3 + num4 * num4;
-		float num6 = 2f * (num3 * num + num4 * num2);
-		float num7 = num * num + num2 * num2 - radius * radius;
-		float num8 = num6 * num6 - 4f * num5 * num7;
+		float fromCenterX = x1 - x;
+		float fromCenterY = y1 - y;
+		float dirX = x2 - x1;
+		float dirY = y2 - y1;
+		float a = dirX * dirX + dirY * dirY;
+		float b = 2f * (dirX * fromCenterX + dirY * fromCenterY);
+		float c = fromCenterX * fromCenterX + fromCenterY * fromCenterY - radius * radius;
+		float discriminant = b * b - 4f * a * c;
 		// A negative discriminant means the infinite line misses the circle.
-		if (num8 < 0f)
+		if (discriminant < 0f)
 		{
 			return false;
 		}
-		float root = (float)Math.Sqrt(num8);
-		float num9 = (0f - num6 + root) / (2f * num5);
-		float num10 = (0f - num6 - root) / (2f * num5);
-		if (!(num9 < 0f) && !(num9 > 1f))
+		float root = (float)Math.Sqrt(discriminant);
+		float t1 = (0f - b + root) / (2f * a);
+		float t2 = (0f - b - root) / (2f * a);
+		if (!(t1 < 0f) && !(t1 > 1f))
 		{
 			return true;
 		}
-		if (!(num10 < 0f) && !(num10 > 1f))
+		if (!(t2 < 0f) && !(t2 > 1f))
 		{
 			return true;
 		}
-		if ((num9 < 0f && num10 < 0f) || (num9 > 1f && num10 > 1f))
+		if ((t1 < 0f && t2 < 0f) || (t1 > 1f && t2 > 1f))
 		{
 			return false;
 		}

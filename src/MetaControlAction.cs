@@ -255,22 +255,22 @@ public class MetaControlAction
     /// </summary>
     public Hashtable encode()
     {
-        int num = 0;
+        int i = 0;
         this.saveData = new Hashtable();
-        num = 0;
-        while (num < this.keyboardKeys.length)
+        i = 0;
+        while (i < this.keyboardKeys.length)
         {
-            this.saveData["keyboardKey" + num] = this.keyboardKeys[num];
-            num++;
+            this.saveData["keyboardKey" + i] = this.keyboardKeys[i];
+            i++;
         }
-        num = 0;
-        while (num < this.controllerKeys.length)
+        i = 0;
+        while (i < this.controllerKeys.length)
         {
-            ModelControllerButton modelControllerButton = this.controllerKeys[num];
+            ModelControllerButton modelControllerButton = this.controllerKeys[i];
             // Controller buttons are stored by id and resolved again through
             // ModelControllerMapEnum.getFromId on load.
-            this.saveData["controllerKey" + num] = modelControllerButton.id;
-            num++;
+            this.saveData["controllerKey" + i] = modelControllerButton.id;
+            i++;
         }
         return this.saveData;
     }
@@ -286,21 +286,21 @@ public class MetaControlAction
         // bindings.
         this.keyboardKeys = new VectorFlash<int>();
         this.controllerKeys = new VectorFlash<ModelControllerButton>();
-        int num = 0;
-        while (loadData.Contains("keyboardKey" + num))
+        int i = 0;
+        while (loadData.Contains("keyboardKey" + i))
         {
             // Values go through ToString and a parse so both stored ints and strings are read.
-            string value = loadData["keyboardKey" + num].ToString();
+            string value = loadData["keyboardKey" + i].ToString();
             this.keyboardKeys.push(FlashUtils.myParseInt(value));
-            num++;
+            i++;
         }
-        num = 0;
-        while (loadData.Contains("controllerKey" + num))
+        i = 0;
+        while (loadData.Contains("controllerKey" + i))
         {
-            string value2 = loadData["controllerKey" + num].ToString();
-            ModelControllerButton fromId = ModelControllerMapEnum.getFromId(value2);
+            string buttonId = loadData["controllerKey" + i].ToString();
+            ModelControllerButton fromId = ModelControllerMapEnum.getFromId(buttonId);
             this.controllerKeys.push(fromId);
-            num++;
+            i++;
         }
     }
 
