@@ -77,7 +77,7 @@ public class FxBubble : Spawn
 		this.speed *= 0.9f;
 		// explode reads the fields when it fires 150 later, so it uses the offset and speed
 		// updated here.
-		TimerBasedOnMusic.addWaitCallbackToNewActor(this, new Callback(new Action(this.explode)), 150f);
+		TimerBasedOnMusic.addWaitCallbackToNewActor(this, new Callback(this.explode), 150f);
 	}
 
 	public void explode()

@@ -34,7 +34,7 @@ public class LogicMapCavernTopCage01 : GameEffect
 		if (this.cageHit < 2)
 		{
 			this.renderComponent.animView.setAnim(ModelFlashAnimationEnum.FX_TOPCAGE_01_SHAKE);
-			this.renderComponent.animView.addEndCallback(new Callback(new System.Action(this.AfterShake)));
+			this.renderComponent.animView.addEndCallback(new Callback(this.AfterShake));
 			this.logicMapCavern.logicNavigateInMap.enabled = false;
 			this.logicMapCavern.actorMapLogic.heroCursor.heroRenderer.Show(false);
 			this.cageHit++;
@@ -43,7 +43,7 @@ public class LogicMapCavernTopCage01 : GameEffect
 		if (this.cageHit == 2)
 		{
 			this.renderComponent.animView.setAnim(ModelFlashAnimationEnum.FX_TOPCAGE_01_FALL);
-			this.renderComponent.animView.addEndCallback(new Callback(new System.Action(this.AfterFall)));
+			this.renderComponent.animView.addEndCallback(new Callback(this.AfterFall));
 			this.logicMapCavern.logicNavigateInMap.enabled = false;
 			this.logicMapCavern.actorMapLogic.heroCursor.heroRenderer.Show(false);
 			this.cageHit++;
@@ -58,7 +58,7 @@ public class LogicMapCavernTopCage01 : GameEffect
 	private void AfterFall()
 	{
 		this.renderComponent.animView.setAnim(ModelFlashAnimationEnum.FX_TOPCAGE_01_BREAK);
-		this.renderComponent.animView.addEndCallback(new Callback(new System.Action(this.AfterBreak)));
+		this.renderComponent.animView.addEndCallback(new Callback(this.AfterBreak));
 		this.logicMapCavern.actorMapLogic.heroCursor.heroRenderer.Show(true);
 		this.logicMapCavern.logicNavigateInMap.enabled = true;
 		// The link opens only after the fall animation ends, not when the hit lands.

@@ -83,7 +83,7 @@ public partial class LogicMapIndustry_Part3_FriendSaved : LogicCompleteNode
 		if (this.logicMap.isStartingAfterBossBattle())
 		{
 			this.logicMusic = this.logicMap.logicMusicSelect.setHappyMusic();
-			this.logicMusic.callbackOnStart = new Callback(new System.Action(this.wait15));
+			this.logicMusic.callbackOnStart = new Callback(this.wait15);
 			JukeBox.playSound(ModelSoundEnum.SFX_HEX_PLAYER_TRANSITION_FINISH);
 			this.playStrobe();
 			this.logicMap.logicNavigateInMap.enabled = false;
@@ -118,7 +118,7 @@ public partial class LogicMapIndustry_Part3_FriendSaved : LogicCompleteNode
 		this.logicGoto.startAnim();
 		this.logicGoto.enabled = true;
 		this.logicGoto.visual.gotoAndPlay(2);
-		this.logicGoto.callbackOnReach = new Callback(new System.Action(this.EndFriendSaved));
+		this.logicGoto.callbackOnReach = new Callback(this.EndFriendSaved);
 		// Map camera logic is turned off so logicCam alone drives the view during the cutscene.
 		this.logicMap.actorMapLogic.cameraLogic.follow.enabled = false;
 		this.logicMap.actorMapLogic.cameraLogic.enabled = false;
@@ -127,26 +127,26 @@ public partial class LogicMapIndustry_Part3_FriendSaved : LogicCompleteNode
 		// frame-333 and frame-1200 effects by hand.
 		if (LogicMapIndustry_Part3_FriendSaved.DEBUG_FAST)
 		{
-			int num = 1500;
-			this.fxFriendSavedTemp.renderComponent.animView.gotoAndPlay(num);
-			this.logicMusic.pushMusicByFrame(num);
+			int debugFrame = 1500;
+			this.fxFriendSavedTemp.renderComponent.animView.gotoAndPlay(debugFrame);
+			this.logicMusic.pushMusicByFrame(debugFrame);
 			this.logicMap.logicHelicoPushCrane.stopShitStorm();
 			this.logicMap.logicHelicoPushCrane.hideAnim();
 			this.hidePlayer();
 		}
 		// Frame callbacks are keyed to logicGoto.visual frames, not call order; for example, the
 		// cheer loop starts at 2305 and stops at 2970, the same frame as the alarm.
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.onTriangleHitBigTriangle)), 333, this.logicGoto.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.hidePlayer)), 1200, this.logicGoto.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.onTriangleHitFriend)), 1684, this.logicGoto.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.fadeHappyTime)), 2200, this.logicGoto.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.fadeMusic)), 2400, this.logicGoto.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.playAlarmIntruder)), 2970, this.logicGoto.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.stopShitStorm)), 3120, this.logicGoto.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.fadeBadMusicIn)), 3320, this.logicGoto.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.startCheerLoop)), 2305, this.logicGoto.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.stopCheerLoop)), 2970, this.logicGoto.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(new System.Action(this.stopAlarmSfx)), 3330, this.logicGoto.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.onTriangleHitBigTriangle), 333, this.logicGoto.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.hidePlayer), 1200, this.logicGoto.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.onTriangleHitFriend), 1684, this.logicGoto.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.fadeHappyTime), 2200, this.logicGoto.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.fadeMusic), 2400, this.logicGoto.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.playAlarmIntruder), 2970, this.logicGoto.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.stopShitStorm), 3120, this.logicGoto.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.fadeBadMusicIn), 3320, this.logicGoto.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.startCheerLoop), 2305, this.logicGoto.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.stopCheerLoop), 2970, this.logicGoto.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.logicMap.actor, new Callback(this.stopAlarmSfx), 3330, this.logicGoto.visual);
 		LogicCallbackOnFrame.addSoundCallback(this.logicMap.actor, ModelSoundEnum.SFX_HEX_INDUSTRY_PART3_TRIANGLE_SPINNING, 1004, this.logicGoto.visual);
 		LogicCallbackOnFrame.addSoundCallback(this.logicMap.actor, ModelSoundEnum.SFX_HEX_INDUSTRY_PART3_PIPES, 2232, this.logicGoto.visual);
 		LogicCallbackOnFrame.addSoundCallback(this.logicMap.actor, ModelSoundEnum.SFX_HEX_INDUSTRY_PART3_EARS, 2753, this.logicGoto.visual);

@@ -59,7 +59,7 @@ public class LogicMapIndustry_Part4_HelicoSwitch : LogicCompleteNode
 		if (metaLevelFromOnModel.isNewlyCompleted())
 		{
 			this.logicFrame_BreakWall.frame = this.logicFrame_BreakWall.visualMc.totalFrames;
-			this.logicFrame_BreakWall.callbackOnReach = new Callback(new Action(this.AfterBreakWall));
+			this.logicFrame_BreakWall.callbackOnReach = new Callback(this.AfterBreakWall);
 			this.logicMap.actorMapLogic.controlFromMap.enabled = false;
 			this.logicMap.logicNavigateInMap.enabled = false;
 			// Frame 3 is shown while the wall breaks; AfterBreakWall sets the same frame again
@@ -93,7 +93,7 @@ public class LogicMapIndustry_Part4_HelicoSwitch : LogicCompleteNode
 		LogicCallbackOnFrame.addSoundCallback(this.logicMap.actor, ModelSoundEnum.SFX_HEX_PLAYER_CURSING, 448, this.logicFrame_HelicoSwitch.visualMc);
 		// The callback is set after the target frame and frame sounds so the gate opens when the
 		// clip reaches its end.
-		this.logicFrame_HelicoSwitch.callbackOnReach = new Callback(new Action(this.AfterHelicoSwitch));
+		this.logicFrame_HelicoSwitch.callbackOnReach = new Callback(this.AfterHelicoSwitch);
 		this.logicCam.enabled = true;
 		this.logicCam.visual = this.camFollowMc2;
 	}

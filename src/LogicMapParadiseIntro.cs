@@ -37,10 +37,10 @@ public class LogicMapParadiseIntro : LogicMap
 		this.fxWater.waterRotate.yDistance = 100f;
 		EffectFlashColor.create(16777215u, 300);
 		// Wave rotation speeds up in steps at 4, 5, 8 and 11 seconds.
-		Assets.src.com.galdetra.effect.CallbackTimerEffect.addWaitCallbackToActor(this.actor, new Callback<int>(new Action<int>(this.setStep), 1), 4000f, true);
-		Assets.src.com.galdetra.effect.CallbackTimerEffect.addWaitCallbackToActor(this.actor, new Callback<int>(new Action<int>(this.setStep), 2), 5000f, true);
-		Assets.src.com.galdetra.effect.CallbackTimerEffect.addWaitCallbackToActor(this.actor, new Callback<int>(new Action<int>(this.setStep), 3), 8000f, true);
-		Assets.src.com.galdetra.effect.CallbackTimerEffect.addWaitCallbackToActor(this.actor, new Callback<int>(new Action<int>(this.setStep), 4), 11000f, true);
+		Assets.src.com.galdetra.effect.CallbackTimerEffect.addWaitCallbackToActor(this.actor, new Callback<int>(this.setStep, 1), 4000f, true);
+		Assets.src.com.galdetra.effect.CallbackTimerEffect.addWaitCallbackToActor(this.actor, new Callback<int>(this.setStep, 2), 5000f, true);
+		Assets.src.com.galdetra.effect.CallbackTimerEffect.addWaitCallbackToActor(this.actor, new Callback<int>(this.setStep, 3), 8000f, true);
+		Assets.src.com.galdetra.effect.CallbackTimerEffect.addWaitCallbackToActor(this.actor, new Callback<int>(this.setStep, 4), 11000f, true);
 	}
 
 	private void logicWaterOnFriends()
@@ -57,14 +57,14 @@ public class LogicMapParadiseIntro : LogicMap
 		base.update();
 		// The water target is 300 below the hero or the music-based level, whichever is higher on
 		// screen (smaller y). musicProgressionPrct returns 0 here, so that level stays at 2000.
-		int num = (int)(this.actorMapLogic.heroCursor.py + 300f);
-		int num2 = (int)(this.logicMusic.musicProgressionPrct() * -1000f);
-		num2 += 2000;
-		num = (int)MathFlash.min((float)num, (float)num2);
+		int targetY = (int)(this.actorMapLogic.heroCursor.py + 300f);
+		int musicLevelY = (int)(this.logicMusic.musicProgressionPrct() * -1000f);
+		musicLevelY += 2000;
+		targetY = (int)MathFlash.min((float)targetY, (float)musicLevelY);
 		// The water only ever rises, easing 1% of the gap each frame; it never sinks back.
-		if ((float)num < this.fxWater.py)
+		if ((float)targetY < this.fxWater.py)
 		{
-			this.fxWater.py += ((float)num - this.fxWater.py) * 0.01f;
+			this.fxWater.py += ((float)targetY - this.fxWater.py) * 0.01f;
 		}
 	}
 
@@ -96,11 +96,11 @@ public class LogicMapParadiseIntro : LogicMap
 		MetaMapNode at = this.nodeTrail.getAt(1);
 		LogicEnterNode enterNode = new LogicEnterNode(at);
 		this.logicEnterNodes.addLogicEnternode(enterNode);
-		enterNode.callbackOnReached.addCallback(new Callback(new Action(this.onReachSecondLastNode)));
+		enterNode.callbackOnReached.addCallback(new Callback(this.onReachSecondLastNode));
 		MetaMapNode first = this.nodeTrail.getFirst();
 		LogicEnterNode enterNode2 = new LogicEnterNode(first);
 		this.logicEnterNodes.addLogicEnternode(enterNode2);
-		enterNode2.callbackOnReached.addCallback(new Callback(new Action(this.onReachLastNode)));
+		enterNode2.callbackOnReached.addCallback(new Callback(this.onReachLastNode));
 	}
 
 	private void onReachSecondLastNode()
@@ -120,7 +120,7 @@ public class LogicMapParadiseIntro : LogicMap
 		// out while falling.
 		this.actorMapLogic.heroCursor.physicComponent.gravY = 0.1f;
 		EffectFadeOut.addToActor(this.actorMapLogic.heroCursor, 30, 16777215u);
-		CallbackWaitEffect.addWaitCallbackToActor(this.actor, new Callback(new Action(this.waitABit)), 3f);
+		CallbackWaitEffect.addWaitCallbackToActor(this.actor, new Callback(this.waitABit), 3f);
 	}
 
 	private void waitABit()
