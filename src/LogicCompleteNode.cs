@@ -19,23 +19,23 @@ public class LogicCompleteNode : ActorComponent {
     }
 
     public int getNumCompleted() {
-        int num = 0;
+        int count = 0;
         for (int i = 0; i < nodes.length; i++) {
             MetaMapNode m = nodes[i];
-            if (m.metaSongProgress.isCompleted()) num++;
+            if (m.metaSongProgress.isCompleted()) count++;
         }
 
-        return num;
+        return count;
     }
 
     public int getNumCompletedButNotNew() {
-        int num = 0;
+        int count = 0;
         for (int i = 0; i < nodes.length; i++) {
             MetaMapNode m = nodes[i];
-            if (m.metaSongProgress.isCompletedButNotNew()) num++;
+            if (m.metaSongProgress.isCompletedButNotNew()) count++;
         }
 
-        return num;
+        return count;
     }
 
     /// <summary>

@@ -19,20 +19,20 @@ public class LogicGoAwayFromActor : ActorComponent
     {
         base.update();
         // Moves 10% of the remaining distance each update, an ease-out.
-        this.actor.px += (float)(gotoX() - this.actor.px) * 0.1f;
+        this.actor.px += (gotoX() - this.actor.px) * 0.1f;
     }
 
     private int gotoX()
     {
-        int num = (int)(this.actorToAvoid.px + 200f + getDistanceOffset());
+        int targetX = (int)(this.actorToAvoid.px + 200f + getDistanceOffset());
         // Never returns a target left of the actor, so it never moves back.
-        if ((float)num < this.actor.px)
+        if ((float)targetX < this.actor.px)
         {
             return (int)this.actor.px;
         }
         // onStartMoving fires once, the first time the target is ahead of the actor.
         this.startMovingCallback();
-        return num;
+        return targetX;
     }
 
     private void startMovingCallback()
@@ -49,16 +49,16 @@ public class LogicGoAwayFromActor : ActorComponent
     /// </summary>
     private float getDistanceOffset()
     {
-        int num = (int)(this.actor.px - (float)this.xStart);
-        if (num < 500)
+        int travelled = (int)(this.actor.px - (float)this.xStart);
+        if (travelled < 500)
         {
-            return (float)num * 0.1f;
+            return (float)travelled * 0.1f;
         }
-        if (num < 1000)
+        if (travelled < 1000)
         {
-            return (float)num * 0.15f;
+            return (float)travelled * 0.15f;
         }
-        return (float)num * 0.2f;
+        return (float)travelled * 0.2f;
     }
 
     public Actor actorToAvoid;

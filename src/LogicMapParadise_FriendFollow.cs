@@ -45,9 +45,9 @@ public class LogicMapParadise_FriendFollow : GameEffect
 	public override void update()
 	{
 		base.update();
-		float num = this.logicMapParadise.actorMapLogic.heroCursor.px - 60f;
-		float num2 = this.logicMapParadise.actorMapLogic.heroCursor.py - 50f;
-		float magnitude = new Vector2(num - this.px, num2 - this.py).magnitude;
+		float targetX = this.logicMapParadise.actorMapLogic.heroCursor.px - 60f;
+		float targetY = this.logicMapParadise.actorMapLogic.heroCursor.py - 50f;
+		float magnitude = new Vector2(targetX - this.px, targetY - this.py).magnitude;
 		// Inside 100 of the target the companion stands still with its animation slowed to 30 fps.
 		if (magnitude > 100f)
 		{
@@ -57,7 +57,7 @@ public class LogicMapParadise_FriendFollow : GameEffect
 				this.renderComponent.animView.play();
 			}
 			// Once the hero goes past maxPos, the companion parks at maxPos.
-			if (num >= this.maxPos.x)
+			if (targetX >= this.maxPos.x)
 			{
 				this.gotoX = this.maxPos.x;
 				this.gotoY = this.maxPos.y;
@@ -66,11 +66,11 @@ public class LogicMapParadise_FriendFollow : GameEffect
 			{
 				// Otherwise it aims for the point 100 short of the target along the line back to
 				// itself.
-				Vector2 vector = new Vector2(this.px - num, this.py - num2);
-				vector.Normalize();
-				vector *= 100f;
-				this.gotoX = num - vector.x;
-				this.gotoY = num2 - vector.y;
+				Vector2 backOff = new Vector2(this.px - targetX, this.py - targetY);
+				backOff.Normalize();
+				backOff *= 100f;
+				this.gotoX = targetX - backOff.x;
+				this.gotoY = targetY - backOff.y;
 			}
 			this.moveVector.x = this.gotoX - this.px;
 			this.moveVector.y = this.gotoY - this.py;
@@ -85,10 +85,10 @@ public class LogicMapParadise_FriendFollow : GameEffect
 				else
 				{
 					// Speed grows with distance: 200 away gives 45 + 100 = 145 per second.
-					float num3 = this.speed + this.moveVector.magnitude * 0.5f;
+					float moveSpeed = this.speed + this.moveVector.magnitude * 0.5f;
 					this.moveVector.Normalize();
-					this.px += this.moveVector.x * (num3 * Time.deltaTime);
-					this.py += this.moveVector.y * (num3 * Time.deltaTime);
+					this.px += this.moveVector.x * (moveSpeed * Time.deltaTime);
+					this.py += this.moveVector.y * (moveSpeed * Time.deltaTime);
 				}
 			}
 		}

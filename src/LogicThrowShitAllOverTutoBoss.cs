@@ -72,18 +72,18 @@ public class LogicThrowShitAllOverTutoBoss : ActorComponent
 		logicGotoEaseInOut.distToEaseOut = 20f;
 		// A faster particle is drawn smaller. For example, a speed of 1.0 gives scale 1.5, and a
 		// speed of 2.0 gives scale 0.5.
-		float num = 1f + MathFlash.random() * 1f;
-		float num2 = 0.5f + (2f - num);
-		logicGotoEaseInOut.speedUp(num);
+		float speed = 1f + MathFlash.random() * 1f;
+		float scale = 0.5f + (2f - speed);
+		logicGotoEaseInOut.speedUp(speed);
 		gameEffect.renderComponent.animView.gotoAndStop(1);
-		gameEffect.renderComponent.animView.setScale(num2);
+		gameEffect.renderComponent.animView.setScale(scale);
 		Utils.setColorUnity(gameEffect.renderComponent.animView.anim, 14022396u);
 		gameEffect.px += MathFlash.random() * 10f - 5f;
 		gameEffect.py += MathFlash.random() * 10f - 5f;
 		// Half of the particles also fade to white over 15 + 15 * speed ticks.
 		if (MathFlash.random() < 0.5f)
 		{
-			EffectFadeOut.addToActor(gameEffect, MathFlash.floorInt(15f + num * 15f), 16777215u);
+			EffectFadeOut.addToActor(gameEffect, MathFlash.floorInt(15f + speed * 15f), 16777215u);
 		}
 		LogicFadeInAlphaToDestroy logicFadeInAlphaToDestroy = LogicFadeInAlphaToDestroy.addToActor(gameEffect);
 		logicFadeInAlphaToDestroy.wait = 30f;
@@ -92,29 +92,29 @@ public class LogicThrowShitAllOverTutoBoss : ActorComponent
 
 	public void setRandomPosOnEdge(Actor fx)
 	{
-		int num = 100;
+		int margin = 100;
 		// A random in-bounds point is picked first, then one axis is pushed 100 outside a random
 		// edge.
-		fx.px = CameraFlash.mainCamera.getRandomXInBoundsAwayFromBorder(MathFlash.random(), num);
-		fx.py = CameraFlash.mainCamera.getRandomYInBoundsAwayFromBorder(MathFlash.random(), num);
+		fx.px = CameraFlash.mainCamera.getRandomXInBoundsAwayFromBorder(MathFlash.random(), margin);
+		fx.py = CameraFlash.mainCamera.getRandomYInBoundsAwayFromBorder(MathFlash.random(), margin);
 		if (MathFlash.random() < 0.5)
 		{
 			if (MathFlash.random() < 0.5)
 			{
-				fx.px = CameraFlash.mainCamera.boundsFOV.left - num;
+				fx.px = CameraFlash.mainCamera.boundsFOV.left - margin;
 			}
 			else
 			{
-				fx.px = CameraFlash.mainCamera.boundsFOV.right + num;
+				fx.px = CameraFlash.mainCamera.boundsFOV.right + margin;
 			}
 		}
 		else if (MathFlash.random() < 0.5)
 		{
-			fx.py = CameraFlash.mainCamera.boundsFOV.top - num;
+			fx.py = CameraFlash.mainCamera.boundsFOV.top - margin;
 		}
 		else
 		{
-			fx.py = CameraFlash.mainCamera.boundsFOV.bottom + num;
+			fx.py = CameraFlash.mainCamera.boundsFOV.bottom + margin;
 		}
 	}
 }

@@ -25,20 +25,20 @@ public class LogicThrowShitAllOverVolcanoBlue : ActorComponent
 		GameEffect gameEffect = GameEffect.createFx(CameraFlashContainers.instance.mapBackVisual, ModelFlashAnimationEnum.VOLCANO_BLUE_SPIKES, this.x, this.y);
 		gameEffect.physicComponent = PhysicComponent.addToActor(gameEffect);
 		// The angle falls between -125 and -55, a 70-unit arc around -90.
-		float value = MathFlash.random() * 70f - 125f;
-		float num = 1f + MathFlash.random() * 4f;
-		// Faster pieces are smaller: num is in 1 to 5, so num2 is in 0 to 4 and the scale is in 0
+		float angle = MathFlash.random() * 70f - 125f;
+		float speed = 1f + MathFlash.random() * 4f;
+		// Faster pieces are smaller: speed is in 1 to 5, so size is in 0 to 4 and the scale is in 0
 		// to 1.
-		float num2 = 3f + (2f - num);
-		gameEffect.physicComponent.gravX = MyMath.myCos(value) * (num * 0.5f);
-		gameEffect.physicComponent.gravY = MyMath.mySin(value) * (num * 0.5f);
-		gameEffect.renderComponent.animView.setScale(num2 * 0.25f);
+		float size = 3f + (2f - speed);
+		gameEffect.physicComponent.gravX = MyMath.myCos(angle) * (speed * 0.5f);
+		gameEffect.physicComponent.gravY = MyMath.mySin(angle) * (speed * 0.5f);
+		gameEffect.renderComponent.animView.setScale(size * 0.25f);
 		gameEffect.px += MathFlash.random() * 10f - 5f;
 		gameEffect.py += MathFlash.random() * 10f - 5f;
 		if (MathFlash.random() < 0.5f)
 		{
-			// About half of the pieces also fade out, after 15 + num*15 frames, which is 30 to 90.
-			EffectFadeOut.addToActor(gameEffect, MathFlash.floorInt(15f + num * 15f), 16777215u);
+			// About half of the pieces also fade out, after 15 + speed*15 frames, which is 30 to 90.
+			EffectFadeOut.addToActor(gameEffect, MathFlash.floorInt(15f + speed * 15f), 16777215u);
 		}
 		LogicAlphaOnOff logicAlphaOnOff = gameEffect.addComponent(new LogicAlphaOnOff(gameEffect.renderComponent.animView.anim)) as LogicAlphaOnOff;
 		logicAlphaOnOff.isOn = true;

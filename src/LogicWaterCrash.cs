@@ -86,13 +86,13 @@ internal class LogicWaterCrash : ActorComponent
 			base.destroyAndRemoveFromActor();
 			return;
 		}
-		float num = this.simpleTimer.getPrctCompleted();
+		float progress = this.simpleTimer.getPrctCompleted();
 		// Squared progress eases in, so the return is slow at first. Example: at 50% only 25% of
 		// the distance is restored.
-		num *= num;
-		this.fxWater.revolutionWidth = (int)(this.startV.x - (float)this.modRevolutionWidth * num);
-		this.fxWater.revolutionHeight = (int)(this.startV.y - (float)this.modRevolutionHeight * num);
-		this.fxWater.waveRotate.speedRotY = this.startV.z - this.modWaveRotateSpeedRotY * num;
-		this.fxWater.waterRotate.speedRotY = this.startV.w - this.modWaterRotateSpeedRotY * num;
+		progress *= progress;
+		this.fxWater.revolutionWidth = (int)(this.startV.x - (float)this.modRevolutionWidth * progress);
+		this.fxWater.revolutionHeight = (int)(this.startV.y - (float)this.modRevolutionHeight * progress);
+		this.fxWater.waveRotate.speedRotY = this.startV.z - this.modWaveRotateSpeedRotY * progress;
+		this.fxWater.waterRotate.speedRotY = this.startV.w - this.modWaterRotateSpeedRotY * progress;
 	}
 }

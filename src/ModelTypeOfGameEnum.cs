@@ -28,8 +28,7 @@ public class ModelTypeOfGameEnum
 	public static ModelTypeOfGame create(string id)
 	{
 		ModelTypeOfGame modelTypeOfGame = new ModelTypeOfGame(id);
-		bool flag = !ModelTypeOfGameEnum.getFromId(id).isNull;
-		if (flag)
+		if (!ModelTypeOfGameEnum.getFromId(id).isNull)
 		{
 			Debug.LogError("Duplicate ID!");
 		}
@@ -39,16 +38,15 @@ public class ModelTypeOfGameEnum
 
 	public static ModelTypeOfGame getFromId(string id)
 	{
-		int num = 0;
-		while (num < ModelTypeOfGameEnum.ALL.length)
+		int i = 0;
+		while (i < ModelTypeOfGameEnum.ALL.length)
 		{
-			ModelTypeOfGame modelTypeOfGame = ModelTypeOfGameEnum.ALL[num];
-			bool flag = id == modelTypeOfGame.id;
-			if (flag)
+			ModelTypeOfGame modelTypeOfGame = ModelTypeOfGameEnum.ALL[i];
+			if (id == modelTypeOfGame.id)
 			{
 				return modelTypeOfGame;
 			}
-			num++;
+			i++;
 		}
 		return ModelTypeOfGameEnum.NULL;
 	}
@@ -58,16 +56,14 @@ public class ModelTypeOfGameEnum
 	/// </summary>
 	public static ModelTypeOfGame getFromIndex(int index)
 	{
-		bool flag = index >= ModelTypeOfGameEnum.ALL.Length;
 		ModelTypeOfGame result;
-		if (flag)
+		if (index >= ModelTypeOfGameEnum.ALL.Length)
 		{
 			result = ModelTypeOfGameEnum.NULL;
 		}
 		else
 		{
-			bool flag2 = index < 0;
-			if (flag2)
+			if (index < 0)
 			{
 				result = ModelTypeOfGameEnum.NULL;
 			}

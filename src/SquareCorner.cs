@@ -96,19 +96,19 @@ public class SquareCorner : Spawn
 		}
 		// Four shots 90 apart starting at 45 past rotation. For example, rotation 10 fires at 55,
 		// 145, 235 and 325.
-		float num = 45f + rotation;
-		shootAtRot(num);
-		shootAtRot(num + 90f);
-		shootAtRot(num + 180f);
-		shootAtRot(num + 270f);
+		float firstRot = 45f + rotation;
+		shootAtRot(firstRot);
+		shootAtRot(firstRot + 90f);
+		shootAtRot(firstRot + 180f);
+		shootAtRot(firstRot + 270f);
 		simpleTimer.reset();
 	}
 
 	private void shootAtRot(float rot)
 	{
 		// Shot speed is 5 along rot.
-		float num = 5f;
-		weapon.shoot(MyMath.myCos(rot) * num, MyMath.mySin(rot) * num);
+		float speed = 5f;
+		weapon.shoot(MyMath.myCos(rot) * speed, MyMath.mySin(rot) * speed);
 	}
 
 	public static SquareCorner create()
