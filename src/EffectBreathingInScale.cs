@@ -28,9 +28,9 @@ public class EffectBreathingInScale : ActorComponent
 		this.checkForActor();
 		this.rot += this.rotSpeed;
 		// Ranges from scaleStart to scaleStart + 2×scaleDiff. The defaults give 1 to 1.2.
-		float num = this.scaleStart + (MyMath.mySin(this.rot) + 1f) * this.scaleDiff;
-		this.visual.scaleX = num;
-		this.visual.scaleY = num;
+		float scale = this.scaleStart + (MyMath.mySin(this.rot) + 1f) * this.scaleDiff;
+		this.visual.scaleX = scale;
+		this.visual.scaleY = scale;
 	}
 
 	private void checkForActor()

@@ -29,13 +29,13 @@ internal class LogicDEBUGFlickingTest : ActorComponent
         // Gravity between -0.25 and 0.25 on each axis scatters the particles.
         gameEffectPlayOnce.physicComponent.gravX = MathFlash.random() * 0.5f - 0.25f;
         gameEffectPlayOnce.physicComponent.gravY = MathFlash.random() * 0.5f - 0.25f;
-        this.num++;
+        this.count++;
         // Numbered names keep each effect and its anim uniquely named.
-        gameEffectPlayOnce.name = "enemy" + this.num;
+        gameEffectPlayOnce.name = "enemy" + this.count;
         gameEffectPlayOnce.renderComponent.animView.anim.name = gameEffectPlayOnce.name;
     }
 
-    private int num;
+    private int count;
 
     private SimpleTimer simpleTimer = new SimpleTimer();
 }

@@ -17,12 +17,12 @@ public class LogicMapCavernCrystalGroup : ActorComponent {
 	{
 		// Crystals are looked up as animCrystal0, animCrystal1, ... and the scan stops at the
 		// first missing index, so a gap in the numbering hides every crystal after it.
-		int num = 0;
-		MovieClip crystalVisual = this.getCrystalVisual(num);
+		int index = 0;
+		MovieClip crystalVisual = this.getCrystalVisual(index);
 		while (crystalVisual != null) {
 			this.initCrystal(crystalVisual);
-			num++;
-			crystalVisual = this.getCrystalVisual(num);
+			index++;
+			crystalVisual = this.getCrystalVisual(index);
 		}
 	}
 

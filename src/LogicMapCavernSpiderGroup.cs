@@ -17,13 +17,13 @@ internal class LogicMapCavernSpiderGroup
 	}
 	private void initAllSpider()
 	{
-		int num = 0;
-		MovieClip spiderVisual = this.getSpiderVisual(num);
+		int index = 0;
+		MovieClip spiderVisual = this.getSpiderVisual(index);
 		while (spiderVisual != null)
 		{
 			this.initSpider(spiderVisual);
-			num++;
-			spiderVisual = this.getSpiderVisual(num);
+			index++;
+			spiderVisual = this.getSpiderVisual(index);
 		}
 	}
 	private LogicMapCavernSpider initSpider(MovieClip mcSpider)
@@ -37,8 +37,8 @@ internal class LogicMapCavernSpiderGroup
 	{
 		// Beats go round robin: with 3 spiders, beats 0,1,2,3 go to spiders 0,1,2,0. At least one
 		// spider is required, since a length of 0 here throws.
-		int num = this.beatNum % this.list.length;
-		this.list[num].onBeat(lastMetaSpawn);
+		int index = this.beatNum % this.list.length;
+		this.list[index].onBeat(lastMetaSpawn);
 		this.beatNum++;
 	}
 	public MovieClip getSpiderVisual(int i)

@@ -42,15 +42,15 @@ public class LogicMapIndustry_DecoSyncWithMusicIndustry
 	/// </summary>
 	public void createAllSaw(MovieClip parent)
 	{
-		int num = 0;
-		string childName = "saw" + num;
+		int index = 0;
+		string childName = "saw" + index;
 		DisplayObject child = ((DisplayObjectContainer)parent).getChildByName(childName);
 		MovieClip movieClip = child as MovieClip;
 		while (movieClip != null)
 		{
 			this.createSaw(movieClip);
-			num++;
-			childName = "saw" + num;
+			index++;
+			childName = "saw" + index;
 			child = ((DisplayObjectContainer)parent).getChildByName(childName);
 			movieClip = (child as MovieClip);
 		}
@@ -62,15 +62,15 @@ public class LogicMapIndustry_DecoSyncWithMusicIndustry
 	/// </summary>
 	public void createAllGears(MovieClip parent)
 	{
-		int num = 0;
-		string childName = "deco" + num;
+		int index = 0;
+		string childName = "deco" + index;
 		DisplayObject child = ((DisplayObjectContainer)parent).getChildByName(childName);
 		MovieClip movieClip = child as MovieClip;
 		while (movieClip != null)
 		{
 			this.createGear(movieClip);
-			num++;
-			childName = "deco" + num;
+			index++;
+			childName = "deco" + index;
 			child = ((DisplayObjectContainer)parent).getChildByName(childName);
 			movieClip = (child as MovieClip);
 		}
@@ -94,12 +94,12 @@ public class LogicMapIndustry_DecoSyncWithMusicIndustry
 		}
 		// Only saws holding a pistonMc child become hazards, and the piston, not the saw, is the
 		// point checked.
-		DisplayObject displayObject2 = ((DisplayObjectContainer)displayObject).getChildByName("pistonMc");
-		if (displayObject2 == null)
+		DisplayObject piston = ((DisplayObjectContainer)displayObject).getChildByName("pistonMc");
+		if (piston == null)
 		{
 			return;
 		}
-		this.logicCol.addCol(displayObject2);
+		this.logicCol.addCol(piston);
 	}
 
 	public void onBeat()

@@ -7,7 +7,7 @@ public class LogicMapParadiseMeteorRain : ActorComponent
 
 	private float rot;
 
-	private int num;
+	private int countdown;
 
 	private float angle = 45f;
 
@@ -46,14 +46,14 @@ public class LogicMapParadiseMeteorRain : ActorComponent
 		{
 			return;
 		}
-		// Counts down so only every second call spawns a meteor; the first call spawns because num
+		// Counts down so only every second call spawns a meteor; the first call spawns because countdown
 		// starts at 0.
-		this.num--;
-		if (this.num > 0)
+		this.countdown--;
+		if (this.countdown > 0)
 		{
 			return;
 		}
-		this.num = 2;
+		this.countdown = 2;
 		this.createRainDrop();
 	}
 

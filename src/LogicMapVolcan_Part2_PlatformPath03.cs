@@ -26,9 +26,9 @@ public class LogicMapVolcan_Part2_PlatformPath03 : ActorComponent {
 
 		this.allRows = new List<PlatformPath_Row>();
 		for (int i = 1; i <= 12; ++i) {
-			string num = i < 10 ? "0" + i : "" + i;
-			MovieClip mc = this.PlatformPath.getChildByName("Row" + num) as MovieClip;
-			string platformPrefix = "Row" + num + "_";
+			string rowId = i < 10 ? "0" + i : "" + i;
+			MovieClip mc = this.PlatformPath.getChildByName("Row" + rowId) as MovieClip;
+			string platformPrefix = "Row" + rowId + "_";
 			PlatformPath_Row platformRow = new PlatformPath_Row(i_LogicMapVolcan_Part2, mc, platformPrefix);
 			logicMapVolcan_Part2.actor.addComponent(platformRow);
 			this.allRows.Add(platformRow);

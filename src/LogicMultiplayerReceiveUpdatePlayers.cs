@@ -82,11 +82,11 @@ public class LogicMultiplayerReceiveUpdatePlayers : ActorComponent
         // At most 2 groups per client are applied in one update; any more are discarded.
         if (numPacketReceivedThisUpdateByClientID.ContainsKey(playerGroup.clientId))
         {
-            int num = (int)numPacketReceivedThisUpdateByClientID[playerGroup.clientId];
-            if (num >= 2)
+            int count = (int)numPacketReceivedThisUpdateByClientID[playerGroup.clientId];
+            if (count >= 2)
                 return;
-            num++;
-            numPacketReceivedThisUpdateByClientID[playerGroup.clientId] = num;
+            count++;
+            numPacketReceivedThisUpdateByClientID[playerGroup.clientId] = count;
         }
         else
         {

@@ -41,7 +41,7 @@ public class LogicPlayers : ActorComponent
 		createHeroesAccordingToPlayers(false, false);
 	}
 
-	public void makeAllPlayersInvincible(bool b)
+	public void makeAllPlayersInvincible(bool isInvincible)
 	{
 		ActorObjectManager heroManager = MainGame.instance.gameSceneManager.gameScene.heroManager;
 		for (int i = 0; i < heroManager.actorList.length; i++)
@@ -55,8 +55,8 @@ public class LogicPlayers : ActorComponent
 
 
 			hero.lifeComponent.healToMax();
-			// Invincibility is done by turning off enemy collision, so b true means no enemy hits.
-			hero.circleColComponentEnemy.enabled = !b;
+			// Invincibility is done by turning off enemy collision, so true means no enemy hits.
+			hero.circleColComponentEnemy.enabled = !isInvincible;
 		}
 
 
@@ -125,11 +125,11 @@ public class LogicPlayers : ActorComponent
 
 	public virtual void createHeroesAccordingToPlayers(bool invincibleFromRespawn, bool playRespawnAnim = false)
 	{
-		VectorFlash<MetaPlayer> list = PlayerManager.instance.metaPlayers;
+		VectorFlash<MetaPlayer> metaPlayers = PlayerManager.instance.metaPlayers;
 
-		for (int i = 0; i < list.length; i++)
+		for (int i = 0; i < metaPlayers.length; i++)
 		{
-			MetaPlayer mPlayer = list[i];
+			MetaPlayer mPlayer = metaPlayers[i];
 
 			if (!mPlayer.isActive())
 			{
@@ -242,7 +242,7 @@ public class LogicPlayers : ActorComponent
 
 	}
 
-	public void setColisionEnabled(bool b)
+	public void setColisionEnabled(bool isEnabled)
 	{
 		ActorObjectManager heroManager = MainGame.instance.gameSceneManager.gameScene.heroManager;
 		for (int i = 0; i < heroManager.actorList.length; i++)
@@ -254,12 +254,12 @@ public class LogicPlayers : ActorComponent
 			}
 
 
-			hero.circleColComponentEnemy.enabled = b;
-			hero.heroCooldown.enabled = b;
+			hero.circleColComponentEnemy.enabled = isEnabled;
+			hero.heroCooldown.enabled = isEnabled;
 		}
 	}
 
-	public void setLives(int num)
+	public void setLives(int hp)
 	{
 		ActorObjectManager heroManager = MainGame.instance.gameSceneManager.gameScene.heroManager;
 		for (int i = 0; i < heroManager.actorList.length; i++)
@@ -271,11 +271,11 @@ public class LogicPlayers : ActorComponent
 			}
 
 
-			hero.lifeComponent.hp = num;
+			hero.lifeComponent.hp = hp;
 		}
 	}
 
-	public void setLivesMaxAndHeal(int num)
+	public void setLivesMaxAndHeal(int maxHp)
 	{
 		ActorObjectManager heroManager = MainGame.instance.gameSceneManager.gameScene.heroManager;
 		for (int i = 0; i < heroManager.actorList.length; i++)
@@ -287,7 +287,7 @@ public class LogicPlayers : ActorComponent
 			}
 
 
-			hero.lifeComponent.maxHp = num;
+			hero.lifeComponent.maxHp = maxHp;
 			hero.lifeComponent.healToMax();
 		}
 	}

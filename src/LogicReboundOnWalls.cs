@@ -26,21 +26,21 @@ public class LogicReboundOnWalls : ActorComponent
 		base.update();
 		// Only reverses when moving outward, so an actor still outside after a flip is not bounced
 		// back.
-		bool flag = actor.physicComponent.vx > 0f;
-		bool flag2 = actor.physicComponent.vy > 0f;
-		if (flag && actor.px > bounds.right)
+		bool isMovingRight = actor.physicComponent.vx > 0f;
+		bool isMovingDown = actor.physicComponent.vy > 0f;
+		if (isMovingRight && actor.px > bounds.right)
 		{
 			bounceOffSide(ModelSideEnum.RIGHT);
 		}
-		if (!flag && actor.px < bounds.left)
+		if (!isMovingRight && actor.px < bounds.left)
 		{
 			bounceOffSide(ModelSideEnum.LEFT);
 		}
-		if (flag2 && actor.py > bounds.bottom)
+		if (isMovingDown && actor.py > bounds.bottom)
 		{
 			bounceOffSide(ModelSideEnum.DOWN);
 		}
-		if (!flag2 && actor.py < bounds.top)
+		if (!isMovingDown && actor.py < bounds.top)
 		{
 			bounceOffSide(ModelSideEnum.UP);
 		}

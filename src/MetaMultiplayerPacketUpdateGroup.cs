@@ -44,8 +44,8 @@ public class MetaMultiplayerPacketUpdateGroup : MetaMultiplayerPacket
         musicPos = reader.ReadInt32();
         inLobby = reader.ReadBoolean();
         updatePackets.clear();
-        int num = reader.ReadInt32();
-        for (int i = 0; i < num; i++)
+        int count = reader.ReadInt32();
+        for (int i = 0; i < count; i++)
         {
             byte[] b = reader.ReadBytesAndSize();
             MetaMultiplayerPacketUpdate m = new MetaMultiplayerPacketUpdate();

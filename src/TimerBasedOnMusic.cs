@@ -59,9 +59,9 @@ public class TimerBasedOnMusic : ActorComponent
 
 	public float getPrctDone()
 	{
-		float num = musicTimeline.getTimeMs() - timeAtStart;
+		float elapsed = musicTimeline.getTimeMs() - timeAtStart;
 		// Clamped to 0..1; with wait 0 the ratio is infinite or NaN.
-		return Utils.minMax(num / wait, 0f, 1f);
+		return Utils.minMax(elapsed / wait, 0f, 1f);
 	}
 
 	public bool isComplete()
@@ -94,10 +94,10 @@ public class TimerBasedOnMusic : ActorComponent
 	public static TimerBasedOnMusic addWaitCallbackToNewActor(Actor actor, Callback callback, float wait)
 	{
 		TimelineComponent timelineComponent = actor.getComponent(typeof(TimelineComponent)) as TimelineComponent;
-		Actor actor2 = createActorWithTimelineProperties(timelineComponent);
-		TimerBasedOnMusic timerBasedOnMusic = addWaitCallbackToActor(actor2, callback, wait);
+		Actor timerActor = createActorWithTimelineProperties(timelineComponent);
+		TimerBasedOnMusic timerBasedOnMusic = addWaitCallbackToActor(timerActor, callback, wait);
 		// Points at the new actor's timeline rather than the source actor's.
-		timerBasedOnMusic.musicTimeline = (actor2.getComponent(typeof(TimelineComponent)) as TimelineComponent);
+		timerBasedOnMusic.musicTimeline = (timerActor.getComponent(typeof(TimelineComponent)) as TimelineComponent);
 		timerBasedOnMusic.destroyActorWhenFinished = true;
 		return timerBasedOnMusic;
 	}
