@@ -103,7 +103,6 @@ public class FxBubble : Spawn
 
 	public static FxBubble create()
 	{
-		FxBubble result = new FxBubble();
-		return result;
+		return new FxBubble();
 	}
 }

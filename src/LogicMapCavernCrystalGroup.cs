@@ -48,7 +48,6 @@ public class LogicMapCavernCrystalGroup : ActorComponent {
 
 	public MovieClip getCrystalVisual (int i)
 	{
-		MovieClip movieClip = this.visual.getChildByName("animCrystal" + i) as MovieClip;
-		return (MovieClip)movieClip;
+		return this.visual.getChildByName("animCrystal" + i) as MovieClip;
 	}
 }

@@ -93,12 +93,10 @@ public class LogicMapParadiseIntro : LogicMap
 		// The trail is walked from last to first, so the start is the last node and getAt(1) is
 		// reached just before the end.
 		this.metaMapGraph.startingNode = this.nodeTrail.getLast();
-		MetaMapNode at = this.nodeTrail.getAt(1);
-		LogicEnterNode enterNode = new LogicEnterNode(at);
+		LogicEnterNode enterNode = new LogicEnterNode(this.nodeTrail.getAt(1));
 		this.logicEnterNodes.addLogicEnternode(enterNode);
 		enterNode.callbackOnReached.addCallback(new Callback(this.onReachSecondLastNode));
-		MetaMapNode first = this.nodeTrail.getFirst();
-		LogicEnterNode enterNode2 = new LogicEnterNode(first);
+		LogicEnterNode enterNode2 = new LogicEnterNode(this.nodeTrail.getFirst());
 		this.logicEnterNodes.addLogicEnternode(enterNode2);
 		enterNode2.callbackOnReached.addCallback(new Callback(this.onReachLastNode));
 	}

@@ -59,8 +59,7 @@ public class MetaControlAction
 
     public string getKeyboardText(int slot)
     {
-        int keyboardKey = this.getKeyboardKey(slot);
-        return MetaControlAction.getKeyboardTextFromKey(keyboardKey);
+        return MetaControlAction.getKeyboardTextFromKey(this.getKeyboardKey(slot));
     }
 
     public int getKeyboardKey(int slot)
@@ -200,8 +199,7 @@ public class MetaControlAction
         {
             return true;
         }
-        string textFromKey = MetaControlAction.getKeyboardTextFromKey(key);
-        return textFromKey.Length > 1;
+        return MetaControlAction.getKeyboardTextFromKey(key).Length > 1;
     }
 
     public int getFirstKey()
@@ -298,8 +296,7 @@ public class MetaControlAction
         while (loadData.Contains("controllerKey" + i))
         {
             string buttonId = loadData["controllerKey" + i].ToString();
-            ModelControllerButton fromId = ModelControllerMapEnum.getFromId(buttonId);
-            this.controllerKeys.push(fromId);
+            this.controllerKeys.push(ModelControllerMapEnum.getFromId(buttonId));
             i++;
         }
     }

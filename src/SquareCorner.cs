@@ -113,7 +113,6 @@ public class SquareCorner : Spawn
 
 	public static SquareCorner create()
 	{
-		SquareCorner result = new SquareCorner();
-		return result;
+		return new SquareCorner();
 	}
 }
