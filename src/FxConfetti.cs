@@ -63,8 +63,8 @@ public class FxConfetti : GameEffect {
 		}
 	}
 
-	public static void createBunch(int num) {
-		for (int i = 0; i < num; i++) {
+	public static void createBunch(int count) {
+		for (int i = 0; i < count; i++) {
 			new FxConfetti();
 		}
 	}

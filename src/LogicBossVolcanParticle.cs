@@ -26,8 +26,8 @@ public class LogicBossVolcanParticle : ActorComponent {
     }
 
 
-    public void createParticleGroup1(int num) {
-        for (int j = 0; j < num; j++) {
+    public void createParticleGroup1(int count) {
+        for (int j = 0; j < count; j++) {
             // One particle every 5 music ticks. With withOppositeSide set, a mirrored particle
             // fires at the same time.
             TimerBasedOnMusic.addWaitCallbackToNewActor(actor, new Callback<int>(shootParticle1, vxDirection), j * 5);

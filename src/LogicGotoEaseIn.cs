@@ -60,8 +60,8 @@ public class LogicGotoEaseIn : ActorComponent
 	private void checkToReach()
 	{
 		// d is the distance before this update's move, so reaching lags one update.
-		float num = d.x * d.x + d.y * d.y;
-		if (!(num > (float)(thresholdReach * thresholdReach)))
+		float distSq = d.x * d.x + d.y * d.y;
+		if (!(distSq > (float)(thresholdReach * thresholdReach)))
 		{
 			onReached();
 		}

@@ -168,9 +168,9 @@ public class LogicMapVolcan_Part1_BigShroom : LogicCompleteNode
         logicMapVolcan_Part1.logicMusic.currentMusic.playIfStopped();
     }
 
-    private void PlaySound(ModelSound obj)
+    private void PlaySound(ModelSound sound)
     {
-        JukeBox.playSound(obj);
+        JukeBox.playSound(sound);
     }
 
     private void flashSmallShrooms()

@@ -30,10 +30,10 @@ public class SimpleTimerTimeBased : ActorComponent
 	{
 		base.update();
 		// lastTime only moves while counting, so reset sets it again to avoid counting idle time.
-		float num = FlashUtils.myGetTime() - lastTime;
+		float elapsed = FlashUtils.myGetTime() - lastTime;
 		if (waitInMs > 0f)
 		{
-			waitInMs -= num;
+			waitInMs -= elapsed;
 			lastTime = FlashUtils.myGetTime();
 		}
 	}

@@ -129,9 +129,9 @@ public class UI_Lobby : UIBase
 		else if (m_actorLevelLogic.mode == MultiplayerModeEnum.OnlineGlobalMatchmaking)
 		{
 			// Rounds up so, for example, 0.2 s left still shows 1 instead of 0.
-			int num = Mathf.CeilToInt(m_waitTimeLeft);
+			int secondsLeft = Mathf.CeilToInt(m_waitTimeLeft);
 			lobbyStatusMc.visible = false;
-			viewFakeDelay.timeInSec = num;
+			viewFakeDelay.timeInSec = secondsLeft;
 			viewFakeDelay.visual.visible = true;
 			viewFakeDelay.refresh();
 		}
