@@ -240,11 +240,11 @@ public class ModelStoryCheckpointEnum
 	/// </summary>
 	public static ModelStoryCheckpoint create(string id, ModelMap i_Map, ModelSoundTrack i_ModelSoundTrack, bool availableInMultiplayer)
 	{
-		ushort num = ModelStoryCheckpointEnum.staticIds;
+		ushort nId = ModelStoryCheckpointEnum.staticIds;
 		// This is a ushort counter, so past 65535 it wraps to 0 and collides with NULL; there are
 		// only a few dozen entries at present.
-		ModelStoryCheckpointEnum.staticIds = (ushort)(num + 1);
-		ModelStoryCheckpoint modelStoryCheckpoint = new ModelStoryCheckpoint(num, id, i_Map, i_ModelSoundTrack);
+		ModelStoryCheckpointEnum.staticIds = (ushort)(nId + 1);
+		ModelStoryCheckpoint modelStoryCheckpoint = new ModelStoryCheckpoint(nId, id, i_Map, i_ModelSoundTrack);
 		ModelStoryCheckpointEnum.ALL.push(modelStoryCheckpoint);
 		if (availableInMultiplayer && !i_ModelSoundTrack.isEquals(ModelSoundTrackEnum.MISSING_SONG))
 		{
@@ -278,9 +278,9 @@ public class ModelStoryCheckpointEnum
 	/// </summary>
 	public static ModelStoryCheckpoint createNoAdd(string id, ModelMap i_Map, ModelSoundTrack i_ModelSoundTrack)
 	{
-		ushort num = ModelStoryCheckpointEnum.staticIds;
-		ModelStoryCheckpointEnum.staticIds = (ushort)(num + 1);
-		return new ModelStoryCheckpoint(num, id, i_Map, i_ModelSoundTrack);
+		ushort nId = ModelStoryCheckpointEnum.staticIds;
+		ModelStoryCheckpointEnum.staticIds = (ushort)(nId + 1);
+		return new ModelStoryCheckpoint(nId, id, i_Map, i_ModelSoundTrack);
 	}
 
 	/// <summary>
@@ -288,9 +288,9 @@ public class ModelStoryCheckpointEnum
 	/// </summary>
 	public static ModelStoryCheckpoint createNoAddStory(string id, ModelMap i_Map, ModelSoundTrack i_ModelSoundTrack)
 	{
-		ushort num = ModelStoryCheckpointEnum.staticIds;
-		ModelStoryCheckpointEnum.staticIds = (ushort)(num + 1);
-		return new ModelStoryCheckpoint(num, id, i_Map, i_ModelSoundTrack)
+		ushort nId = ModelStoryCheckpointEnum.staticIds;
+		ModelStoryCheckpointEnum.staticIds = (ushort)(nId + 1);
+		return new ModelStoryCheckpoint(nId, id, i_Map, i_ModelSoundTrack)
 		{
 			isStory = true
 		};
@@ -302,16 +302,15 @@ public class ModelStoryCheckpointEnum
 	/// </summary>
 	public static ModelStoryCheckpoint getFromId(string id)
 	{
-		int num = 0;
-		while (num < ModelStoryCheckpointEnum.ALL.length)
+		int i = 0;
+		while (i < ModelStoryCheckpointEnum.ALL.length)
 		{
-			ModelStoryCheckpoint modelStoryCheckpoint = ModelStoryCheckpointEnum.ALL[num];
-			bool flag = id == modelStoryCheckpoint.id;
-			if (flag)
+			ModelStoryCheckpoint modelStoryCheckpoint = ModelStoryCheckpointEnum.ALL[i];
+			if (id == modelStoryCheckpoint.id)
 			{
 				return modelStoryCheckpoint;
 			}
-			num++;
+			i++;
 		}
 		return ModelStoryCheckpointEnum.NULL;
 	}
@@ -321,16 +320,15 @@ public class ModelStoryCheckpointEnum
 	/// </summary>
 	public static ModelStoryCheckpoint getFromNId(ushort nId)
 	{
-		int num = 0;
-		while (num < ModelStoryCheckpointEnum.ALL.length)
+		int i = 0;
+		while (i < ModelStoryCheckpointEnum.ALL.length)
 		{
-			ModelStoryCheckpoint modelStoryCheckpoint = ModelStoryCheckpointEnum.ALL[num];
-			bool flag = nId == modelStoryCheckpoint.nId;
-			if (flag)
+			ModelStoryCheckpoint modelStoryCheckpoint = ModelStoryCheckpointEnum.ALL[i];
+			if (nId == modelStoryCheckpoint.nId)
 			{
 				return modelStoryCheckpoint;
 			}
-			num++;
+			i++;
 		}
 		return ModelStoryCheckpointEnum.NULL;
 	}
@@ -341,16 +339,14 @@ public class ModelStoryCheckpointEnum
 	/// </summary>
 	public static ModelStoryCheckpoint getFromIndex(int index)
 	{
-		bool flag = index >= ModelStoryCheckpointEnum.ALL.Length;
 		ModelStoryCheckpoint result;
-		if (flag)
+		if (index >= ModelStoryCheckpointEnum.ALL.Length)
 		{
 			result = ModelStoryCheckpointEnum.NULL;
 		}
 		else
 		{
-			bool flag2 = index < 0;
-			if (flag2)
+			if (index < 0)
 			{
 				result = ModelStoryCheckpointEnum.NULL;
 			}
@@ -369,16 +365,15 @@ public class ModelStoryCheckpointEnum
 	/// </summary>
 	public static ModelStoryCheckpoint getFromSoundtrack(ModelSoundTrack modelSoundTrack)
 	{
-		int num = 0;
-		while (num < ModelStoryCheckpointEnum.ALL.length)
+		int i = 0;
+		while (i < ModelStoryCheckpointEnum.ALL.length)
 		{
-			ModelStoryCheckpoint modelStoryCheckpoint = ModelStoryCheckpointEnum.ALL[num];
-			bool flag = modelStoryCheckpoint.modelSoundTrack.isEquals(modelSoundTrack);
-			if (flag)
+			ModelStoryCheckpoint modelStoryCheckpoint = ModelStoryCheckpointEnum.ALL[i];
+			if (modelStoryCheckpoint.modelSoundTrack.isEquals(modelSoundTrack))
 			{
 				return modelStoryCheckpoint;
 			}
-			num++;
+			i++;
 		}
 		return ModelStoryCheckpointEnum.NULL;
 	}
@@ -389,16 +384,15 @@ public class ModelStoryCheckpointEnum
 	/// </summary>
 	public static bool isAllLoaded()
 	{
-		int num = 0;
-		while (num < ModelStoryCheckpointEnum.ALL.length)
+		int i = 0;
+		while (i < ModelStoryCheckpointEnum.ALL.length)
 		{
-			ModelStoryCheckpoint modelStoryCheckpoint = ModelStoryCheckpointEnum.ALL[num];
-			bool flag = !modelStoryCheckpoint.isMetasongLoaded();
-			if (flag)
+			ModelStoryCheckpoint modelStoryCheckpoint = ModelStoryCheckpointEnum.ALL[i];
+			if (!modelStoryCheckpoint.isMetasongLoaded())
 			{
 				return false;
 			}
-			num++;
+			i++;
 		}
 		return true;
 	}
@@ -414,13 +408,13 @@ public class ModelStoryCheckpointEnum
 	/// </summary>
 	public static VectorFlash<ModelStoryCheckpoint> getSongForDemo()
 	{
-		VectorFlash<ModelStoryCheckpoint> vectorFlash = new VectorFlash<ModelStoryCheckpoint>();
-		vectorFlash.push(ModelStoryCheckpointEnum.GetModelSongFromTrack(ModelSoundTrackEnum.CHRONOS));
-		vectorFlash.push(ModelStoryCheckpointEnum.GetModelSongFromTrack(ModelSoundTrackEnum.LOGIC_GATEKEEPER));
-		vectorFlash.push(ModelStoryCheckpointEnum.GetModelSongFromTrack(ModelSoundTrackEnum.LEGACY));
-		vectorFlash.push(ModelStoryCheckpointEnum.GetModelSongFromTrack(ModelSoundTrackEnum.YOKUMAN));
-		vectorFlash.push(ModelStoryCheckpointEnum.GetModelSongFromTrack(ModelSoundTrackEnum.PAPER_DOLLS));
-		return vectorFlash;
+		VectorFlash<ModelStoryCheckpoint> songs = new VectorFlash<ModelStoryCheckpoint>();
+		songs.push(ModelStoryCheckpointEnum.GetModelSongFromTrack(ModelSoundTrackEnum.CHRONOS));
+		songs.push(ModelStoryCheckpointEnum.GetModelSongFromTrack(ModelSoundTrackEnum.LOGIC_GATEKEEPER));
+		songs.push(ModelStoryCheckpointEnum.GetModelSongFromTrack(ModelSoundTrackEnum.LEGACY));
+		songs.push(ModelStoryCheckpointEnum.GetModelSongFromTrack(ModelSoundTrackEnum.YOKUMAN));
+		songs.push(ModelStoryCheckpointEnum.GetModelSongFromTrack(ModelSoundTrackEnum.PAPER_DOLLS));
+		return songs;
 	}
 
 	/// <summary>
@@ -437,16 +431,15 @@ public class ModelStoryCheckpointEnum
 	/// </summary>
 	public static ModelStoryCheckpoint GetModelSongFromTrack(ModelSoundTrack i_ModelSoundTrack)
 	{
-		int num = 0;
-		while (num < ModelStoryCheckpointEnum.ALL.length)
+		int i = 0;
+		while (i < ModelStoryCheckpointEnum.ALL.length)
 		{
-			ModelStoryCheckpoint modelStoryCheckpoint = ModelStoryCheckpointEnum.ALL[num];
-			bool flag = i_ModelSoundTrack.isEquals(modelStoryCheckpoint.modelSoundTrack);
-			if (flag)
+			ModelStoryCheckpoint modelStoryCheckpoint = ModelStoryCheckpointEnum.ALL[i];
+			if (i_ModelSoundTrack.isEquals(modelStoryCheckpoint.modelSoundTrack))
 			{
 				return modelStoryCheckpoint;
 			}
-			num++;
+			i++;
 		}
 		return ModelStoryCheckpointEnum.NULL;
 	}
