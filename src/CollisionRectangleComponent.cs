@@ -25,13 +25,13 @@ public class CollisionRectangleComponent : CollisionComponent
 	/// </summary>
 	public VectorFlash<CollisionInfo> attack(float x, float y, float scaleX, float scaleY, float rot)
 	{
-		VectorFlash<CollisionInfo> vectorFlash = attackTargets(actor, targets, x, y, scaleX, scaleY, rot);
-		for (int i = 0; i < vectorFlash.length; i++)
+		VectorFlash<CollisionInfo> hits = attackTargets(actor, targets, x, y, scaleX, scaleY, rot);
+		for (int i = 0; i < hits.length; i++)
 		{
-			CollisionInfo item = vectorFlash[i];
+			CollisionInfo item = hits[i];
 			onHitByTarget(item.collisionComponent.actor);
 		}
-		return vectorFlash;
+		return hits;
 	}
 
 	public static CollisionRectangleComponent addToActor(Actor actor)
@@ -43,7 +43,7 @@ public class CollisionRectangleComponent : CollisionComponent
 
 	public static VectorFlash<CollisionInfo> attackTargets(Actor attacker, VectorFlash<CollisionCircleComponent> targets, float x, float y, float scaleX, float scaleY, float rot)
 	{
-		VectorFlash<CollisionInfo> vectorFlash = EMPTY_LIST;
+		VectorFlash<CollisionInfo> hits = EMPTY_LIST;
 		for (int i = 0; i < targets.length; i++)
 		{
 			CollisionCircleComponent collisionCircleComponent = targets[i];
@@ -54,11 +54,11 @@ public class CollisionRectangleComponent : CollisionComponent
 			CollisionInfo collisionInfo = collisionCircleComponent.isCollidingWithRectangle(x, y, scaleX, scaleY, rot);
 			if (!collisionInfo.isNull)
 			{
-				if (vectorFlash == EMPTY_LIST)
+				if (hits == EMPTY_LIST)
 				{
-					vectorFlash = new VectorFlash<CollisionInfo>();
+					hits = new VectorFlash<CollisionInfo>();
 				}
-				vectorFlash.push(collisionInfo);
+				hits.push(collisionInfo);
 				collisionInfo.collisionComponent.onHitByTarget(attacker);
 			}
 		}
@@ -68,7 +68,7 @@ public class CollisionRectangleComponent : CollisionComponent
 		{
 			drawRectangle(x, y, scaleX, scaleY, rot);
 		}
-		return vectorFlash;
+		return hits;
 	}
 
 	public static void drawRectangle(float x, float y, float scaleX, float scaleY, float rot)
@@ -83,16 +83,16 @@ public class CollisionRectangleComponent : CollisionComponent
 		rect.xMax = 25f * scaleX + x;
 		rect.yMin = -25f * scaleY + y;
 		rect.yMax = 25f * scaleY + y;
-		float num = CameraFlash.mainCamera.px - CameraFlash.mainCamera.actorForTransform.px;
-		num *= 2f;
-		Vector2 vector = CalcRectCorner(rect.xMin - num, rect.yMin, x, y, rot);
-		Vector2 vector2 = CalcRectCorner(rect.xMax - num, rect.yMin, x, y, rot);
-		Vector2 vector3 = CalcRectCorner(rect.xMin - num, rect.yMax, x, y, rot);
-		Vector2 vector4 = CalcRectCorner(rect.xMax - num, rect.yMax, x, y, rot);
-		Debug.DrawLine(vector, vector2, Color.blue, 0f, false);
-		Debug.DrawLine(vector, vector3, Color.blue, 0f, false);
-		Debug.DrawLine(vector3, vector4, Color.blue, 0f, false);
-		Debug.DrawLine(vector2, vector4, Color.blue, 0f, false);
+		float camOffsetX = CameraFlash.mainCamera.px - CameraFlash.mainCamera.actorForTransform.px;
+		camOffsetX *= 2f;
+		Vector2 xMinYMin = CalcRectCorner(rect.xMin - camOffsetX, rect.yMin, x, y, rot);
+		Vector2 xMaxYMin = CalcRectCorner(rect.xMax - camOffsetX, rect.yMin, x, y, rot);
+		Vector2 xMinYMax = CalcRectCorner(rect.xMin - camOffsetX, rect.yMax, x, y, rot);
+		Vector2 xMaxYMax = CalcRectCorner(rect.xMax - camOffsetX, rect.yMax, x, y, rot);
+		Debug.DrawLine(xMinYMin, xMaxYMin, Color.blue, 0f, false);
+		Debug.DrawLine(xMinYMin, xMinYMax, Color.blue, 0f, false);
+		Debug.DrawLine(xMinYMax, xMaxYMax, Color.blue, 0f, false);
+		Debug.DrawLine(xMaxYMin, xMaxYMax, Color.blue, 0f, false);
 	}
 
 	/// <summary>
@@ -101,10 +101,10 @@ public class CollisionRectangleComponent : CollisionComponent
 	/// </summary>
 	private static Vector2 CalcRectCorner(float x, float y, float cx, float cy, float rot)
 	{
-		float num = x - cx;
-		float num2 = y - cy;
-		float num3 = num * MyMath.myCos(rot) - num2 * MyMath.mySin(rot);
-		float num4 = num * MyMath.mySin(rot) + num2 * MyMath.myCos(rot);
-		return new Vector2(num3 + cx, num4 + cy);
+		float dx = x - cx;
+		float dy = y - cy;
+		float rotX = dx * MyMath.myCos(rot) - dy * MyMath.mySin(rot);
+		float rotY = dx * MyMath.mySin(rot) + dy * MyMath.myCos(rot);
+		return new Vector2(rotX + cx, rotY + cy);
 	}
 }
