@@ -37,18 +37,18 @@ public class ExplodingSpikesBig : Enemy
 		base.start();
 		// Flashes speed up from every 500 to every 250 units of time before the blink at 4750 and
 		// the burst at 5000.
-		CallbackTimerEffect.addWaitCallFctToActor(this, new Action(fadeWhite), 1750f, true);
-		CallbackTimerEffect.addWaitCallFctToActor(this, new Action(fadeWhite), 2250f, true);
-		CallbackTimerEffect.addWaitCallFctToActor(this, new Action(fadeWhite), 2750f, true);
-		CallbackTimerEffect.addWaitCallFctToActor(this, new Action(fadeWhite), 3000f, true);
-		CallbackTimerEffect.addWaitCallFctToActor(this, new Action(fadeWhite), 3250f, true);
-		CallbackTimerEffect.addWaitCallFctToActor(this, new Action(fadeWhite), 3500f, true);
-		CallbackTimerEffect.addWaitCallFctToActor(this, new Action(fadeWhite), 3750f, true);
-		CallbackTimerEffect.addWaitCallFctToActor(this, new Action(fadeWhite), 4000f, true);
-		CallbackTimerEffect.addWaitCallFctToActor(this, new Action(fadeWhite), 4250f, true);
-		CallbackTimerEffect.addWaitCallFctToActor(this, new Action(fadeWhite), 4500f, true);
-		CallbackTimerEffect.addWaitCallFctToActor(this, new Action(startBlink), 4750f, true);
-		CallbackTimerEffect.addWaitCallFctToActor(this, new Action(boom), 5000f, true);
+		CallbackTimerEffect.addWaitCallFctToActor(this, fadeWhite, 1750f, true);
+		CallbackTimerEffect.addWaitCallFctToActor(this, fadeWhite, 2250f, true);
+		CallbackTimerEffect.addWaitCallFctToActor(this, fadeWhite, 2750f, true);
+		CallbackTimerEffect.addWaitCallFctToActor(this, fadeWhite, 3000f, true);
+		CallbackTimerEffect.addWaitCallFctToActor(this, fadeWhite, 3250f, true);
+		CallbackTimerEffect.addWaitCallFctToActor(this, fadeWhite, 3500f, true);
+		CallbackTimerEffect.addWaitCallFctToActor(this, fadeWhite, 3750f, true);
+		CallbackTimerEffect.addWaitCallFctToActor(this, fadeWhite, 4000f, true);
+		CallbackTimerEffect.addWaitCallFctToActor(this, fadeWhite, 4250f, true);
+		CallbackTimerEffect.addWaitCallFctToActor(this, fadeWhite, 4500f, true);
+		CallbackTimerEffect.addWaitCallFctToActor(this, startBlink, 4750f, true);
+		CallbackTimerEffect.addWaitCallFctToActor(this, boom, 5000f, true);
 	}
 	private void fadeWhite()
 	{
