@@ -34,7 +34,7 @@ public class FlameThrower : Enemy
 		for (int i = 0; i < numFlames; i++)
 		{
 			RoundSpikes roundSpikes = createFlame();
-			float num = MathFlash.pow(0.8f, i);
+			float falloff = MathFlash.pow(0.8f, i);
 			roundSpikes.px = px;
 			roundSpikes.py = py;
 			roundSpikes.physicComponent.vx = 0f;
@@ -43,7 +43,7 @@ public class FlameThrower : Enemy
 			roundSpikes.physicComponent.gravY = 0f;
 			// Scale grows with the index: 1 for the first spike, about 2.77 for the fifth, since
 			// 0.8^4 is about 0.41.
-			roundSpikes.renderComponent.animView.scaleX = 1f + (1f - num) * 3f;
+			roundSpikes.renderComponent.animView.scaleX = 1f + (1f - falloff) * 3f;
 			roundSpikes.renderComponent.animView.scaleY = roundSpikes.renderComponent.animView.scaleX;
 			// The chain is owned and destroyed by this arm, so the spikes must not remove
 			// themselves on their own.
@@ -55,23 +55,23 @@ public class FlameThrower : Enemy
 	{
 		base.update();
 		renderComponent.animView.rotation = angle;
-		int num = 0;
-		int num2 = 0;
-		float num3 = distanceBetweenFlame;
-		float num4 = 0f;
+		int targetX = 0;
+		int targetY = 0;
+		float dist = distanceBetweenFlame;
+		float follow = 0f;
 		for (int i = 0; i < flames.length; i++)
 		{
 			// Follow strength falls off with the index (1, 0.6, 0.36 and so on), so outer flames
 			// lag behind and the arm bends like a whip.
-			num4 = MathFlash.pow(0.6f, i);
+			follow = MathFlash.pow(0.6f, i);
 			Actor actor = flames[i];
 			// Spacing is scaled by each spike's own size so the larger outer spikes do not
 			// overlap.
-			num3 = 60f + (float)i * distanceBetweenFlame * actor.renderComponent.animView.scaleX;
-			num = (int)(px + MyMath.myCos(angle) * num3);
-			num2 = (int)(py + MyMath.mySin(angle) * num3);
-			actor.px += ((float)num - actor.px) * num4;
-			actor.py += ((float)num2 - actor.py) * num4;
+			dist = 60f + i * distanceBetweenFlame * actor.renderComponent.animView.scaleX;
+			targetX = (int)(px + MyMath.myCos(angle) * dist);
+			targetY = (int)(py + MyMath.mySin(angle) * dist);
+			actor.px += (targetX - actor.px) * follow;
+			actor.py += (targetY - actor.py) * follow;
 		}
 		updateRotation();
 	}
