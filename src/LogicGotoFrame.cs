@@ -35,27 +35,27 @@ public class LogicGotoFrame : ActorComponent
 		{
 			return;
 		}
-		int num = 0;
-		float num2 = spd;
+		int step = 0;
+		float steps = spd;
 		if (relativeToTime)
 		{
-			float num3 = FlashUtils.myGetDeltaTimeInMs();
+			float deltaMs = FlashUtils.myGetDeltaTimeInMs();
 			// Scales steps by elapsed time over one 60 fps frame; at 33 ms and spd 1 that gives
 			// about 2 steps.
-			num2 *= num3 / ONE_FRAME_IN_MS;
-			Debug.Log("mod : " + num2 + "/" + num3);
+			steps *= deltaMs / ONE_FRAME_IN_MS;
+			Debug.Log("mod : " + steps + "/" + deltaMs);
 		}
 		if (visualMc.currentFrame < frame)
 		{
 			// Steps stop once frame is reached.
-			for (num = 0; (float)num < num2 && visualMc.currentFrame < frame; num++)
+			for (step = 0; step < steps && visualMc.currentFrame < frame; step++)
 			{
 				visualMc.nextFrame();
 			}
 		}
 		else if (visualMc.currentFrame > frame)
 		{
-			for (num = 0; (float)num < num2 && visualMc.currentFrame > frame; num++)
+			for (step = 0; step < steps && visualMc.currentFrame > frame; step++)
 			{
 				visualMc.prevFrame();
 			}
@@ -81,19 +81,19 @@ public class LogicGotoFrame : ActorComponent
 	/// </summary>
 	public void recurPlay(MovieClip mc)
 	{
-		int num = 0;
-		while (num < mc.numChildren)
+		int i = 0;
+		while (i < mc.numChildren)
 		{
-			MovieClip movieClip = mc.getChildAt(num) as MovieClip;
-			if (movieClip != null)
+			MovieClip child = mc.getChildAt(i) as MovieClip;
+			if (child != null)
 			{
-				recurPlay(movieClip);
-				if (movieClip.totalFrames > 1)
+				recurPlay(child);
+				if (child.totalFrames > 1)
 				{
-					movieClip.gotoAndPlay(1);
+					child.gotoAndPlay(1);
 				}
 			}
-			num++;
+			i++;
 		}
 	}
 
