@@ -55,27 +55,27 @@ public class LogicMapParadise_PlantGetPunched : ActorComponent
 		// Targeting the last frame makes the clip play through once and fire callbackOnReach at
 		// the end.
 		this.bossHit.frame = this.bossHit.visual.totalFrames;
-		this.bossHit.callbackOnReach = new Callback(new Action(this.EndBossHit));
+		this.bossHit.callbackOnReach = new Callback(this.EndBossHit);
 		this.bossHit.startAnim();
 		// Sounds are keyed to frames of the boss clip, so they stay in sync with the music if the
 		// clip is retimed; the frame numbers must match the animation.
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(new Action<ModelSound>(this.playSound), ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_BOSS_PUNCH_FLOWER_1ST), 374, this.bossHit.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(new Action<ModelSound>(this.playSound), ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_BOSS_PUNCH), 521, this.bossHit.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(new Action<ModelSound>(this.playSound), ModelSoundEnum.SFX_HEX_PARADISE_BOSS_PUNCH), 605, this.bossHit.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(new Action<ModelSound>(this.playSound), ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_PUNCH_SMALLER_1), 707, this.bossHit.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(new Action<ModelSound>(this.playSound), ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_PUNCH_SMALLER_2), 739, this.bossHit.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(new Action<ModelSound>(this.playSound), ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_PUNCH_SMALLER_1), 769, this.bossHit.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(new Action<ModelSound>(this.playSound), ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_PUNCH_SMALLER_2), 797, this.bossHit.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(new Action<ModelSound>(this.playSound), ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_PUNCH_SMALLER_1), 828, this.bossHit.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(new Action<ModelSound>(this.playSound), ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_BOSS_SCREAM_TO_PUNCH), 913, this.bossHit.visual);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(new Action<ModelSound>(this.playSound), ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_BOSS_PROUT), 1070, this.bossHit.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(this.playSound, ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_BOSS_PUNCH_FLOWER_1ST), 374, this.bossHit.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(this.playSound, ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_BOSS_PUNCH), 521, this.bossHit.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(this.playSound, ModelSoundEnum.SFX_HEX_PARADISE_BOSS_PUNCH), 605, this.bossHit.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(this.playSound, ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_PUNCH_SMALLER_1), 707, this.bossHit.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(this.playSound, ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_PUNCH_SMALLER_2), 739, this.bossHit.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(this.playSound, ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_PUNCH_SMALLER_1), 769, this.bossHit.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(this.playSound, ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_PUNCH_SMALLER_2), 797, this.bossHit.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(this.playSound, ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_PUNCH_SMALLER_1), 828, this.bossHit.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(this.playSound, ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_BOSS_SCREAM_TO_PUNCH), 913, this.bossHit.visual);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback<ModelSound>(this.playSound, ModelSoundEnum.SFX_HEX_PARADISE_PRINOMEX_BOSS_PROUT), 1070, this.bossHit.visual);
 		this.friendDerive.music = this.logicMapParadise.logicMusic.musicParadiseBoss.sfxViewDynamic;
 		this.friendDerive.enabled = true;
 		this.friendDerive.visual.visible = true;
 		// The friend clip runs only up to frame 824 here; QuitIsland later extends the target to
 		// the last frame.
 		this.friendDerive.frame = 824;
-		this.friendDerive.callbackOnReach = new Callback(new Action(this.ActivateBackInWater));
+		this.friendDerive.callbackOnReach = new Callback(this.ActivateBackInWater);
 		this.friendDerive.startAnim();
 	}
 
@@ -98,7 +98,7 @@ public class LogicMapParadise_PlantGetPunched : ActorComponent
 	public void DEBUG_skipToOutIsland()
 	{
 		this.bossHit.frame = this.bossHit.visual.totalFrames;
-		this.bossHit.callbackOnReach = new Callback(new Action(this.EndBossHit));
+		this.bossHit.callbackOnReach = new Callback(this.EndBossHit);
 		this.logicMapParadise.logicCamStatic.quickChangeToNearSpot();
 		// Moves the music forward by 823 frames so the skip matches where the animation jumps to.
 		this.logicMapParadise.logicMusic.addFrameToMusic(823);
@@ -125,7 +125,7 @@ public class LogicMapParadise_PlantGetPunched : ActorComponent
 		}
 		else
 		{
-			this.QuitIslandEnter = new LogicEnterNodeGeneric(this.logicMapParadise.nodeParadise.getAt(8), new Action(this.QuitIsland), null, null, null, null, null, null);
+			this.QuitIslandEnter = new LogicEnterNodeGeneric(this.logicMapParadise.nodeParadise.getAt(8), this.QuitIsland, null, null, null, null, null, null);
 			this.logicMapParadise.logicEnterNodes.addLogicEnternode(this.QuitIslandEnter);
 		}
 	}
@@ -140,7 +140,7 @@ public class LogicMapParadise_PlantGetPunched : ActorComponent
 			this.logicMapParadise.actorMapLogic.heroCursor.heroRenderer.Show(false);
 			this.logicMapParadise.logicNavigateInMap.enabled = false;
 			this.friendDerive.frame = this.friendDerive.visual.totalFrames;
-			this.friendDerive.callbackOnReach = new Callback(new Action(this.ActivateIdleWater));
+			this.friendDerive.callbackOnReach = new Callback(this.ActivateIdleWater);
 			this.quittedIsland = true;
 		}
 	}
@@ -150,24 +150,23 @@ public class LogicMapParadise_PlantGetPunched : ActorComponent
 		base.update();
 		// getYat returns float.MinValue when there is no water at that x, and the friend is then
 		// left where it is.
-		float num = this.logicMapParadise.fxWater.getYat(this.friendDerive.visual.x + this.mc_waveCheckX.x);
-		if (num != float.MinValue)
+		float waterY = this.logicMapParadise.fxWater.getYat(this.friendDerive.visual.x + this.mc_waveCheckX.x);
+		if (waterY != float.MinValue)
 		{
 			// The friend floats 20 units above the surface and moves toward it by at most 1 unit a
 			// frame, clamped so it never overshoots. Example: surface 120, target 100, y 105 gives
 			// 104.
-			float num2 = num - 20f;
+			float targetY = waterY - 20f;
 			float y = this.friendDerive.visual.y;
-			float num3 = Mathf.Abs(num2 - y);
-			if (num3 > 1f)
+			if (Mathf.Abs(targetY - y) > 1f)
 			{
-				if (num2 < y)
+				if (targetY < y)
 				{
-					y = Mathf.Clamp(y - 1f, num2, 3.40282347E+38f);
+					y = Mathf.Clamp(y - 1f, targetY, float.MaxValue);
 				}
 				else
 				{
-					y = Mathf.Clamp(y + 1f, -3.40282347E+38f, num2);
+					y = Mathf.Clamp(y + 1f, -float.MaxValue, targetY);
 				}
 			}
 			this.friendDerive.visual.y = y;
