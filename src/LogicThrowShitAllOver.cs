@@ -50,9 +50,9 @@ internal class LogicThrowShitAllOver : ActorComponent
 			gameEffect.renderComponent.animView.fps = 30f;
 			gameEffect.physicComponent.gravX *= 0.3f;
 			gameEffect.physicComponent.gravY *= 0.3f;
-			float num = gameEffect.renderComponent.animView.anim.scaleX;
-			num *= 0.5f;
-			gameEffect.renderComponent.animView.setScale(num);
+			float scale = gameEffect.renderComponent.animView.anim.scaleX;
+			scale *= 0.5f;
+			gameEffect.renderComponent.animView.setScale(scale);
 		}
 	}
 
@@ -78,20 +78,20 @@ internal class LogicThrowShitAllOver : ActorComponent
 		ModelFlashAnimation anim = ModelFlashAnimationEnum.FX_PARADISE_METEOR;
 		GameEffect gameEffect = GameEffect.createFx(CameraFlashContainers.instance.mapBackVisual, anim, this.x, this.y);
 		gameEffect.physicComponent = PhysicComponent.addToActor(gameEffect);
-		float num = MathFlash.random() * 360f;
+		float angle = MathFlash.random() * 360f;
 		// Strength is in [1, 2), and scale shrinks as strength grows: strength 1 gives 1.5,
 		// strength 2 gives 0.5.
-		float num2 = 1f + MathFlash.random();
-		float num3 = 0.5f + (2f - num2);
+		float strength = 1f + MathFlash.random();
+		float scale = 0.5f + (2f - strength);
 		// Gravity is used as a constant push in a random direction, so the effect flies outward.
-		gameEffect.physicComponent.gravX = MyMath.myCos(num) * (num2 * 1f) * this.spd;
-		gameEffect.physicComponent.gravY = MyMath.mySin(num) * (num2 * 1f) * this.spd;
-		gameEffect.renderComponent.animView.setScale(num3);
+		gameEffect.physicComponent.gravX = MyMath.myCos(angle) * (strength * 1f) * this.spd;
+		gameEffect.physicComponent.gravY = MyMath.mySin(angle) * (strength * 1f) * this.spd;
+		gameEffect.renderComponent.animView.setScale(scale);
 		gameEffect.px += MathFlash.random() * 60f - 30f;
 		gameEffect.py += MathFlash.random() * 60f - 30f;
 		if (MathFlash.random() < 0.5f)
 		{
-			EffectFadeOut.addToActor(gameEffect, MathFlash.floorInt(15f + num2 * 15f), 16777215u);
+			EffectFadeOut.addToActor(gameEffect, MathFlash.floorInt(15f + strength * 15f), 16777215u);
 		}
 		// Effects are removed once they leave the camera, which keeps the count bounded.
 		LogicDestroyOutsideOfCamBounds.addToActor(gameEffect);
