@@ -52,31 +52,31 @@ public class LogicVolcanoPlatformParticle : ActorComponent
     {
         GameEffect i_fx_movieClip = GameEffect.createFx(CameraFlashContainers.instance.mapBackVisual, ModelFlashAnimationEnum.FX_WATER_BOAT_PARTICLE_PINK_DARK_ANIM, x, y);
         i_fx_movieClip.physicComponent = PhysicComponent.addToActor(i_fx_movieClip);
-        float num1 = 90;
-        float num2 = MathFlash.random()* 0.2f +0.2f;
+        float angle = 90;
+        float scale = MathFlash.random()* 0.2f +0.2f;
         // Smaller embers are faster: scale 0.2 gives 0.95 and scale 0.4 gives 0.9.
-        float num3 = (1 - num2*0.25f);
-        i_fx_movieClip.renderComponent.animView.setScale(num2);
+        float speed = (1 - scale*0.25f);
+        i_fx_movieClip.renderComponent.animView.setScale(scale);
         i_fx_movieClip.renderComponent.animView.refresh();
         i_fx_movieClip.physicComponent.gravX = 0;
-        i_fx_movieClip.physicComponent.gravY = MyMath.mySin(num1) * (num3*0.25f);
-        // Precedence gives num3*random - 0.5, so the drift is not centred on 0 (about -0.5 to
+        i_fx_movieClip.physicComponent.gravY = MyMath.mySin(angle) * (speed*0.25f);
+        // Precedence gives speed*random - 0.5, so the drift is not centred on 0 (about -0.5 to
         // 0.45).
-        i_fx_movieClip.physicComponent.vx = num3* MathFlash.random()* 1 - 0.5f;
+        i_fx_movieClip.physicComponent.vx = speed* MathFlash.random()* 1 - 0.5f;
         i_fx_movieClip.physicComponent.vy = vy;
         // The spawn spreads ±60 horizontally and ±5 vertically around the platform.
         i_fx_movieClip.px += MathFlash.random() * 120 - 60;
         i_fx_movieClip.py += MathFlash.random() * 10 - 5;
         if (MathFlash.random() < 0.5f )
         {
-            // Half the embers also get a white fade lasting 15+num3*15 frames, for example 28 when
-            // num3 is 0.9.
-            EffectFadeOut.addToActor( i_fx_movieClip, MathFlash.floorInt( 15+num3*15 ), 0xFFFFFF);
+            // Half the embers also get a white fade lasting 15+speed*15 frames, for example 28 when
+            // speed is 0.9.
+            EffectFadeOut.addToActor( i_fx_movieClip, MathFlash.floorInt( 15+speed*15 ), 0xFFFFFF);
         }
-        LogicFadeInAlphaToDestroy nn = LogicFadeInAlphaToDestroy.addToActor(i_fx_movieClip);
-        nn.wait = 30;
-        LogicDestroyOutsideOfCamBounds nn2 = LogicDestroyOutsideOfCamBounds.addToActor(i_fx_movieClip);
-        nn2.offset = 500;
+        LogicFadeInAlphaToDestroy fadeToDestroy = LogicFadeInAlphaToDestroy.addToActor(i_fx_movieClip);
+        fadeToDestroy.wait = 30;
+        LogicDestroyOutsideOfCamBounds destroyOutside = LogicDestroyOutsideOfCamBounds.addToActor(i_fx_movieClip);
+        destroyOutside.offset = 500;
         return i_fx_movieClip;
     }
 }
