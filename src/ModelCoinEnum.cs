@@ -39,12 +39,12 @@ internal class ModelCoinEnum
     //FCTS
     //========================================================
 
-    public static VectorFlash<ModelCoin> getInBigCoupure(int num, VectorFlash<ModelCoin> output)
+    public static VectorFlash<ModelCoin> getInBigCoupure(int value, VectorFlash<ModelCoin> output)
     {
-        while (num > 0)
+        while (value > 0)
         {
-            ModelCoin modelCoin = getHighestBelowOrEqualToValue(num);
-            num -= modelCoin.coinValue;
+            ModelCoin modelCoin = getHighestBelowOrEqualToValue(value);
+            value -= modelCoin.coinValue;
             output.push(modelCoin);
         }
         return output;
@@ -60,8 +60,8 @@ internal class ModelCoinEnum
         {
             ModelCoin modelCoin = ALL[i];
             // The integer division happens before the float cast, so the floor has no effect here.
-            int num = MathFlash.floorInt((float)(value / modelCoin.coinValue));
-            if (num > coinMax)
+            int count = MathFlash.floorInt((float)(value / modelCoin.coinValue));
+            if (count > coinMax)
             {
                 continue;
             }
@@ -74,16 +74,16 @@ internal class ModelCoinEnum
     /// <summary>
     /// Works down from modelCoinHighest to COIN_1, taking as many of each coin as fit.
     /// </summary>
-    public static VectorFlash<ModelCoin> getInCoupureLessOrEqualTo(int num, ModelCoin modelCoinHighest, VectorFlash<ModelCoin> output)
+    public static VectorFlash<ModelCoin> getInCoupureLessOrEqualTo(int value, ModelCoin modelCoinHighest, VectorFlash<ModelCoin> output)
     {
 
         for (int i = modelCoinHighest.index; i >= 0; i--)
         {
             ModelCoin coin = ALL[i];
-            int temp = MathFlash.floorInt((float)(num / coin.coinValue));
+            int temp = MathFlash.floorInt((float)(value / coin.coinValue));
             addMultipleCoinInArray(temp, coin, output);
-            num -= temp * coin.coinValue;
-            if (num <= 0)
+            value -= temp * coin.coinValue;
+            if (value <= 0)
             {
                 break;
             }
