@@ -121,23 +121,23 @@ public class SevconChargingBeam : ActorComponent
 	public override void refresh()
 	{
 		base.refresh();
-		// num runs from 1 down to 0 as the charge completes. The spike closes in from 1280 units,
+		// remaining runs from 1 down to 0 as the charge completes. The spike closes in from 1280 units,
 		// its scale drops from 4x to 1x of scale, and it fades. Worked example: value 0.5 and
 		// scale 1.5 give a distance of 640 and a spike scale of 3.75.
-		float num = 1f - tweenNumber.value;
-		float num2 = scale * (1f + num * 3f);
+		float remaining = 1f - tweenNumber.value;
+		float spikeScale = scale * (1f + remaining * 3f);
 		// Previous orbit changes are cancelled before the new base position is written and
 		// reapplied after it, so the offset lands on the fresh position each frame.
 		effectRotate.cancelPreviousChanges();
-		spike.px = actor.px + num * v.x * 1280f;
-		spike.py = actor.py + num * v.y * 1280f;
+		spike.px = actor.px + remaining * v.x * 1280f;
+		spike.py = actor.py + remaining * v.y * 1280f;
 		effectRotate.update();
-		spike.renderComponent.animView.setScale(num2);
-		effectRotate.xDistance = rotDist * num;
-		effectRotate.yDistance = rotDist * num;
-		Utils.setColorUnity255(spike.renderComponent.animView.anim, 255f, 255f, 255f, num);
-		// The beam length follows num and shrinks to zero as the spike arrives.
-		beamMcChild.scaleX = num * 1.3168725f;
+		spike.renderComponent.animView.setScale(spikeScale);
+		effectRotate.xDistance = rotDist * remaining;
+		effectRotate.yDistance = rotDist * remaining;
+		Utils.setColorUnity255(spike.renderComponent.animView.anim, 255f, 255f, 255f, remaining);
+		// The beam length follows remaining and shrinks to zero as the spike arrives.
+		beamMcChild.scaleX = remaining * 1.3168725f;
 		beamMcChild.scaleY = renderComponent.animView.anim.scaleX;
 		renderComponent.animView.rotation = MyMath.GetRotationFromVelocity(spike.px - actor.px, spike.py - actor.py);
 	}
