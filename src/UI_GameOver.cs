@@ -255,23 +255,23 @@ public class UI_GameOver : UIBase
     {
         UIEffect uIEffect = UIEffect.createStaticUiFx(ModelFlashAnimationEnum.UI_GAMEOVERNO_ANIM, (int)(ResolutionManager.getGameWidth() * 0.5f), (int)(ResolutionManager.getGameHeight() * 0.5f));
         // Shake grows by 10 per hit, capped at 50: 35, 45, 50, 50...
-        float num = 35 + 10 * numHit;
-        if (num >= 50f)
+        float shake = 35 + 10 * numHit;
+        if (shake >= 50f)
         {
-            num = 50f;
+            shake = 50f;
         }
 
-        EffectShake.addToActor(uIEffect, num, num);
-        EffectShake.addToActor(this, num, num);
+        EffectShake.addToActor(uIEffect, shake, shake);
+        EffectShake.addToActor(this, shake, shake);
         // Glitch volume: 0.2, 0.3, 0.4... with no cap, so it passes 1.0 from the ninth hit.
-        float num2 = 0.2f + (float)numHit * 0.1f;
+        float volume = 0.2f + numHit * 0.1f;
         JukeboxSfxComponent jukeboxSfxComponent = ModelSoundEnum.playRandomGlitches();
-        jukeboxSfxComponent.sfxView.volume = num2;
+        jukeboxSfxComponent.sfxView.volume = volume;
         jukeboxSfxComponent.sfxView.refresh();
         uIEffect.renderComponent.animView.addEndCallback(new Callback(backToIdle));
-        DisplayObject childByName = (uIEffect.renderComponent.animView.anim).getChildByName("noMc");
+        DisplayObject noMc = (uIEffect.renderComponent.animView.anim).getChildByName("noMc");
         // The "NO" gets more opaque with each press: 0.1, 0.2, 0.3...
-        childByName.alpha = (numHit + 1) * 0.1f;
+        noMc.alpha = (numHit + 1) * 0.1f;
         numHit++;
     }
 
@@ -279,9 +279,9 @@ public class UI_GameOver : UIBase
     {
         // Rewinds 30 frames plus 4 per hit, never below frame 230. From frame 300 with numHit 2:
         // 300-30-8 = 262.
-        int num = visual.currentFrame - 30 - numHit * 4;
-        num = (int)MathFlash.max(num, 230f);
-        logicGotoFrame.frame = num;
+        int targetFrame = visual.currentFrame - 30 - numHit * 4;
+        targetFrame = (int)MathFlash.max(targetFrame, 230f);
+        logicGotoFrame.frame = targetFrame;
         // Speed is floor((numHit+1)/4): 0 for the first two rewinds, 1 after that, so early
         // presses freeze the animation.
         logicGotoFrame.spd = (int)MathFlash.floor((numHit + 1) * 0.25f);
