@@ -25,32 +25,32 @@ namespace Assets.Plugins.FlashLoader {
         }
 
         ViewRibbonShortName create(MovieClip pVisual) {
-            var a = new ViewRibbonShortName(screen, pVisual);
-            list.push(a);
-            return a;
+            var view = new ViewRibbonShortName(screen, pVisual);
+            list.push(view);
+            return view;
         }
 
         public override void refresh()
         {
             base.refresh();
-            foreach (ViewRibbonShortName a in list)
+            foreach (ViewRibbonShortName view in list)
             {
-                a.modelPlayer = metaResultPlayer.modelPlayer;
+                view.modelPlayer = metaResultPlayer.modelPlayer;
                 // Slot i takes ribbon i of the result, by its place in the list.
-                a.modelRibbon = metaResultPlayer.getRibbon(list.indexOf(a)).modelRibbon;
-                a.refresh();
+                view.modelRibbon = metaResultPlayer.getRibbon(list.indexOf(view)).modelRibbon;
+                view.refresh();
             }
 
             filet1.gotoAndStop(metaResultPlayer.modelPlayer.playerId);
         }
 
         /// <summary>
-        /// Shows the first num slots, where 0 hides all and 4 or more shows all.
+        /// Shows the first count slots, where 0 hides all and 4 or more shows all.
         /// </summary>
-        public void showUpTo( int num) {
-            foreach (ViewRibbonShortName a in list)
+        public void showUpTo( int count) {
+            foreach (ViewRibbonShortName view in list)
             {
-                a.visual.visible = (list.indexOf(a) <= num - 1);
+                view.visual.visible = (list.indexOf(view) <= count - 1);
             }
         }
 
