@@ -39,8 +39,8 @@ public class BombShockwaveGroup : Spawn
         createPart(px, py, 0);
         // Parts go both ways along the edge until they leave the view.
         float halfLength = modelSide.isVertical ? CameraFlash.mainCamera.boundsFOV.width : CameraFlash.mainCamera.boundsFOV.height;
-        int num = MathFlash.ceilInt(halfLength / DIST_BETWEEN_PART);
-        for (int i = 1; i <= num; i++)
+        int partCount = MathFlash.ceilInt(halfLength / DIST_BETWEEN_PART);
+        for (int i = 1; i <= partCount; i++)
         {
             float d = i * DIST_BETWEEN_PART;
             if (modelSide.isVertical)
