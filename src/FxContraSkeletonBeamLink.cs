@@ -62,13 +62,13 @@ public class FxContraSkeletonBeamLink : Actor
 		}
 		// Dots are reused between frames; any dots not needed this frame are hidden, not
 		// destroyed.
-		int num = MathFlash.ceilInt(length / distBetweenDot);
+		int dotCount = MathFlash.ceilInt(length / distBetweenDot);
 		temp = new Point(p1.x, p1.y);
 		dTemp = new Point(d.x, d.y);
 		dTemp.normalize(distBetweenDot);
 		// Argument order is (x1, x2, y1, y2), giving the angle of d.
 		float rotation = MyMath.GetRotation(0f, d.x, 0f, d.y);
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < dotCount; i++)
 		{
 			FxContraSkeletonBeamLinkSingle fxContraSkeletonBeamLinkSingle = getOrCreate(i);
 			fxContraSkeletonBeamLinkSingle.setPos(temp.x, temp.y);
@@ -80,7 +80,7 @@ public class FxContraSkeletonBeamLink : Actor
 			temp.x += dTemp.x;
 			temp.y += dTemp.y;
 		}
-		hideFrom(num);
+		hideFrom(dotCount);
 	}
 	private void hideFrom(int start)
 	{
