@@ -101,7 +101,7 @@ class FxCreditsParty : GameEffect {
         logicThrowShit.enabled = false;
         flashAnim.setAnim(ModelFlashAnimationEnum.FX_CREDITS_PARTY_DJ_3);
         listAnim.remove(flashAnim.modelAnim);
-        CallbackWaitEffect.addWaitCallFctToActor(this, new System.Action(changeAnimOnLastFrame), 600);
+        CallbackWaitEffect.addWaitCallFctToActor(this, changeAnimOnLastFrame, 600);
     }
 
     private void changeAnimOnLastFrame() {
@@ -180,7 +180,7 @@ class FxCreditsParty : GameEffect {
         listAnim.push(flashAnim.modelAnim);
         listAnim.remove(newAnim);
         flashAnim.setAnim(newAnim);
-        CallbackWaitEffect.addWaitCallFctToActor(this, new System.Action(changeAnimOnLastFrame), 600);
+        CallbackWaitEffect.addWaitCallFctToActor(this, changeAnimOnLastFrame, 600);
     }
 
     /// <summary>
