@@ -123,7 +123,7 @@ public class FxPreParadise : GameEffect {
 	void AfterTriangleAnimation() {
 		triangleState.stop();
 		// Holds the stopped clip for 150 before callbackOnEnd is called.
-		CallbackWaitEffect.addWaitCallFctToActor(this, new System.Action(AfterWait), 150);
+		CallbackWaitEffect.addWaitCallFctToActor(this, AfterWait, 150);
 	}
 
 	// ----------------------------------------------------
