@@ -168,8 +168,8 @@ public class FxSpectraStage : Spawn {
                 break;
             case "rotate":
                 // The argument is truncated, so "rotate_2.9" selects 2.
-                int num1 = (int)FlashUtils.myParseFloat(strSplit[1]);
-                logicSpectraAllRoom.rotateOne(num1);
+                int roomIndex = (int)FlashUtils.myParseFloat(strSplit[1]);
+                logicSpectraAllRoom.rotateOne(roomIndex);
                 break;
             case "rotateRoom2":
                 logicSpectraAllRoom.rotateRoom2();
