@@ -24,7 +24,7 @@ public class HeroGhost : Item
         this.isOutOfScreen = false;
         this.cooldownMcContainer.visible = false;
         this.refresh();
-        CallbackWaitEffect.addWaitCallFctToActor(this, new Action(this.startCollision), 5f);
+        CallbackWaitEffect.addWaitCallFctToActor(this, this.startCollision, 5f);
     }
 
     public override void start()
@@ -35,7 +35,7 @@ public class HeroGhost : Item
         if (!this.isParty)
         {
             LogicDestroyOutsideOfCamBounds logicDestroyOutsideOfCamBounds = LogicDestroyOutsideOfCamBounds.addToActor(this);
-            logicDestroyOutsideOfCamBounds.callbackOnOutsideOfScreen = new Callback(new Action(this.CallbackOutsideOfScreen));
+            logicDestroyOutsideOfCamBounds.callbackOnOutsideOfScreen = new Callback(this.CallbackOutsideOfScreen);
         }
         else
         {
@@ -43,11 +43,11 @@ public class HeroGhost : Item
             this.logicCooldown = new LogicCooldown(this.cooldownMc);
             this.addComponent(this.logicCooldown);
             this.cooldownMcContainer.visible = true;
-            this.logicCooldown.startCooldown(new Callback(new Action(this.timerEnd)));
+            this.logicCooldown.startCooldown(new Callback(this.timerEnd));
             // Angle between 135 and 225 degrees, so the ghost starts moving leftward at speed 3.
-            float num = MathFlash.random() * 90f + 135f;
-            this.physicComponent.vx = MyMath.myCos(num) * 3f;
-            this.physicComponent.vy = MyMath.mySin(num) * 3f;
+            float angle = MathFlash.random() * 90f + 135f;
+            this.physicComponent.vx = MyMath.myCos(angle) * 3f;
+            this.physicComponent.vy = MyMath.mySin(angle) * 3f;
         }
     }
 
