@@ -43,29 +43,29 @@ public class InputManager
         // Joysticks already plugged in are given to the system player before the connect event is
         // hooked, so none are missed.
         InputManager.AssignControllersToSystemPlayer();
-        ReInput.ControllerDisconnectedEvent += new Action<ControllerStatusChangedEventArgs>(InputManager.OnControllerDisconnected);
-        ReInput.ControllerConnectedEvent += new Action<ControllerStatusChangedEventArgs>(InputManager.OnControllerConnected);
+        ReInput.ControllerDisconnectedEvent += InputManager.OnControllerDisconnected;
+        ReInput.ControllerConnectedEvent += InputManager.OnControllerConnected;
     }
 
     /// <summary>
     /// Only joysticks are routed; a newly connected keyboard or mouse is ignored here.
     /// </summary>
-    private static void OnControllerConnected(ControllerStatusChangedEventArgs obj)
+    private static void OnControllerConnected(ControllerStatusChangedEventArgs args)
     {
-        if (obj.controllerType == ControllerType.Joystick)
+        if (args.controllerType == ControllerType.Joystick)
         {
             // Added to the system player first, then handed to a local player.
-            ReInput.players.SystemPlayer.controllers.AddController<Joystick>(obj.controllerId, true);
-            PlayerManager.instance.AssignControllertoLocalPlayerWithout(obj.controllerId);
+            ReInput.players.SystemPlayer.controllers.AddController<Joystick>(args.controllerId, true);
+            PlayerManager.instance.AssignControllertoLocalPlayerWithout(args.controllerId);
         }
     }
 
     /// <summary>
     /// Fires for any controller type; the id is passed on unchanged.
     /// </summary>
-    private static void OnControllerDisconnected(ControllerStatusChangedEventArgs obj)
+    private static void OnControllerDisconnected(ControllerStatusChangedEventArgs args)
     {
-        PlayerManager.instance.UnassignController(obj.controllerId);
+        PlayerManager.instance.UnassignController(args.controllerId);
     }
 
     private static void AssignControllersToSystemPlayer()
@@ -125,9 +125,9 @@ public class InputManager
             {
                 return true;
             }
-            float num = ReInput.time.unscaledTime - controller.GetLastTimeActive();
+            float idleTime = ReInput.time.unscaledTime - controller.GetLastTimeActive();
             // A zero or negative gap means the controller registered activity this same moment.
-            if (num <= 0f)
+            if (idleTime <= 0f)
             {
                 return true;
             }
@@ -260,8 +260,8 @@ public class InputManager
         }
         foreach (Controller controller in ReInput.controllers.Controllers)
         {
-            float num = ReInput.time.unscaledTime - controller.GetLastTimeActive();
-            if (num <= 0f)
+            float idleTime = ReInput.time.unscaledTime - controller.GetLastTimeActive();
+            if (idleTime <= 0f)
             {
                 return false;
             }
