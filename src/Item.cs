@@ -14,7 +14,7 @@ public class Item : Actor
         MainGame.instance.gameSceneManager.gameScene.itemManager.add(this);
         this.renderComponent = RenderComponent.addToActor(this, CameraFlashContainers.instance.ammoVisual, ModelFlashAnimationEnum.NULL);
         this.circleColComponent = CollisionCircleComponent.addToActor(this);
-        this.circleColComponent.callbackOnCollision = new Callback(new Action(this.onCollision));
+        this.circleColComponent.callbackOnCollision = new Callback(this.onCollision);
         Item.allCollision.push(this.circleColComponent);
         this.circleColComponent.setTargets(Hero.allCollisionItem);
     }
@@ -37,10 +37,10 @@ public class Item : Actor
     {
         this.circleColComponent.enabled = false;
         // Removes the collider from the shared list so heroes stop testing against it.
-        int num = Item.allCollision.IndexOf(this.circleColComponent);
-        if (num != -1)
+        int index = Item.allCollision.IndexOf(this.circleColComponent);
+        if (index != -1)
         {
-            Item.allCollision.splice(num, 1);
+            Item.allCollision.splice(index, 1);
         }
     }
 
