@@ -24,7 +24,7 @@ public class LogicDemoStartLevel : LogicStartLevel
 
     public override void playLevelIntro()
     {
-        Assets.src.com.jsb.effect.CallbackTimerEffect.addWaitCallFctToActor(actor, new Action(showCredits), 2000f, true);
-        Assets.src.com.jsb.effect.CallbackTimerEffect.addWaitCallFctToActor(actor, new Action(startLevel), 3000f, true);
+        Assets.src.com.jsb.effect.CallbackTimerEffect.addWaitCallFctToActor(actor, showCredits, 2000f, true);
+        Assets.src.com.jsb.effect.CallbackTimerEffect.addWaitCallFctToActor(actor, startLevel, 3000f, true);
     }
 }
