@@ -18,7 +18,7 @@ public class LogicEnterAutoEnterAfter2Sec : LogicEnterNode
     protected override void onReached()
     {
         base.onReached();
-        CallbackWaitEffect.addWaitCallFctToActor(getActorMapLogic(), new System.Action(enterNode), 45);
+        CallbackWaitEffect.addWaitCallFctToActor(getActorMapLogic(), enterNode, 45);
     }
     #endregion
 
