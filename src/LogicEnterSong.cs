@@ -85,8 +85,8 @@ public class LogicEnterSong : LogicEnterNode
         getActorMapLogic().fxMap.logicMap.logicMapLevelDetails.onEnterLevel();
         // Hero position is read before the sprite and shadow are hidden; the effect is spawned at
         // that point.
-        int num = (int)getActorMapLogic().heroCursor.px;
-        int num2 = (int)getActorMapLogic().heroCursor.py;
+        int heroX = (int)getActorMapLogic().heroCursor.px;
+        int heroY = (int)getActorMapLogic().heroCursor.py;
         getActorMapLogic().heroCursor.heroRenderer.animView.anim.visible = false;
         getActorMapLogic().heroCursor.heroRenderer.animShadowView.anim.visible = false;
         // A special enter handler replaces the whole default sequence: no effect, shakes, sound,
@@ -99,7 +99,7 @@ public class LogicEnterSong : LogicEnterNode
         GameEffectPlayOnce gameEffectPlayOnce;
         if (metaLevelProgress.modelSong.isBossBattle())
         {
-            gameEffectPlayOnce = GameEffectPlayOnce.createStaticFx(CameraFlashContainers.instance.foreFxVisual, ModelFlashAnimationEnum.FX_ENTER_LEVEL_BOSS, (float)num, (float)num2);
+            gameEffectPlayOnce = GameEffectPlayOnce.createStaticFx(CameraFlashContainers.instance.foreFxVisual, ModelFlashAnimationEnum.FX_ENTER_LEVEL_BOSS, heroX, heroY);
             // Frame numbers are tied to the boss animation: shake at 37, shake and kickback at
             // 112, fade out at 147. Keep them in step with that animation.
             gameEffectPlayOnce.renderComponent.animView.addCallbackOnFrameSameFrameOrGreater(new Callback(shake1), 37);
@@ -108,7 +108,7 @@ public class LogicEnterSong : LogicEnterNode
         }
         else
         {
-            gameEffectPlayOnce = GameEffectPlayOnce.createStaticFx(CameraFlashContainers.instance.foreFxVisual, logicMap.GetEnterNodeAnim(metaLevelProgress.modelSong), (float)num, (float)num2);
+            gameEffectPlayOnce = GameEffectPlayOnce.createStaticFx(CameraFlashContainers.instance.foreFxVisual, logicMap.GetEnterNodeAnim(metaLevelProgress.modelSong), heroX, heroY);
             // Default enter animation timings: 32, 97 and 127. Callbacks fire on the first frame
             // at or past each number, so skipped frames still trigger them.
             gameEffectPlayOnce.renderComponent.animView.addCallbackOnFrameSameFrameOrGreater(new Callback(shake1), 32);
