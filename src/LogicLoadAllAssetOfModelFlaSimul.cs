@@ -45,9 +45,9 @@ public class LogicLoadAllAssetOfModelFlaSimul
         if (requestList != null)
         {
             int count = requestList.Count;
-            for (int num = 0; num < count; num++)
+            for (int i = 0; i < count; i++)
             {
-                LogicLoadAllAssetForModelMapSimulRequest logicLoadAllAssetForModelMapSimulRequest = requestList[num];
+                LogicLoadAllAssetForModelMapSimulRequest logicLoadAllAssetForModelMapSimulRequest = requestList[i];
                 logicLoadAllAssetForModelMapSimulRequest.CancelLoading();
             }
         }
