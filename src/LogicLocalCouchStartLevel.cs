@@ -50,12 +50,12 @@ public class LogicLocalCouchStartLevel : LogicStartLevel
         // once and start after 1 s.
         if (isFirstLevel == true)
         {
-            Assets.src.com.jsb.effect.CallbackTimerEffect.addWaitCallFctToActor(actor, new Action(showCredits), 2000f, true);
-            Assets.src.com.jsb.effect.CallbackTimerEffect.addWaitCallFctToActor(actor, new Action(startLevel), 3000f, true);
+            Assets.src.com.jsb.effect.CallbackTimerEffect.addWaitCallFctToActor(actor, showCredits, 2000f, true);
+            Assets.src.com.jsb.effect.CallbackTimerEffect.addWaitCallFctToActor(actor, startLevel, 3000f, true);
         }
         else
         {
-            Assets.src.com.jsb.effect.CallbackTimerEffect.addWaitCallFctToActor(actor, new Action(startLevel), 1000f, true);
+            Assets.src.com.jsb.effect.CallbackTimerEffect.addWaitCallFctToActor(actor, startLevel, 1000f, true);
             showCredits();
         }
 
