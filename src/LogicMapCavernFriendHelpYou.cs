@@ -32,7 +32,7 @@ public class LogicMapCavernFriendHelpYou : GameEffect
 		this.renderComponent.animView.stop();
 		// Only the seventh callback slot is given, so TravelUp runs for that one node event and no
 		// other.
-		LogicEnterNodeGeneric logicEnterNodeGeneric = new LogicEnterNodeGeneric(this.nodeToJump, null, null, null, null, null, new System.Action(this.TravelUp), null);
+		LogicEnterNodeGeneric logicEnterNodeGeneric = new LogicEnterNodeGeneric(this.nodeToJump, null, null, null, null, null, this.TravelUp, null);
 		this.logicMapCavern.logicEnterNodes.addLogicEnternode(logicEnterNodeGeneric);
 		// An empty effect that stands in for the hero as the camera target while the grab plays;
 		// update moves it onto CamSpot.
@@ -66,13 +66,13 @@ public class LogicMapCavernFriendHelpYou : GameEffect
 		this.renderComponent.animView.setAnim(ModelFlashAnimationEnum.FX_FRIENDHELPYOU_GRAB);
 		// Order of frames: 390 moves the hero while still hidden, 393 shows it, 395 hands the
 		// camera to CamSpot, 620 starts the fade.
-		this.renderComponent.animView.addCallbackOnFrame(new Callback(new System.Action(this.NewHeroPos)), 390);
-		this.renderComponent.animView.addCallbackOnFrame(new Callback(new System.Action(this.GrabEnd)), 393);
-		this.renderComponent.animView.addCallbackOnFrame(new Callback(new System.Action(this.CameraToUp)), 395);
-		this.renderComponent.animView.addCallbackOnFrame(new Callback(new System.Action(this.Transition)), 620);
+		this.renderComponent.animView.addCallbackOnFrame(new Callback(this.NewHeroPos), 390);
+		this.renderComponent.animView.addCallbackOnFrame(new Callback(this.GrabEnd), 393);
+		this.renderComponent.animView.addCallbackOnFrame(new Callback(this.CameraToUp), 395);
+		this.renderComponent.animView.addCallbackOnFrame(new Callback(this.Transition), 620);
 		// The spring plays to its last frame, then SpringFinish snaps it back to frame 1.
 		this.springControl.frame = this.springControl.visualMc.totalFrames;
-		this.springControl.callbackOnReach = new Callback(new System.Action(this.SpringFinish));
+		this.springControl.callbackOnReach = new Callback(this.SpringFinish);
 	}
 	private void SpringFinish()
 	{
@@ -99,7 +99,7 @@ public class LogicMapCavernFriendHelpYou : GameEffect
 	private void Transition()
 	{
 		// Fades to colour 0 over 60 frames, and FadeInComplete runs once the fade ends.
-		EffectFlashColorFadeIn.create(0u, 60, new Callback(new System.Action(this.FadeInComplete)));
+		EffectFlashColorFadeIn.create(0u, 60, new Callback(this.FadeInComplete));
 	}
 	private void FadeInComplete()
 	{
