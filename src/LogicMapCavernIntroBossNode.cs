@@ -47,7 +47,7 @@ public class LogicMapCavernIntroBossNode : ActorComponent
 			this.logicCam = (this.logicMapCavern.actor.addComponent(new LogicCamFollowMovieClip(this.camFollowMc)) as LogicCamFollowMovieClip);
 			// Plays up to one frame before the end, and reaching it calls LinkActivated.
 			this.logicFrame.frame = this.logicFrame.visualMc.totalFrames - 1;
-			this.logicFrame.callbackOnReach = new Callback(new System.Action(this.LinkActivated));
+			this.logicFrame.callbackOnReach = new Callback(this.LinkActivated);
 			this.logicMapCavern.logicCamStatic.enabled = false;
 		}
 		else
