@@ -26,11 +26,11 @@ public class LogicMapCavernMusicFade : ActorComponent
 		}
 		// prct = 1 - py/2200, clamped to 0..1. Example: py 1100 gives 0.5, volume 0.5 and zoom
 		// 1.125; py 0 or less gives zoom 1.0; py 2200 or more gives silence and zoom 1.25.
-		int num = 0;
-		int num2 = 2200;
-		int num3 = num2 - num;
-		float num4 = this.hero.py - (float)num;
-		this.prct = 1f - num4 / (float)num3;
+		int minY = 0;
+		int maxY = 2200;
+		int rangeY = maxY - minY;
+		float offsetY = this.hero.py - minY;
+		this.prct = 1f - offsetY / rangeY;
 		if (this.prct < 0f)
 		{
 			this.prct = 0f;
