@@ -19,13 +19,13 @@ internal class LogicMapCavernSparklesWeb : ActorComponent
 	}
 	private void initAllSparkles()
 	{
-		int num = 0;
-		MovieClip sparklesVisual = this.getSparklesVisual(num);
+		int i = 0;
+		MovieClip sparklesVisual = this.getSparklesVisual(i);
 		while (sparklesVisual != null)
 		{
 			this.initSparkles(sparklesVisual);
-			num++;
-			sparklesVisual = this.getSparklesVisual(num);
+			i++;
+			sparklesVisual = this.getSparklesVisual(i);
 		}
 	}
 	private LogicGotoFrame initSparkles(MovieClip mcSparkles)
