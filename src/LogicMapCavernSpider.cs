@@ -42,22 +42,22 @@ internal class LogicMapCavernSpider : ActorComponent
 		this.logicGotoSpider2.frame = 1;
 		LogicGotoFrame logicGotoFrame = this.pickRandomSpider();
 		logicGotoFrame.setFrameToLast();
-		logicGotoFrame.callbackOnReach = new Callback(new System.Action(this.playRandomSpiderAfterDelay));
+		logicGotoFrame.callbackOnReach = new Callback(this.playRandomSpiderAfterDelay);
 	}
 	private void playRandomSpiderAfterDelay()
 	{
 		// Waits 100 plus up to 60 more, so between 100 and 160, before the next random spider.
-		CallbackWaitEffect.addWaitCallFctToActor(this.logicMapCavern.actor, new System.Action(this.playRandomSpider), 100f + MathFlash.random() * 60f);
+		CallbackWaitEffect.addWaitCallFctToActor(this.logicMapCavern.actor, this.playRandomSpider, 100f + MathFlash.random() * 60f);
 	}
 	private LogicGotoFrame pickRandomSpider()
 	{
 		// Below 0.33 gives 0, below 0.66 gives 1, else 2, which gets about 34%.
-		float num = MathFlash.random();
-		if (num < 0.33f)
+		float roll = MathFlash.random();
+		if (roll < 0.33f)
 		{
 			return this.logicGotoSpider0;
 		}
-		if (num < 0.66f)
+		if (roll < 0.66f)
 		{
 			return this.logicGotoSpider1;
 		}
