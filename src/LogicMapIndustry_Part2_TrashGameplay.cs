@@ -142,8 +142,8 @@ public class LogicMapIndustry_Part2_TrashGameplay : ActorComponent {
 		logicMap.logicNavigateInMap.enabled = true;
 		// Belt starts 90 frames after the run begins and the helicopter 180 frames after, giving
 		// the player time to settle.
-		CallbackWaitEffect.addWaitCallFctToActor(actor, new System.Action(startRolling), 90.0F);
-		CallbackWaitEffect.addWaitCallFctToActor(actor, new System.Action(startHelicoAnim), 180.0F);
+		CallbackWaitEffect.addWaitCallFctToActor(actor, startRolling, 90.0F);
+		CallbackWaitEffect.addWaitCallFctToActor(actor, startHelicoAnim, 180.0F);
 	}
 
 	private void startHelicoAnim() {
