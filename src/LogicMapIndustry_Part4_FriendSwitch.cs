@@ -63,7 +63,7 @@ public class LogicMapIndustry_Part4_FriendSwitch : LogicCompleteNode
 			// Setting the target frame without quickGoto lets the clip play through to its end,
 			// and AfterBreakWall fires when it is reached.
 			this.logicFrame_BreakWall.frame = this.logicFrame_BreakWall.visualMc.totalFrames;
-			this.logicFrame_BreakWall.callbackOnReach = new Callback(new Action(this.AfterBreakWall));
+			this.logicFrame_BreakWall.callbackOnReach = new Callback(this.AfterBreakWall);
 			this.logicCam.enabled = true;
 			this.logicCam.visual = this.camFollowMc1;
 			// Map control, navigation and the map camera stay off until the gate opens so the
@@ -91,7 +91,7 @@ public class LogicMapIndustry_Part4_FriendSwitch : LogicCompleteNode
 	private void AfterBreakWall()
 	{
 		this.logicFrame_FriendSwitch.frame = this.logicFrame_FriendSwitch.visualMc.totalFrames;
-		this.logicFrame_FriendSwitch.callbackOnReach = new Callback(new Action(this.AfterFriendSwitch));
+		this.logicFrame_FriendSwitch.callbackOnReach = new Callback(this.AfterFriendSwitch);
 		this.logicCam.visual = this.camFollowMc2;
 		LogicCallbackOnFrame.addSoundCallback(this.actor, ModelSoundEnum.SFX_HEX_INDUSTRY_PART4_FRIEND_PUNCH_GROUND, 84, this.logicFrame_FriendSwitch.visualMc);
 		LogicCallbackOnFrame.addSoundCallback(this.actor, ModelSoundEnum.SFX_HEX_INDUSTRY_PART4_FRIEND_PUNCH_GROUND, 139, this.logicFrame_FriendSwitch.visualMc);
@@ -102,17 +102,17 @@ public class LogicMapIndustry_Part4_FriendSwitch : LogicCompleteNode
 		LogicCallbackOnFrame.addSoundCallback(this.actor, ModelSoundEnum.SFX_INDUSTRY_HIT_SWITCH_HARD, 271, this.logicFrame_FriendSwitch.visualMc);
 		LogicCallbackOnFrame.addSoundCallback(this.actor, ModelSoundEnum.SFX_HEX_INDUSTRY_PART3_EARS, 289, this.logicFrame_FriendSwitch.visualMc);
 		// Shakes fall on frames 106, 157, 203 and 249, each just after one of the hit sounds.
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback(new Action(this.CameraShake)), 106, this.logicFrame_FriendSwitch.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback(new Action(this.CameraShake)), 157, this.logicFrame_FriendSwitch.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback(new Action(this.CameraShake)), 203, this.logicFrame_FriendSwitch.visualMc);
-		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback(new Action(this.CameraShake)), 249, this.logicFrame_FriendSwitch.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback(this.CameraShake), 106, this.logicFrame_FriendSwitch.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback(this.CameraShake), 157, this.logicFrame_FriendSwitch.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback(this.CameraShake), 203, this.logicFrame_FriendSwitch.visualMc);
+		LogicCallbackOnFrame.addCallbackOnFrame(this.actor, new Callback(this.CameraShake), 249, this.logicFrame_FriendSwitch.visualMc);
 	}
 
 	private void AfterFriendSwitch()
 	{
 		// Opens gate index 2, the same one InstantOpen uses on later visits; the camera is
 		// released once the fade-in finishes.
-		this.logicMap.trailToFinalBoss.OpenGate(2, new Action(this.AfterFadeIn));
+		this.logicMap.trailToFinalBoss.OpenGate(2, this.AfterFadeIn);
 	}
 
 	private void AfterFadeIn()
