@@ -21,7 +21,7 @@ public class LogicMapIndustry_Part5_MusicSelect
     {
         logicMap = pLogicMap;
         logicMusicAmbience = LogicMap_Music.create(ModelStoryCheckpointEnum.MUSIC_STORY_AMBIANCE_PRE_PARADISE, null);
-        logicMusicHappy = LogicMap_Music.create(ModelStoryCheckpointEnum.MUSIC_STORY_AMBIANCE_RAINBOW_ROAD, new Callback(new System.Action(this.onHappyBeat)));
+        logicMusicHappy = LogicMap_Music.create(ModelStoryCheckpointEnum.MUSIC_STORY_AMBIANCE_RAINBOW_ROAD, new Callback(this.onHappyBeat));
         logicMusicGlitched = LogicMap_Music.create(ModelStoryCheckpointEnum.MUSIC_STORY_TOWER_BOSS_2_SLOW, null);
     }
 
