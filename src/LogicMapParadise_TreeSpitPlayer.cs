@@ -34,7 +34,7 @@ public class LogicMapParadise_TreeSpitPlayer : ActorComponent
 		this.logicFrame.invisibleOnFirstFrame = false;
 		// Plays to the last frame; Complete then re-enables navigation and shows the hero.
 		this.logicFrame.frame = this.logicFrame.visualMc.totalFrames;
-		this.logicFrame.callbackOnReach = new Callback(new Action(this.Complete));
+		this.logicFrame.callbackOnReach = new Callback(this.Complete);
 	}
 
 	private void Complete()
