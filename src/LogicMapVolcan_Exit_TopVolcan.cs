@@ -39,7 +39,7 @@ public class LogicMapVolcan_Exit_TopVolcan : LogicCompleteNode
 	private void waitToStartAnim()
 	{
 		// 15 is the wait passed to the callback effect before the anim begins.
-		CallbackWaitEffect.addWaitCallFctToActor(this.logicMapVolcan_Exit.actor, new Action(this.startAnim), 15f);
+		CallbackWaitEffect.addWaitCallFctToActor(this.logicMapVolcan_Exit.actor, this.startAnim, 15f);
 	}
 
 	private void startAnim()
