@@ -79,10 +79,8 @@ public class LogicMapVolcan_Exit_TowerIntro : ActorComponent
 			// gotoLerp goes from 0 to 1. At lerpSpeed 0.5 the pan lasts about 2 seconds, and at 1
 			// it lasts about 1 second.
 			this.gotoLerp += this.lerpSpeed * Time.deltaTime;
-			float num = Mathf.Lerp(this.initialP.x, this.gotoP.x, this.gotoLerp);
-			float num2 = Mathf.Lerp(this.initialP.y, this.gotoP.y, this.gotoLerp);
-			this.camFollowActor.px = num;
-			this.camFollowActor.py = num2;
+			this.camFollowActor.px = Mathf.Lerp(this.initialP.x, this.gotoP.x, this.gotoLerp);
+			this.camFollowActor.py = Mathf.Lerp(this.initialP.y, this.gotoP.y, this.gotoLerp);
 			// gotoLerp can go past 1 on the last frame, and Mathf.Lerp clamps it, so the camera
 			// stops exactly on gotoP.
 			if (this.gotoLerp >= 1f)
