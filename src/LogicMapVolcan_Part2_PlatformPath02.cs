@@ -27,9 +27,9 @@ public class LogicMapVolcan_Part2_PlatformPath02 : ActorComponent {
 		// Children must be named Row01 to Row12; the two-digit padding makes the names match, and
 		// allRows[0] is Row01.
 		for (int i = 1; i <= 12; ++i) {
-			string num = i < 10 ? "0" + i : "" + i;
-			MovieClip mc = this.PlatformPath.getChildByName("Row" + num) as MovieClip;
-			string platformPrefix = "Row" + num + "_";
+			string rowNumber = i < 10 ? "0" + i : "" + i;
+			MovieClip mc = this.PlatformPath.getChildByName("Row" + rowNumber) as MovieClip;
+			string platformPrefix = "Row" + rowNumber + "_";
 			PlatformPath_Row platformRow = new PlatformPath_Row(i_LogicMapVolcan_Part2, mc, platformPrefix);
 			logicMapVolcan_Part2.actor.addComponent(platformRow);
 			this.allRows.Add(platformRow);
