@@ -31,23 +31,23 @@ public class LogicMoveLeftRight : ActorComponent
 		base.update();
 		// Direction is read before moving, so each edge flips velocity once and cannot lock at a
 		// wall.
-		bool flag = v.x > 0f;
-		bool flag2 = v.y > 0f;
+		bool movingRight = v.x > 0f;
+		bool movingDown = v.y > 0f;
 		gotoPos.x += v.x;
 		gotoPos.y += v.y;
-		if (flag && gotoPos.x >= bounds.right)
+		if (movingRight && gotoPos.x >= bounds.right)
 		{
 			v.x *= -1f;
 		}
-		if (!flag && gotoPos.x <= bounds.left)
+		if (!movingRight && gotoPos.x <= bounds.left)
 		{
 			v.x *= -1f;
 		}
-		if (flag2 && gotoPos.y >= bounds.bottom)
+		if (movingDown && gotoPos.y >= bounds.bottom)
 		{
 			v.y *= -1f;
 		}
-		if (!flag2 && gotoPos.y <= bounds.top)
+		if (!movingDown && gotoPos.y <= bounds.top)
 		{
 			v.y *= -1f;
 		}
