@@ -85,12 +85,12 @@ public class LogicMultiplayerChallengeStartLevel : LogicChallengeStartLevel
             }
             else
             {
-                CallbackTimerEffect.addWaitCallFctToActor(actor, new Action(startVote), 500, true);
+                CallbackTimerEffect.addWaitCallFctToActor(actor, startVote, 500, true);
             }
         }
         else
         {
-            CallbackTimerEffect.addWaitCallFctToActor(actor, new Action(StartBossLevel), 500, true);
+            CallbackTimerEffect.addWaitCallFctToActor(actor, StartBossLevel, 500, true);
         }
     }
 
