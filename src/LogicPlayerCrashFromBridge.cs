@@ -33,7 +33,7 @@ public class LogicPlayerCrashFromBridge
 		heroCursor.heroRenderer.canUpdateDirection = false;
 		LogicArcMove logicArcMove = new LogicArcMove();
 		logicArcMove.prctEase = this.prctEase;
-		logicArcMove.callbackOnEnd = new Callback(new Action(this.FinishCrash));
+		logicArcMove.callbackOnEnd = new Callback(this.FinishCrash);
 		logicArcMove.startX = heroCursor.px;
 		logicArcMove.startY = heroCursor.py;
 		logicArcMove.landX = this.targetNode.x;
