@@ -70,16 +70,16 @@ public class LogicSpringMove : ActorComponent
 
 	private float getYFirstPart()
 	{
-		float num = prct * 2f;
-		float num2 = maxY - startY;
-		return easeOut(num * 10f, startY, num2, 10f);
+		float t = prct * 2f;
+		float deltaY = maxY - startY;
+		return easeOut(t * 10f, startY, deltaY, 10f);
 	}
 
 	private float getYLastPart()
 	{
-		float num = (prct - 0.5f) * 2f;
-		float num2 = landY - maxY;
-		return easeIn(num * 10f, maxY, num2, 10f);
+		float t = (prct - 0.5f) * 2f;
+		float deltaY = landY - maxY;
+		return easeIn(t * 10f, maxY, deltaY, 10f);
 	}
 
 	private float easeOut(float t, float b, float c, float d)
