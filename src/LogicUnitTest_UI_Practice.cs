@@ -20,8 +20,8 @@ public LogicUnitTest_UI_Practice()
         this.feedListWithAction(MathFlash.ceilInt(MathFlash.random() * 15), MathFlash.random() < 0.5f ? ModelControlActionEnum.DOWN : ModelControlActionEnum.UP);
 		this.randomActions.push(ModelControlActionEnum.UI_CONFIRM);
 	}
-    void feedListWithAction(int num, ModelControlAction mAction) {
-        for (int i = 0; i < num; i++)
+    void feedListWithAction(int count, ModelControlAction mAction) {
+        for (int i = 0; i < count; i++)
 		{
             this.randomActions.push(mAction);
 		}
