@@ -36,17 +36,17 @@ public class LogicCheckForMetaSpawnMap : ActorComponent{
 	private void checkForSpawn() {
 		if (previewSfx.hasNoPreviewBeats()){ return; }
 
-		int num = 0;
+		int spawnCount = 0;
 		while (this.previewSfx.isCurrentSpawnLowerThanPosition()){
 			MetaSpawn metaSpawnNext = this.previewSfx.getCurrentSpawn();
 			// After 10 spawns in one frame, skippable ones are dropped to limit bursts after a
 			// stall.
-			bool skip = num >= 10 && metaSpawnNext.modelSpawn.canBeSkipped;
+			bool skip = spawnCount >= 10 && metaSpawnNext.modelSpawn.canBeSkipped;
 			if (!skip && canCreateSpawn(metaSpawnNext)) {
 				triggerCallback(metaSpawnNext);
 			}
 			this.previewSfx.nextSpawn();
-			num++;
+			spawnCount++;
 		}
 
 		// A position more than 100 behind the last frame means the music looped or restarted, so
