@@ -87,7 +87,7 @@ internal class ModelCoinList : VectorFlash<ModelCoin>
     public int getNumDifferentCoin()
     {
         ModelCoin lastCoin = ModelCoinEnum.NULL;
-        int num =0;
+        int count =0;
         for (int i = this.length - 1; i >= 0; i--)
         {
             if (lastCoin.isEqualFast(this[i]))
@@ -95,9 +95,9 @@ internal class ModelCoinList : VectorFlash<ModelCoin>
                 continue;
             }
             lastCoin = this[i];
-            num++;
+            count++;
         }
-        return num;
+        return count;
     }
 
 
