@@ -15,7 +15,7 @@ class UI_ChallengeBossWarning : UIBase {
         // playback passes frame 40.
         renderComponent.animView.gotoAndStop(1);
         LogicCallbackOnFrame.addCallbackOnFrameOrGreater(this, new Callback(shake), 40, visual);
-        CallbackTimerEffect.addWaitCallFctToActor(this, new System.Action(startAnim), 1500);
+        CallbackTimerEffect.addWaitCallFctToActor(this, startAnim, 1500);
     }
 
     public override void start() {
@@ -26,7 +26,7 @@ class UI_ChallengeBossWarning : UIBase {
         // The animation length is taken at 60 fps. The integer division truncates to whole seconds
         // first, so 150 frames gives 2000 ms.
         int animTime = visual.totalFrames / 60 * 1000;
-        CallbackTimerEffect.addWaitCallFctToActor(this, new System.Action(onEnd), animTime);
+        CallbackTimerEffect.addWaitCallFctToActor(this, onEnd, animTime);
         actorChallengeLogic.logicChallengeMusicLoop.stopInstant();
         renderComponent.animView.play();
         JukeBox.playSound(ModelSoundEnum.SFX_CHALLENGE_BOSS_GLITCH);
