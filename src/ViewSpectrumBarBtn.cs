@@ -177,8 +177,7 @@ class ViewSpectrumBarBtn : ViewBase {
     /// least one segment shows at width 0 and above.
     /// </summary>
     public int getNumBar() {
-        float num =  widthCurrentPosition /widthStep ;
-        return MathFlash.floorInt(num) +1;
+        return MathFlash.floorInt(widthCurrentPosition /widthStep) +1;
     }
 
     /// <summary>
