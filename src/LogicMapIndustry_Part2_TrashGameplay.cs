@@ -162,7 +162,7 @@ public class LogicMapIndustry_Part2_TrashGameplay : ActorComponent {
 		// For example, after 3 deaths the trail is 12 and the speed is 4; they bottom out at 10
 		// and 3.
 		TRAIL_LENGTH = TRAIL_START - numDeath * 2;
-		SPEED_NORMAL = 5.5F - (float)numDeath * 0.5F;
+		SPEED_NORMAL = 5.5F - numDeath * 0.5F;
 		if (SPEED_NORMAL <= 3.0F)
 		{
 			SPEED_NORMAL = 3.0F;
