@@ -20,12 +20,12 @@ public class LogicMapIndustry_Part4_FriendSwitch : LogicCompleteNode
 		this.logicCam = new LogicCamFollowMovieClip(this.camFollowMc1);
 		this.logicMap.actor.addComponent(this.logicCam);
 		this.logicCam.enabled = false;
-		MetaSongProgress metaLevelFromOnModel = MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(ModelStoryCheckpointEnum.INDUSTRY_PART4_3);
-		MetaSongProgress metaLevelFromOnModel2 = MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(ModelStoryCheckpointEnum.INDUSTRY_PART4_1);
-		MetaSongProgress metaLevelFromOnModel3 = MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(ModelStoryCheckpointEnum.INDUSTRY_PART4_2);
+		MetaSongProgress metaSongPart3 = MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(ModelStoryCheckpointEnum.INDUSTRY_PART4_3);
+		MetaSongProgress metaSongPart1 = MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(ModelStoryCheckpointEnum.INDUSTRY_PART4_1);
+		MetaSongProgress metaSongPart2 = MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(ModelStoryCheckpointEnum.INDUSTRY_PART4_2);
 		// A level completed on an earlier visit skips the cutscene: both clips jump to their last
 		// frame and gate index 2 opens with no animation.
-		if (metaLevelFromOnModel.isCompletedButNotNew())
+		if (metaSongPart3.isCompletedButNotNew())
 		{
 			this.logicFrame_FriendSwitch.frame = this.logicFrame_FriendSwitch.visualMc.totalFrames;
 			this.logicFrame_FriendSwitch.quickGoto();
@@ -33,7 +33,7 @@ public class LogicMapIndustry_Part4_FriendSwitch : LogicCompleteNode
 			this.logicFrame_BreakWall.quickGoto();
 			this.logicMap.gateManager.InstantOpen(2);
 		}
-		else if (metaLevelFromOnModel.isLastEntered() || metaLevelFromOnModel.isCompleted() || metaLevelFromOnModel2.isLastEntered() || metaLevelFromOnModel2.isCompleted() || metaLevelFromOnModel3.isLastEntered() || metaLevelFromOnModel3.isCompleted())
+		else if (metaSongPart3.isLastEntered() || metaSongPart3.isCompleted() || metaSongPart1.isLastEntered() || metaSongPart1.isCompleted() || metaSongPart2.isLastEntered() || metaSongPart2.isCompleted())
 		{
 			this.logicFrame_FriendSwitch.frame = 2;
 			this.logicFrame_FriendSwitch.quickGoto();
@@ -57,8 +57,8 @@ public class LogicMapIndustry_Part4_FriendSwitch : LogicCompleteNode
 		// Runs the base completion check first, then starts the cutscene only on the visit where
 		// INDUSTRY_PART4_3 is newly completed.
 		base.checkNewlyComplete();
-		MetaSongProgress metaLevelFromOnModel = MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(ModelStoryCheckpointEnum.INDUSTRY_PART4_3);
-		if (metaLevelFromOnModel.isNewlyCompleted())
+		MetaSongProgress metaSongPart3 = MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(ModelStoryCheckpointEnum.INDUSTRY_PART4_3);
+		if (metaSongPart3.isNewlyCompleted())
 		{
 			// Setting the target frame without quickGoto lets the clip play through to its end,
 			// and AfterBreakWall fires when it is reached.
