@@ -61,7 +61,7 @@ public class LogicSpringMove : ActorComponent
 	{
 		// First half eases out to maxY and second half eases in to landY, each using half of prct
 		// mapped to 0..1.
-		if ((double)prct < 0.5)
+		if (prct < 0.5)
 		{
 			return getYFirstPart();
 		}
