@@ -31,17 +31,17 @@ public class MetaArcadeSongProgress
 
 	}
 
-	public void decode(Hashtable obj)
+	public void decode(Hashtable loadData)
 	{
-		if (obj == null)
+		if (loadData == null)
 		{
 			return;
 		}
-		if (obj.ContainsKey("modelCompletion"))
+		if (loadData.ContainsKey("modelCompletion"))
 		{
 			// An unrecognised id is passed to getFromId as is; what it returns then decides the
 			// loaded rank.
-			this.modelRank = ModelRankEnum.getFromId(obj["modelCompletion"].ToString());
+			this.modelRank = ModelRankEnum.getFromId(loadData["modelCompletion"].ToString());
 		}
 
 	}
