@@ -192,7 +192,7 @@ public class ViewUnlockProgress : ViewBase
         for (int i = 0; i < list.length; i++)
         {
             FxUIMainMenuLvlUp fx = new FxUIMainMenuLvlUp(uiMainMenu, new Point(list[i].x, list[i].y));
-            CallbackWaitEffect.addWaitCallFctToActor(fx, new Action(fx.startAnim), 1 + (i*5)); 
+            CallbackWaitEffect.addWaitCallFctToActor(fx, fx.startAnim, 1 + (i*5)); 
 
         }
     }
