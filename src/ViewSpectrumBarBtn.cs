@@ -87,8 +87,8 @@ class ViewSpectrumBarBtn : ViewBase {
     void destroyAllBars() {
 
         while (allSingles.Length > 0) {
-            ViewSpectrumBarBtnSingle a = allSingles.pop();
-            a.destroy();
+            ViewSpectrumBarBtnSingle bar = allSingles.pop();
+            bar.destroy();
         }
     }
 
@@ -98,7 +98,7 @@ class ViewSpectrumBarBtn : ViewBase {
     }
 
     void refreshBars() {
-        ViewSpectrumBarBtnSingle a;
+        ViewSpectrumBarBtnSingle bar;
         bool show = false;
         bool isLast = false;
         float step = widthStep * size;
@@ -112,33 +112,33 @@ class ViewSpectrumBarBtn : ViewBase {
 
             show = i < getNumBar();
             isLast = i == getNumBar() - 1;
-            a = allSingles[i];
-            if (a.destroyed) continue;
+            bar = allSingles[i];
+            if (bar.destroyed) continue;
 
             allDestroyed = false;
             if (show) {
-                a.show();
+                bar.show();
             } else {
-                a.hide();
+                bar.hide();
             }
 
             // The last visible bar sits at the current length less one step, not on the grid, so
             // the bar's end follows the eased width smoothly.
             if ( isLast && i>0) { // compensate to size of bar
                 float xB = widthCurrentPosition * size - step;
-                a.animView.x = MyMath.myCos(rotation) * xB;
-                a.animView.y = MyMath.mySin(rotation) * xB;
+                bar.animView.x = MyMath.myCos(rotation) * xB;
+                bar.animView.y = MyMath.mySin(rotation) * xB;
             } else {
-                a.animView.x = MyMath.myCos(rotation) * step *  i ;
-                a.animView.y = MyMath.mySin(rotation) * step *  i ;
+                bar.animView.x = MyMath.myCos(rotation) * step *  i ;
+                bar.animView.y = MyMath.mySin(rotation) * step *  i ;
             }
-            a.isLast = isLast;
-            a.modelAnim = modelAnim;
-            a.isReversed = reversed;
-            a.rotation = rotation;
-            a.animView.anim.alpha = 1-alphaGap*i;
+            bar.isLast = isLast;
+            bar.modelAnim = modelAnim;
+            bar.isReversed = reversed;
+            bar.rotation = rotation;
+            bar.animView.anim.alpha = 1-alphaGap*i;
 
-            a.refresh();
+            bar.refresh();
         }
 
         // Once every segment has faded and destroyed itself, the whole bar removes itself.
