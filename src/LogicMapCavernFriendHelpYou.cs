@@ -132,13 +132,13 @@ public class LogicMapCavernFriendHelpYou : GameEffect
 			return;
 		}
 		// CamSpot can be missing in some animations; the follow target then stays where it was.
-		MovieClip movieClip = this.camSpot;
-		if (movieClip != null)
+		MovieClip camSpotMc = this.camSpot;
+		if (camSpotMc != null)
 		{
 			// CamSpot is local to the animation, so parent's position is added to get map
 			// coordinates.
-			this.camFollowActor.px = this.parent.x + movieClip.x;
-			this.camFollowActor.py = this.parent.y + movieClip.y;
+			this.camFollowActor.px = this.parent.x + camSpotMc.x;
+			this.camFollowActor.py = this.parent.y + camSpotMc.y;
 		}
 	}
 	public void GetFriendCompleted()
