@@ -220,13 +220,7 @@ public class ActorArcadeLevelLogic : ActorNormalLevelLogic
                 partyList.Add(ModelStoryCheckpointEnum.ALL_MULTI[i]);
             }
             // Rand list
-            for (int s = partyList.Count - 1; s > 0; s--)
-            {
-                int j = UnityEngine.Random.Range(0, s + 1);
-                ModelStoryCheckpoint tmp = partyList[s];
-                partyList[s] = partyList[j];
-                partyList[j] = tmp;
-            }
+            MyMath.shuffle(partyList, s => UnityEngine.Random.Range(0, s + 1));
         }
         else {
             for (int i = 0; i < practiceList.Count; i++)

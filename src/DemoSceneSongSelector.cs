@@ -9,12 +9,7 @@ public class DemoSceneSongSelector {
 
     static private VectorFlash<ModelStoryCheckpoint> initSongs() {
         VectorFlash<ModelStoryCheckpoint> allSongs = ModelStoryCheckpointEnum.getSongForDemo();
-        for (int s = allSongs.length - 1; s > 0; s--) {
-            int j = Utils.pickIntBetween(MathFlash.random(), 0, s);
-            ModelStoryCheckpoint tmp = allSongs[s];
-            allSongs[s] = allSongs[j];
-            allSongs[j] = tmp;
-        }
+        MyMath.shuffle(allSongs, s => Utils.pickIntBetween(MathFlash.random(), 0, s));
 
         return allSongs;
     }

@@ -43,13 +43,7 @@ public class LogicAlphaOnOffGroup : ActorComponent
     {
         // Shuffles, hides everything instantly, then switches each visual on i*delay later: with
         // delay 25, the fourth comes on at 75.
-        for (int s = logics.length - 1; s > 0; s--)
-        {
-            int j = Utils.pickIntBetween(MathFlash.random(), 0, s);
-            LogicAlphaOnOff tmp = logics[s];
-            logics[s] = logics[j];
-            logics[j] = tmp;
-        }
+        MyMath.shuffle(logics, s => Utils.pickIntBetween(MathFlash.random(), 0, s));
         setAllOn(false);
         quickGotoAll();
         for (int i = 0; i < logics.length; i++)

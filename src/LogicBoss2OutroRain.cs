@@ -94,13 +94,7 @@ public class LogicBoss2OutroRain : ActorComponent
 
     public void mergeCenter()
     {
-        for (int s = triangleList.length - 1; s > 0; s--)
-        {
-            int j = Utils.pickIntBetween(MathFlash.random(), 0, s);
-            FxBoss2TriangleBlue tmp = triangleList[s];
-            triangleList[s] = triangleList[j];
-            triangleList[j] = tmp;
-        }
+        MyMath.shuffle(triangleList, s => Utils.pickIntBetween(MathFlash.random(), 0, s));
         for (int i = 0; i < triangleList.length; i++)
         {
             var t = triangleList[i];

@@ -98,12 +98,6 @@ public class LogicBossCloseToMeAtkSelect : ActorComponent {
 
     void randomizeArray() {
         // Each swap reads a fresh random index, so numAtk grows with every shuffle.
-        for (int s = allAtks.length - 1; s > 0; s--) {
-            int j = (int)(MyMath.randomFromMetaSpawn(boss.metaSpawn, numAtk++) * (s + 1));
-            if (j > s) j = s;
-            LogicBossCloseToMeAtk tmp = allAtks[s];
-            allAtks[s] = allAtks[j];
-            allAtks[j] = tmp;
-        }
+        MyMath.shuffle(allAtks, s => Utils.pickIntBetween(MyMath.randomFromMetaSpawn(boss.metaSpawn, numAtk++), 0, s));
     }
 }

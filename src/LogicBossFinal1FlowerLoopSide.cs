@@ -236,12 +236,7 @@ public class LogicBossFinal1FlowerLoopSide : ActorComponent{
 		// Shuffles a copy so the live list order, which the pick helpers depend on, stays as it
 		// is.
 		VectorFlash<BossFinalFlower> flowersCopy = flowers.slice();
-		for (int s = flowersCopy.length - 1; s > 0; s--) {
-			int j = (int)MathFlash.min(s, MyMath.randomFromMetaSpawn(boss.metaSpawn, numRandom++) * (s + 1));
-			BossFinalFlower tmp = flowersCopy[s];
-			flowersCopy[s] = flowersCopy[j];
-			flowersCopy[j] = tmp;
-		}
+		MyMath.shuffle(flowersCopy, s => Utils.pickIntBetween(MyMath.randomFromMetaSpawn(boss.metaSpawn, numRandom++), 0, s));
 		for (int i = 0; i < flowersCopy.length; i++) {
 			BossFinalFlower flower = flowersCopy[i];
 			if(flower.isIdle()) continue;

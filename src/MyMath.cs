@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class MyMath
@@ -141,5 +142,19 @@ public class MyMath
 	public static void generateNewSeed()
 	{
 		roomSeed = Mathf.RoundToInt(UnityEngine.Random.value * 999999f);
+	}
+
+	/// <summary>
+	/// Shuffles the list in place (Fisher-Yates): pickIndexUpTo(s) answers an index from 0 to s.
+	/// </summary>
+	public static void shuffle<T>(IList<T> list, Func<int, int> pickIndexUpTo)
+	{
+		for (int s = list.Count - 1; s > 0; s--)
+		{
+			int j = pickIndexUpTo(s);
+			T tmp = list[s];
+			list[s] = list[j];
+			list[j] = tmp;
+		}
 	}
 }
