@@ -33,7 +33,15 @@ public class LogicLoadAllAssetOfModelFlaSimul
         // The count is set before any request starts, so loads that finish synchronously cannot
         // complete early.
         bundleToLoad = loadingQueue.Length;
-        loadAllBundle();
+        if (isLoadingComplete())
+        {
+            // An empty list has nothing to wait for, so it ends at once.
+            onBundleLoaded();
+        }
+        else
+        {
+            loadAllBundle();
+        }
     }
 
     public void CancelLoading()
