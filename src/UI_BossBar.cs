@@ -64,7 +64,7 @@ public class UI_BossBar : UIBase
 
     public void close()
     {
-        this.logicGoto.setFrameToLast();
+        this.logicGoto.frame = 1;
     }
     //========================================================
     //DAMAGE
