@@ -27,8 +27,9 @@ public class LogicMapParadise_FriendReturnOnGround2 : ActorComponent
 	{
 		this.logicMapParadise.logicNavigateInMap.setPosOfHeroOnNode(this.nodeReturn);
 		this.logicFrame.invisibleOnFirstFrame = false;
-		// Plays only as far as frame 65; no callback on reaching it is set here.
+		// Plays as far as frame 65; on reaching it the friend comes back as the follower.
 		this.logicFrame.frame = 65;
+		this.logicFrame.callbackOnReach = new Callback(this.ReturnOnGroundFinished);
 	}
 
 	private void ReturnOnGroundFinished()
