@@ -2,8 +2,8 @@ using Assets.Plugins.jalvelix.jalvelixEngine.animation;
 using UnityEngine;
 
 /// <summary>
-/// Blocks the link until the part 2 song is newly completed. It then plays the rock-break animation
-/// up to frame 154 with the camera on a scripted path.
+/// Blocks the link until the part 2 song is completed. When it is newly completed, it plays the
+/// rock-break animation up to frame 154 with the camera on a scripted path.
 /// </summary>
 public class LogicMapVolcan_Part2_BreakElevatorRock : LogicCompleteNode
 {
@@ -24,18 +24,32 @@ public class LogicMapVolcan_Part2_BreakElevatorRock : LogicCompleteNode
 		anim_BreakElevatorRock.invisibleOnFirstFrame = true;
 		logicMap.actor.addComponent(anim_BreakElevatorRock);
 		linkToActivate = i_LinkToActivate;
-		// Disabled at build time, so the path past the rock opens only in BreakRock.
+		// Disabled at build time; the path past the rock opens in BreakRock, or in refresh when the
+		// song was completed on an earlier visit.
 		linkToActivate.isEnabled = false;
 		logicCam = logicMap.actor.addComponent(new LogicCamFollowMovieClip(camFollowMc)) as LogicCamFollowMovieClip;
 		logicCam.enabled = false;
+	}
+
+	/// <summary>
+	/// On a visit after the part 2 song was completed, the rock is already broken, so the link
+	/// opens at once.
+	/// </summary>
+	public override void refresh()
+	{
+		base.refresh();
+		if (MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(ModelStoryCheckpointEnum.VOLCAN_PART2_1).isCompletedButNotNew())
+		{
+			linkToActivate.isEnabled = true;
+		}
 	}
 
 	public override void checkNewlyComplete()
 	{
 		base.checkNewlyComplete();
 		MetaSongProgress songProgress = MetaGameProgress.instance.metaStoryProgress.metaSongGroup.getMetaLevelFromOnModel(ModelStoryCheckpointEnum.VOLCAN_PART2_1);
-		// This only fires on the check right after completion. On later visits the link stays
-		// disabled unless something else enables it.
+		// This only fires on the check right after completion. Later visits open the link in
+		// refresh.
 		if (songProgress.isNewlyCompleted())
 		{
 			anim_BreakElevatorRock.invisibleOnFirstFrame = false;
