@@ -60,8 +60,8 @@ public class LogicMapVolcan_Part2_BreakElevatorRock : LogicCompleteNode
 			logicCam.enabled = true;
 			logicCam.visual = camFollowMc;
 			logicMap.logicNavigateInMap.enabled = false;
-			// All other camera drivers are turned off so logicCam alone moves the view. BreakRock
-			// turns logicCam off again but does not turn these back on.
+			// All other camera drivers are turned off so logicCam alone moves the view. They come
+			// back once the elevator fall that BreakRock starts has ended (ElevatorFall.AfterFall).
 			logicMap.logicCamStatic.enabled = false;
 			logicMap.actorMapLogic.cameraLogic.enabled = false;
 			logicMap.actorMapLogic.cameraLogic.follow.enabled = false;

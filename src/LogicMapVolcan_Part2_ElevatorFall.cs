@@ -54,13 +54,16 @@ public class LogicMapVolcan_Part2_ElevatorFall : ActorComponent
 	}
 
 	/// <summary>
-	/// Frees the player once the fall has finished. Navigation was disabled earlier by
-	/// BreakElevatorRock.
+	/// Frees the player once the fall has finished. Navigation and the map's camera drivers were
+	/// turned off earlier by BreakElevatorRock; both come back here.
 	/// </summary>
 	private void AfterFall()
 	{
 		logicCam.enabled = false;
 		logicMap.logicNavigateInMap.enabled = true;
+		logicMap.logicCamStatic.enabled = true;
+		logicMap.actorMapLogic.cameraLogic.enabled = true;
+		logicMap.actorMapLogic.cameraLogic.follow.enabled = true;
 	}
 
 	private void bumpWater(float x, float force)
@@ -74,6 +77,10 @@ public class LogicMapVolcan_Part2_ElevatorFall : ActorComponent
 	public void GoBackUp()
 	{
 		logicMap.logicNavigateInMap.enabled = false;
+		// The plant scene's camera alone moves the view, so the map's camera drivers go off again.
+		logicMap.logicCamStatic.enabled = false;
+		logicMap.actorMapLogic.cameraLogic.enabled = false;
+		logicMap.actorMapLogic.cameraLogic.follow.enabled = false;
 		PlantFall();
 	}
 

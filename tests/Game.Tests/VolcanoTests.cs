@@ -129,5 +129,23 @@ namespace Game.Tests {
 				Assert.True(x >= 0 && x <= 1280 && y >= 0 && y <= 720, "hero off screen at " + x + "," + y + " (frame " + frame + ")");
 			}
 		}
+
+		[Fact]
+		public void AfterTheElevatorRockBreaksTheViewFollowsTheHero() {
+			// The fourth chapter opens the second part with its level just won: the rock breaks and the elevator falls (its
+			// 150 frames); then the hero walks on past the rock, and the view keeps him on the 1280x720 screen.
+			List<string> keys = ToChapter(3);
+			Press(keys, "RightArrow", 4900, 5100);
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 5250, "4800,5050,5250", keys.ToArray());
+			Assert.Equal(0, run.exitCode);
+			Assert.Contains("anim_ElevatorFall [MovieClip] frame 150/150", run.Screen(4800));
+			foreach (var (frame, heroX) in new[] { (4800, 899), (5050, 1099), (5250, 1299) }) {
+				string screen = run.Screen(frame);
+				Assert.Equal(heroX + ",399", Hero(screen));
+				Match view = Regex.Match(screen, @"gameVisualContainer [^\n]* at (-?[\d.]+),(-?[\d.]+)");
+				float x = heroX + float.Parse(view.Groups[1].Value, CultureInfo.InvariantCulture), y = 399 + float.Parse(view.Groups[2].Value, CultureInfo.InvariantCulture);
+				Assert.True(x >= 0 && x <= 1280 && y >= 0 && y <= 720, "hero off screen at " + x + "," + y + " (frame " + frame + ")");
+			}
+		}
 	}
 }
