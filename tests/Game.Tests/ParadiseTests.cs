@@ -48,7 +48,7 @@ namespace Game.Tests {
 			// To the middle, then up and down across the path of the triangle that ends the level.
 			press(17600, "RightArrow", 88);
 			for (int f = 17690, i = 0; f < 18500; f += 80, i++) press(f, i % 2 == 0 ? "UpArrow" : "DownArrow", 80);
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 22200, "2930,8790,12000,16600,22200", keys.ToArray());
+			HostRun run = HostRun.Start("JSB_DebugBedInit", 22200, "2930,8790,12000,12500,16600,22200", keys.ToArray());
 			string select = run.Screen(2930);
 			Assert.Contains("FX_STORY_SELECT [FlashAnimation] frame 21/", select);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 100,0", select);
@@ -57,6 +57,10 @@ namespace Game.Tests {
 			string fight = run.Screen(12000);
 			Assert.Contains("MAP_PARADISE [FlashAnimation]", fight);
 			Assert.Contains("HERO_ANIM [FlashAnimation] frame 1/2 at 2399,-1", fight);
+			// The friend drifts off, swims back and climbs out by the return node: the hero is put there, the friend follows.
+			string back = run.Screen(12500);
+			Assert.Contains("HERO_NAME [FlashAnimation] frame 2/2 at 1199,199", back);
+			Assert.Contains("FX_FRIEND_WALK_SAD [FlashAnimation]", back);
 			string newGame = run.Screen(16600);
 			Assert.DoesNotContain("MAP_PARADISE [FlashAnimation]", newGame);
 			Assert.Contains("MAP_PARADISE_NEWGAME [FlashAnimation]", newGame);
@@ -65,30 +69,6 @@ namespace Game.Tests {
 			// Won, the level opens the volcano entry map.
 			Assert.DoesNotContain("UI_INGAME_ANIM", run.Screen(22200));
 			Assert.Contains("MAP_VOLCAN_ENTRY [FlashAnimation]", run.Screen(22200));
-			Assert.Equal(0, run.exitCode);
-		}
-
-		[Fact]
-		public void FriendFollowsAfterItsReturnFromTheIsland() {
-			List<string> keys = new List<string> {
-				"1000 down Return", "1004 up Return", "1500 down Return", "1504 up Return", "1900 down Return", "1904 up Return",
-			};
-			void press(int frame, string key) { keys.Add(frame + " down " + key); keys.Add((frame + 4) + " up " + key); }
-			void walk(int frame, int nodes) { for (int i = 0; i < nodes; i++) press(frame + 60 * i, "RightArrow"); }
-			// The paradise boss chapter: down the slide, open the plant, wake the boss; the hero is thrown down to node 8.
-			walk(2700, 4);
-			press(2940, "Return");
-			walk(5000, 7);
-			press(6000, "Return");
-			walk(7000, 2);
-			press(7300, "Return");
-			walk(8000, 11);
-			press(8800, "Return");
-			HostRun run = HostRun.Start("JSB_DebugBedInit", 12500, "12500", keys.ToArray());
-			// The friend drifts off, swims back and climbs out by the return node: the hero is put there, the friend follows.
-			string back = run.Screen(12500);
-			Assert.Contains("HERO_NAME [FlashAnimation] frame 2/2 at 1199,199", back);
-			Assert.Contains("FX_FRIEND_WALK_SAD [FlashAnimation]", back);
 			Assert.Equal(0, run.exitCode);
 		}
 	}
