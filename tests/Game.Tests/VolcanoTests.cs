@@ -32,6 +32,17 @@ namespace Game.Tests {
 			return Regex.Match(screen, @"HERO_ANIM \[FlashAnimation\][^\n]* at (-?[\d.]+,-?[\d.]+)").Groups[1].Value;
 		}
 
+		// At each frame the hero stands at heroX,399 and the view keeps him on the 1280x720 screen.
+		static void AssertHeroOnScreen(HostRun run, params (int frame, int heroX)[] stops) {
+			foreach (var (frame, heroX) in stops) {
+				string screen = run.Screen(frame);
+				Assert.Equal(heroX + ",399", Hero(screen));
+				Match view = Regex.Match(screen, @"gameVisualContainer [^\n]* at (-?[\d.]+),(-?[\d.]+)");
+				float x = heroX + float.Parse(view.Groups[1].Value, CultureInfo.InvariantCulture), y = 399 + float.Parse(view.Groups[2].Value, CultureInfo.InvariantCulture);
+				Assert.True(x >= 0 && x <= 1280 && y >= 0 && y <= 720, "hero off screen at " + x + "," + y + " (frame " + frame + ")");
+			}
+		}
+
 		[Fact]
 		public void VolcanoChaptersOpenWalkPlayAndLeadOnToIndustry() {
 			// The first chapter, from the release start (the debug bed keeps no save) with a save whose story is complete, so that
@@ -121,13 +132,7 @@ namespace Game.Tests {
 			HostRun run = HostRun.Start("JSB_DebugBedInit", 6050, "5450,5650,5850,6050", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			Assert.Contains("anim_PlayerJumpOnRock [MovieClip] frame 520/520", run.Screen(5450));
-			foreach (var (frame, heroX) in new[] { (5450, 699), (5650, 899), (5850, 699), (6050, 899) }) {
-				string screen = run.Screen(frame);
-				Assert.Equal(heroX + ",399", Hero(screen));
-				Match view = Regex.Match(screen, @"gameVisualContainer [^\n]* at (-?[\d.]+),(-?[\d.]+)");
-				float x = heroX + float.Parse(view.Groups[1].Value, CultureInfo.InvariantCulture), y = 399 + float.Parse(view.Groups[2].Value, CultureInfo.InvariantCulture);
-				Assert.True(x >= 0 && x <= 1280 && y >= 0 && y <= 720, "hero off screen at " + x + "," + y + " (frame " + frame + ")");
-			}
+			AssertHeroOnScreen(run, (5450, 699), (5650, 899), (5850, 699), (6050, 899));
 		}
 
 		[Fact]
@@ -139,13 +144,7 @@ namespace Game.Tests {
 			HostRun run = HostRun.Start("JSB_DebugBedInit", 5250, "4800,5050,5250", keys.ToArray());
 			Assert.Equal(0, run.exitCode);
 			Assert.Contains("anim_ElevatorFall [MovieClip] frame 150/150", run.Screen(4800));
-			foreach (var (frame, heroX) in new[] { (4800, 899), (5050, 1099), (5250, 1299) }) {
-				string screen = run.Screen(frame);
-				Assert.Equal(heroX + ",399", Hero(screen));
-				Match view = Regex.Match(screen, @"gameVisualContainer [^\n]* at (-?[\d.]+),(-?[\d.]+)");
-				float x = heroX + float.Parse(view.Groups[1].Value, CultureInfo.InvariantCulture), y = 399 + float.Parse(view.Groups[2].Value, CultureInfo.InvariantCulture);
-				Assert.True(x >= 0 && x <= 1280 && y >= 0 && y <= 720, "hero off screen at " + x + "," + y + " (frame " + frame + ")");
-			}
+			AssertHeroOnScreen(run, (4800, 899), (5050, 1099), (5250, 1299));
 		}
 	}
 }
